@@ -1,0 +1,10 @@
+namespace DALROTRA
+{
+    /// <summary>
+    /// The jagged rows can differ in length and stay null until allocated.
+    /// </summary>
+    struct TDataMatrix
+    {
+        public double[][] element;
+    }
+}
