@@ -1,5 +1,4 @@
 using System;
-using daldemex.SK.KABA0001;
 
 namespace DALROTRA{
     /// <summary>

@@ -1,4 +1,3 @@
-using DALROTRA.DataFiles;
 using System;
 using System.Text;
 using System.Windows.Forms;

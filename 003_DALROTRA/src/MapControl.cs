@@ -12,7 +12,7 @@ namespace DALROTRA
             
             // The font named in the settings replaces the designer font, and its size is always 9
             // points.
-            string fontName = Common.ReadSettingValue(SettingItem.FONT).ToString(); 
+            string fontName = Common.ReadSettingValue(SettingItem.SystemFont).ToString(); 
             this.Font = new System.Drawing.Font(fontName, 9);
             // The tree is filled from the database while the control is being constructed, so the
             // settings and the database must already be reachable.
@@ -37,7 +37,7 @@ namespace DALROTRA
 
             // The project shown is the last selected project read from the settings. Every query
             // below is filtered by this ID.
-            var projectID = Convert.ToInt32(Common.ReadSettingValue(SettingItem.LAST_SELECTED_PROJECT));
+            var projectID = Convert.ToInt32(Common.ReadSettingValue(SettingItem.SelectedProjectID));
 
             // SQLの作成
             string sql = string.Format("SELECT MAP_IMAGE FROM PROJECT WHERE PROJECT_ID = {0}", projectID);
@@ -242,7 +242,7 @@ namespace DALROTRA
                                 frm.ShowDialog();
                                 break;
                             case DialogResult.Yes:          // 次へ(縦表示)
-                                using (MapMake frmMp = new MapMake(MapType.MAP_MAIN, "N", -1))
+                                using (MapMake frmMp = new MapMake(MapType.MapOriginArea, "N", -1))
                                 {
                                     frmMp.MinimumSize = new System.Drawing.Size(250, 350);
                                     frmMp.Text = "原点と表示範囲の設定";
@@ -261,7 +261,7 @@ namespace DALROTRA
                     }
                     break;
                 case "Building":    // 建屋登録
-                    using (MapMake frmMp = new MapMake(MapType.LIFE_BUILD, "", -1)) 
+                    using (MapMake frmMp = new MapMake(MapType.Building, "", -1)) 
                     {
                         frmMp.Text = "建屋の設定";
                         this.FindForm().Hide();
@@ -270,7 +270,7 @@ namespace DALROTRA
                     }
                     break;
                 case "Boundary":    // 敷地境界
-                    using (MapMake frmMp = new MapMake(MapType.LIFE_BOUN, "", -1))
+                    using (MapMake frmMp = new MapMake(MapType.Boundary, "", -1))
                     {
                         frmMp.Text = "敷地境界の設定";
                         this.FindForm().Hide();
@@ -281,7 +281,7 @@ namespace DALROTRA
                 case "PS":          // 点源
                     // The clicking button's Name is passed to MapMake, so this handler expects its
                     // sender to be a Button.
-                    using (MapMake frmMp = new MapMake(MapType.PS_DATA, ((Button)sender).Name, -1)) 
+                    using (MapMake frmMp = new MapMake(MapType.PointSource, ((Button)sender).Name, -1)) 
                     {
                         frmMp.Text = "点源の設定";
                         this.FindForm().Hide();
@@ -290,7 +290,7 @@ namespace DALROTRA
                     }
                     break;
                 case "LS":          // 線源
-                    using (MapMake frmMp = new MapMake(MapType.LS_DATA, ((Button)sender).Name, -1))
+                    using (MapMake frmMp = new MapMake(MapType.LineSource, ((Button)sender).Name, -1))
                     {
                         frmMp.Text = "線源の設定";
                         this.FindForm().Hide();
@@ -317,7 +317,7 @@ namespace DALROTRA
             switch (level)
             {
                 case 0:     // 地図(日本全体)の範囲再設定
-                    using (MapMake frmMp = new MapMake(MapType.MAP_MAIN, "E", -1))
+                    using (MapMake frmMp = new MapMake(MapType.MapOriginArea, "E", -1))
                     {
                         frmMp.MinimumSize = new System.Drawing.Size(250, 350);
                         frmMp.Text = "原点と表示範囲の設定";
@@ -331,7 +331,7 @@ namespace DALROTRA
                     switch (category)
                     {
                         case "Building":    // 建屋
-                            using (MapMake frmMp = new MapMake(MapType.LIFE_BUILD,
+                            using (MapMake frmMp = new MapMake(MapType.Building,
                                 "", Convert.ToInt32(MapTreeView.SelectedNode.Tag)))
                             {
                                 frmMp.MinimumSize = new System.Drawing.Size(250, 350);
@@ -342,7 +342,7 @@ namespace DALROTRA
                             }
                             break;
                         case "Boundary":    // 敷地境界
-                            using (MapMake frmMp = new MapMake(MapType.LIFE_BOUN,
+                            using (MapMake frmMp = new MapMake(MapType.Boundary,
                                 "", Convert.ToInt32(MapTreeView.SelectedNode.Tag)))
                             {
                                 frmMp.MinimumSize = new System.Drawing.Size(250, 350);
@@ -361,7 +361,7 @@ namespace DALROTRA
                     switch (category)
                     {
                         case "PS":          // 点源
-                            using (MapMake frmMp = new MapMake(MapType.PS_DATA,
+                            using (MapMake frmMp = new MapMake(MapType.PointSource,
                                 ((Button)sender).Name, Convert.ToInt32(MapTreeView.SelectedNode.Tag))) {
                                 frmMp.Text = "点源の編集";
                                 this.FindForm().Hide();
@@ -370,7 +370,7 @@ namespace DALROTRA
                             }
                             break;
                         case "LS":          // 線源
-                            using (MapMake frmMp = new MapMake(MapType.LS_DATA,
+                            using (MapMake frmMp = new MapMake(MapType.LineSource,
                                 ((Button)sender).Name, Convert.ToInt32(MapTreeView.SelectedNode.Tag)))
                             {
                                 frmMp.Text = "線源の編集";
@@ -414,7 +414,7 @@ namespace DALROTRA
             int orgID, newID;
             string category = MapTreeView.SelectedNode.Parent.Name;
    
-            var projectID = Convert.ToInt32(Common.ReadSettingValue(SettingItem.LAST_SELECTED_PROJECT));
+            var projectID = Convert.ToInt32(Common.ReadSettingValue(SettingItem.SelectedProjectID));
             orgID = Convert.ToInt32(this.MapTreeView.SelectedNode.Tag);
 
             // リストの名前を取得して新しい名前を作成

@@ -53,7 +53,7 @@ namespace DALROTRA
         {
             this.InitializeComponent();
             // 地図画面は、ユーザー設計のフォントが使用できるようにする。
-            string f = Common.ReadSettingValue(SettingItem.PrintFont).ToString();
+            string f = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
             this.Font = new Font(f, 9.0F);
 
             // Start every window from the full map height. SetClipMap later replaces it with the
@@ -89,11 +89,11 @@ namespace DALROTRA
             //draw defined objects
             switch (type)
             {
-                case MapType.IndividualBuilding:
-                case MapType.SiteBoundary:
+                case MapType.Building:
+                case MapType.Boundary:
                 case MapType.PointSource:
                 case MapType.LineSource:
-                case MapType.RanduserReceptor:
+                case MapType.Receptor:
                     //currentIDを除くレイヤーに描画しておくデータを取り出しておく
                     BuildingInfo.ReadBuildingData(ProjectInfo.ProjectID);
                     PointSourceInfo.ReadPointSourceData(ProjectInfo.ProjectID);
@@ -112,7 +112,7 @@ namespace DALROTRA
 
             switch (type)
             {
-                case MapType.Scale:
+                case MapType.MapScale:
                     this.InitializeMapScale(path);
                     leftPanelWidth = 260;
                     break;
@@ -120,8 +120,8 @@ namespace DALROTRA
                     this.InitializeMapOriginArea(path);
                     leftPanelWidth = 260;
                     break;
-                case MapType.IndividualBuilding:
-                case MapType.SiteBoundary:
+                case MapType.Building:
+                case MapType.Boundary:
                     this.InitializeBuilding(id);
                     leftPanelWidth = 260;
                     break;
@@ -133,7 +133,7 @@ namespace DALROTRA
                     this.InitializePointSource(id, path);
                     leftPanelWidth = 260;
                     break;
-                case MapType.RanduserReceptor:
+                case MapType.Receptor:
                     this.InitializeReceptor(id);
                     leftPanelWidth = 260;
                     break;
@@ -255,7 +255,7 @@ namespace DALROTRA
         {
             switch (this._type)
             {
-                case MapType.Scale:
+                case MapType.MapScale:
                     break;
                 case MapType.MapOriginArea:
                     // Setting the value off and then on, rather than once, makes OriginChecked
@@ -263,14 +263,14 @@ namespace DALROTRA
                     mapOriginArea.OriginChecked = false;
                     mapOriginArea.OriginChecked = true;
                     break;
-                case MapType.IndividualBuilding:
-                case MapType.SiteBoundary:
+                case MapType.Building:
+                case MapType.Boundary:
                     break;
                 case MapType.LineSource:
                     break;
                 case MapType.PointSource:
                     break;
-                case MapType.RanduserReceptor:
+                case MapType.Receptor:
                     break;
                 case MapType.ResultView:
                     // The result image is rebuilt from the toolbar states once the form is shown.
@@ -985,7 +985,7 @@ namespace DALROTRA
                     RegisterToolStripButton.Enabled = mapOriginArea.OriginChecked ?
                         mapOriginArea.OnMapOriginChecked : mapOriginArea.OnMapAreaChecd;
                     break;
-                case MapType.RanduserReceptor:
+                case MapType.Receptor:
                     RegisterToolStripButton.Enabled = receptor.OriginChecked ?
                         receptor.OnMapOriginChecked : receptor.OnMapAreaChecd;
                     break;
@@ -1114,8 +1114,8 @@ namespace DALROTRA
                 case MapType.MapOriginArea:
                     mapOriginArea.ClickSaveButton();
                     break;
-                case MapType.IndividualBuilding:
-                case MapType.SiteBoundary:
+                case MapType.Building:
+                case MapType.Boundary:
                     build.ClickSaveButton();
                     break;
                 case MapType.PointSource:
@@ -1124,7 +1124,7 @@ namespace DALROTRA
                 case MapType.LineSource:
                     lineSource.ClickSaveButton();
                     break;
-                case MapType.RanduserReceptor:
+                case MapType.Receptor:
                     receptor.ClickSaveButton();
                     break;
                 case MapType.ResultView:
@@ -1238,14 +1238,14 @@ namespace DALROTRA
                 this.SetRegisterToolStripButton(true);
                 switch (this._type)
                 {
-                    case MapType.Scale:
+                    case MapType.MapScale:
                         break;
                     case MapType.MapOriginArea:
                         mapOriginArea.Enabled = false;
                         this.DeleteToolStripButton.Enabled = false;
                         this.DrawTempRectangle(Color.Red, 2);
                         break;
-                    case MapType.RanduserReceptor:
+                    case MapType.Receptor:
                         receptor.Enabled = false;
                         this.DeleteToolStripButton.Enabled = false;
                         // The area rectangle belongs to the grid tab only. The point tab draws
@@ -1255,8 +1255,8 @@ namespace DALROTRA
                             this.DrawTempRectangle(Color.Red, 2);
                         }
                         break;
-                    case MapType.IndividualBuilding:
-                    case MapType.SiteBoundary:
+                    case MapType.Building:
+                    case MapType.Boundary:
                         // Cancel calls RestorBuildingCoordinate for this pair, so
                         // EscapeBuildingCoordinate runs before the list is cleared for new
                         // vertices.
@@ -1286,14 +1286,14 @@ namespace DALROTRA
             this.SetRegisterToolStripButton(false);
             switch (this._type)
             {
-                case MapType.Scale:
+                case MapType.MapScale:
                     break;
                 case MapType.MapOriginArea:
                     mapOriginArea.Enabled = true;
                     this.CancelToolStripButton.Visible = false;
                     this.DrawTempRectangle(Color.Red, 2);
                     break;
-                case MapType.RanduserReceptor:
+                case MapType.Receptor:
                     receptor.Enabled = true;
                     // On the point tab, ending an edit stores the clicked point as a new receptor
                     // row and redraws all of this receptor's points on layer 2.
@@ -1352,8 +1352,8 @@ namespace DALROTRA
                         this.DrawTempReceptor(list.ToArray(), Color.Gray, 2);
                     }
                     break;
-                case MapType.IndividualBuilding:
-                case MapType.SiteBoundary:
+                case MapType.Building:
+                case MapType.Boundary:
                     if (this.build.pixcelCoordinate.Count == 0)
                     {
                         this.DeleteToolStripButton.PerformClick();
@@ -1362,13 +1362,13 @@ namespace DALROTRA
                     {
                         // A building needs at least four vertices and a site boundary at least
                         // three. A shorter outline is discarded after the message.
-                        int minPointCount = MapType.IndividualBuilding.Equals(this._type) ? 4 : 3;
+                        int minPointCount = MapType.Building.Equals(this._type) ? 4 : 3;
                         if (this.build.pixcelCoordinate.Count < minPointCount)
                         {
                             MessageBox.Show(
                                 string.Format(
                                 "{0}を設定するには{1}つ以上の頂点を指定して下さい。",
-                                MapType.IndividualBuilding.Equals(this._type) ? "建屋" : "敷地境界",
+                                MapType.Building.Equals(this._type) ? "建屋" : "敷地境界",
                                 minPointCount), 
                                 "エラー",
                                 MessageBoxButtons.OK,
@@ -1432,7 +1432,7 @@ namespace DALROTRA
             this.SetRegisterToolStripButton(false);
             switch (this._type)
             {
-                case MapType.Scale:
+                case MapType.MapScale:
                     break;
                 case MapType.MapOriginArea:
                     this.DeleteToolStripButton.Enabled = true;
@@ -1455,7 +1455,7 @@ namespace DALROTRA
                     }
                     this.DrawTempRectangle(Color.Red);
                     break;
-                case MapType.RanduserReceptor:
+                case MapType.Receptor:
                     this.DeleteToolStripButton.Enabled = true;
                     receptor.Enabled = true;
                     if (0 == receptor.currentTabPage)
@@ -1479,8 +1479,8 @@ namespace DALROTRA
                         this.DrawTempRectangle(Color.Red);
                     }
                     break;
-                case MapType.IndividualBuilding:
-                case MapType.SiteBoundary:
+                case MapType.Building:
+                case MapType.Boundary:
                     this.build.RestorBuildingCoordinate();
                     this.DrawTempPolygon(Color.Red);
                     this.build.SetToolsProperties(true);
@@ -1552,17 +1552,17 @@ namespace DALROTRA
             {
                 default:
                     break;
-                case MapType.Scale:
+                case MapType.MapScale:
                     Common.CallHelp("2007122416462538.htm#map03");
                     break;
                 case MapType.MapOriginArea:
                     Common.CallHelp("2007122416462538.htm#map04");
                     break;
-                case MapType.IndividualBuilding:
+                case MapType.Building:
                     Common.CallHelp( 
                         this.build.isNew ? "2007122416477249.htm" : "20071224164719701.htm" );
                     break;
-                case MapType.SiteBoundary:
+                case MapType.Boundary:
                     Common.CallHelp(
                         this.build.isNew ? "2007122416483551.htm" : "20071224164816128.htm");
                     break;
@@ -1574,7 +1574,7 @@ namespace DALROTRA
                     Common.CallHelp(this.lineSource.isNew ? 
                         "20071224172445767.htm" : "200712241724547.htm");
                     break;
-                case MapType.RanduserReceptor:
+                case MapType.Receptor:
                     Common.CallHelp(this.receptor.isNew ? 
                         "20071224182115435.htm" : "20071224182126749.htm");
                     break;
@@ -1589,7 +1589,7 @@ namespace DALROTRA
             {
                 default:
                     break;
-                case MapType.Scale:
+                case MapType.MapScale:
                     // Distance picking runs only while the scale panel is in distance mode.
                     // Otherwise the mouse does nothing here.
                     if (!this.mapScale.distanceMode)
@@ -1627,7 +1627,7 @@ namespace DALROTRA
             {
                 default:
                     break;
-                case MapType.Scale:
+                case MapType.MapScale:
                     if (!this.mapScale.distanceMode)
                     {
                         return;
@@ -1650,7 +1650,7 @@ namespace DALROTRA
             {
                 default:
                     break;
-                case MapType.Scale:
+                case MapType.MapScale:
                     if (!this.mapScale.distanceMode)
                     {
                         return;
@@ -1774,7 +1774,7 @@ namespace DALROTRA
                         this.DrawTempRectangle(Color.Red, 2);
                     }
                     break;
-                case MapType.RanduserReceptor:
+                case MapType.Receptor:
                     if (this.RegisterToolStripButton.Text == "設定開始")
                     {
                         return;
@@ -1839,8 +1839,8 @@ namespace DALROTRA
                         }
                     }
                     break;
-                case MapType.IndividualBuilding:
-                case MapType.SiteBoundary:
+                case MapType.Building:
+                case MapType.Boundary:
                 case MapType.LineSource:
                     if (this.RegisterToolStripButton.Text == "設定開始")
                     {
@@ -1900,11 +1900,11 @@ namespace DALROTRA
                     Point ipt0 = new Point(0, 0);
                     this.DisplayDistance(e, ref ipt0);
                     break;
-                case MapType.IndividualBuilding:
-                case MapType.SiteBoundary:
+                case MapType.Building:
+                case MapType.Boundary:
                 case MapType.LineSource:
                 case MapType.PointSource:
-                case MapType.RanduserReceptor:
+                case MapType.Receptor:
                     this.xToolStripStatusLabel.Text = "表示原点からの距離 X=";
                     Point ipt1 = new Point(0, 0);
                     this.DisplayDistance(e, ref ipt1);
@@ -2071,8 +2071,8 @@ namespace DALROTRA
                     // registered shape.
                     switch (this._type)
                     {
-                        case MapType.IndividualBuilding:
-                        case MapType.SiteBoundary:
+                        case MapType.Building:
+                        case MapType.Boundary:
                             if (id == currentID)
                             {
                                 continue;
@@ -2243,7 +2243,7 @@ namespace DALROTRA
                     leftTop = mapOriginArea.pixelOriginTmp;
                     rightBottom = mapOriginArea.pixcelClipAreaTmp;
                     break;
-                case MapType.RanduserReceptor:
+                case MapType.Receptor:
                     leftTop = receptor.pixelOriginTmp;
                     rightBottom = receptor.pixcelClipAreaTmp;
                     break;
@@ -2289,7 +2289,7 @@ namespace DALROTRA
                     // grid hatch and a building gets a 25% dot pattern. The white hatch background
                     // turns transparent below.
                     HatchBrush hacthBrush = new HatchBrush(
-                        MapType.SiteBoundary.Equals(this._type) ? HatchStyle.Max : HatchStyle.Percent25,
+                        MapType.Boundary.Equals(this._type) ? HatchStyle.Max : HatchStyle.Percent25,
                         c,
                         Color.White);
                     g.DrawPolygon(pen, this.build.pixcelCoordinate.ToArray());
@@ -2322,15 +2322,15 @@ namespace DALROTRA
                 Point ptZoomed = GetZoomedPoint(pt);
                 switch (this._type)
                 {
-                    case MapType.Scale:
+                    case MapType.MapScale:
                         DrawCross(g, pen, ptZoomed);
                         break;
                     case MapType.PointSource:
-                    case MapType.RanduserReceptor:
+                    case MapType.Receptor:
                         DrawDoubleRectangle(g, pen, ptZoomed, pointSize);
                         break;
-                    case MapType.IndividualBuilding:
-                    case MapType.SiteBoundary:
+                    case MapType.Building:
+                    case MapType.Boundary:
                     case MapType.LineSource:
                         DrawCross(g, pen, ptZoomed);
                         break;
@@ -2364,7 +2364,7 @@ namespace DALROTRA
                     Point ptZoomed = GetZoomedPoint(pt);
                     switch (this._type)
                     {
-                        case MapType.RanduserReceptor:
+                        case MapType.Receptor:
                             if (0 == receptor.currentTabPage)
                             {
                                 // 住宅離散型による任意計算点の直接登録の場合
@@ -2379,7 +2379,7 @@ namespace DALROTRA
                 }
                 // During direct grid placement, the area rectangle is redrawn with the receptor
                 // points, using zoomed corners so it lines up with them.
-                if (MapType.RanduserReceptor.Equals(this._type)
+                if (MapType.Receptor.Equals(this._type)
                     && 0 == receptor.currentTabPage)
                 {
                     // 住宅離散型による任意計算点の直接登録を行っている間は
@@ -2425,12 +2425,12 @@ namespace DALROTRA
                 Point[] pts = new Point[0];
                 switch (this._type)
                 {
-                    case MapType.IndividualBuilding:
-                    case MapType.SiteBoundary:
+                    case MapType.Building:
+                    case MapType.Boundary:
                     case MapType.LineSource:
                         pts = this._type == MapType.LineSource ? this.lineSource.pixcelCoordinate.ToArray() : this.build.pixcelCoordinate.ToArray();
                         break;
-                    case MapType.Scale:
+                    case MapType.MapScale:
                         pts = this.mapScale.line;
                         break;
                 }
@@ -2552,8 +2552,8 @@ namespace DALROTRA
         {
             switch (this._type)
             {
-                case MapType.IndividualBuilding:
-                case MapType.SiteBoundary:
+                case MapType.Building:
+                case MapType.Boundary:
                     int bCount = this.build.pixcelCoordinate.Count;
                     if (0 < bCount)
                     {
@@ -2580,8 +2580,8 @@ namespace DALROTRA
         {
             switch (this._type)
             {
-                case MapType.IndividualBuilding:
-                case MapType.SiteBoundary:
+                case MapType.Building:
+                case MapType.Boundary:
                     this.build.pixcelCoordinate.Clear();
                     this.DrawTempLine(Color.Red);
                     break;

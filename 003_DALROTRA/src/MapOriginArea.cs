@@ -62,7 +62,7 @@ namespace DALROTRA {
         public MapOriginArea() {
             InitializeComponent();
             // Replaces the designer font with the family from settings, at 9 points.
-            Font = new Font(Common.ReadSettingValue(SettingItem.FontFamily).ToString(), 9);
+            Font = new Font(Common.ReadSettingValue(SettingItem.SystemFont).ToString(), 9);
         }
 
         /// <summary>

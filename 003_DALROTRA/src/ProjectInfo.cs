@@ -48,7 +48,7 @@ namespace DALROTRA
             }
 
             // A setting that is not an integer throws rather than falling back to "no project".
-            if(int.TryParse(Common.ReadSettingValue(SettingItem.PROJECT_ID).ToString(), out _projectID) == false)
+            if(int.TryParse(Common.ReadSettingValue(SettingItem.SelectedProjectID).ToString(), out _projectID) == false)
             {
                 throw new ArgumentOutOfRangeException("PROJECT_ID", "Out of range");
             }
@@ -69,7 +69,7 @@ namespace DALROTRA
                 {
                     // A stored ID with no matching row is reset to -1, so the next load returns
                     // early.
-                    Common.WriteSettingValue(SettingItem.PROJECT_ID, -1, false);
+                    Common.WriteSettingValue(SettingItem.SelectedProjectID, -1, false);
                     ExistProject = false;
                     return;
                 }

@@ -67,7 +67,7 @@ namespace DALROTRA
             InitializeComponent();
 
             // ユーザフォントに変更
-            string fonttype = Common.ReadSettingValue(SettingItem.CALC_FONT_TYPE).ToString();
+            string fonttype = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
             // Replaces the designer font with the user setting at a fixed 9 pt.
             this.Font = new Font(fonttype, 9f);
 
@@ -1510,7 +1510,7 @@ namespace DALROTRA
             string inputText = GridNumberXTextBox.Text.Trim();
             if (this.CancelButton.Focused || inputText.Length == 0) return;
 
-            string result = CheckValues.CheckMinValue(inputText, "Grid分割数（東西方向）", ValueType.DEC_TYPE, 0);
+            string result = CheckValues.CheckMinValue(inputText, "Grid分割数（東西方向）", ValueType.INT32, 0);
             CheckValues.ShowTextBoxValidatedResult(GridNumberXTextBox, result);
         }
 
@@ -1520,7 +1520,7 @@ namespace DALROTRA
             string inputText = GridNumberYTextBox.Text.Trim();
             if (this.CancelButton.Focused || inputText.Length == 0) return;
 
-            string result = CheckValues.CheckMinValue(inputText, "Grid分割数（南北方向）", ValueType.DEC_TYPE, 0);
+            string result = CheckValues.CheckMinValue(inputText, "Grid分割数（南北方向）", ValueType.INT32, 0);
             CheckValues.ShowTextBoxValidatedResult(GridNumberYTextBox, result);
         }
 
@@ -1530,7 +1530,7 @@ namespace DALROTRA
             string inputText = GridSizeXTextBox.Text.Trim();
             if (this.CancelButton.Focused || inputText.Length == 0) return;
 
-            string result = CheckValues.CheckMinValue(inputText, "Grid分割サイズ（東西方向）", ValueType.FLOAT_TYPE, 0);
+            string result = CheckValues.CheckMinValue(inputText, "Grid分割サイズ（東西方向）", ValueType.FLOAT, 0);
             CheckValues.ShowTextBoxValidatedResult(GridSizeXTextBox, result);
         }
 
@@ -1540,7 +1540,7 @@ namespace DALROTRA
             string inputText = GridSizeYTextBox.Text.Trim();
             if (this.CancelButton.Focused || inputText.Length == 0) return;
 
-            string result = CheckValues.CheckMinValue(inputText, "Grid分割サイズ（南北方向）", ValueType.FLOAT_TYPE, 0);
+            string result = CheckValues.CheckMinValue(inputText, "Grid分割サイズ（南北方向）", ValueType.FLOAT, 0);
             CheckValues.ShowTextBoxValidatedResult(GridSizeYTextBox, result);
         }
 
@@ -1550,7 +1550,7 @@ namespace DALROTRA
             string inputText = GridHeightTextBox.Text.Trim();
             if (this.CancelButton.Focused || inputText.Length == 0) return;
 
-            string result = CheckValues.CheckMinValue(inputText, "Grid計算点の高さ", ValueType.FLOAT_TYPE, 0.0, true);
+            string result = CheckValues.CheckMinValue(inputText, "Grid計算点の高さ", ValueType.FLOAT, 0.0, true);
             CheckValues.ShowTextBoxValidatedResult(GridHeightTextBox, result);
         }
 
@@ -1569,7 +1569,7 @@ namespace DALROTRA
             string inputText = OptionHeightTextBox.Text.Trim();
             if (this.CancelButton.Focused || inputText.Length == 0) return;
 
-            string result = CheckValues.CheckMinValue(inputText, "任意計算点の高さ", ValueType.FLOAT_TYPE, 0.0, true);
+            string result = CheckValues.CheckMinValue(inputText, "任意計算点の高さ", ValueType.FLOAT, 0.0, true);
             CheckValues.ShowTextBoxValidatedResult(OptionHeightTextBox, result);
         }
 

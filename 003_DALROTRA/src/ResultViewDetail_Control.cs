@@ -15,7 +15,7 @@ namespace DALROTRA
             InitializeComponent();
 
             // フォント
-            string fontName = Common.ReadSettingValue(SettingItem.DEFAULT_FONT_NAME).ToString();
+            string fontName = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
             
             // Set after InitializeComponent so the configured font replaces the designer's font.
             this.Font = new System.Drawing.Font(fontName, 9);
@@ -27,7 +27,7 @@ namespace DALROTRA
             InitializeComponent();
 
             // フォント
-            string fontName = Common.ReadSettingValue(SettingItem.DEFAULT_FONT_NAME).ToString();
+            string fontName = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
 
             this.Font = new System.Drawing.Font(fontName, 9);
 
@@ -79,7 +79,7 @@ namespace DALROTRA
             this.legendYTextBox.Text = Convert.ToInt32(dRow["y"]).ToString();
 
             // スケールバー位置（1:左上 2:右上 3:左下 4:右下）
-            if (!Int32.TryParse(Common.ReadSettingValue(SettingItem.DEFAULT_SCALEBAR_LOCATION).ToString(), out intScaleBarLocation))
+            if (!Int32.TryParse(Common.ReadSettingValue(SettingItem.ScaleBarLocation).ToString(), out intScaleBarLocation))
             {
                 intScaleBarLocation = 3;
             }
@@ -196,7 +196,7 @@ namespace DALROTRA
 
             // Stored as the default for every later dialog. The else branch covers a setting
             // outside 1..4 that left no button checked, and stores 3.
-            Common.WriteSettingValue(SettingItem.DEFAULT_SCALEBAR_LOCATION, intScaleBarLocation, false);
+            Common.WriteSettingValue(SettingItem.ScaleBarLocation, intScaleBarLocation, false);
 
             // レベル値
             dRow["VALUE1"] = this.level1TextBox.Text;

@@ -1708,7 +1708,7 @@ namespace DALROTRA
 						int intTopLeftX = 0;
 						int intTopLeftY = 0;
 
-						object objScalePosition = DALROTRA.Common.ReadSettingValue(SettingItem.ScalePosition); ;
+						object objScalePosition = DALROTRA.Common.ReadSettingValue(SettingItem.ScaleBarLocation); ;
 						int intScalePosition = 0;
 						// A setting that cannot be parsed, or is above 4, is reset to 3
 						// (bottom-left) and written back. Values of 0 or below match no case and
@@ -1716,7 +1716,7 @@ namespace DALROTRA
 						if (!Int32.TryParse(objScalePosition.ToString(), out intScalePosition) || 4 < intScalePosition)
 						{
 							intScalePosition = 3;
-							DALROTRA.Common.WriteSettingValue(SettingItem.ScalePosition, intScalePosition);
+							DALROTRA.Common.WriteSettingValue(SettingItem.ScaleBarLocation, intScalePosition);
 						}
 
 						switch (intScalePosition)
@@ -2335,7 +2335,7 @@ namespace DALROTRA
 			string strOutputFile = null;
 			string strSourceType=null;
 			string strFolderPath = Path.Combine(
-									Path.Combine(DALROTRA.Common.ReadSettingValue(SettingItem.Path).ToString(),projectName), // 指定されたプロジェクトのフルパスを取得
+									Path.Combine(DALROTRA.Common.ReadSettingValue(SettingItem.ResultFolder).ToString(),projectName), // 指定されたプロジェクトのフルパスを取得
 									strCase);												    // ケース名を足してディレクトリのフルパスを生成
 
 			// A result name with an underscore carries the source type after the first underscore.

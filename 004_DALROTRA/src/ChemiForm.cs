@@ -22,7 +22,7 @@ namespace DALROTRA
 
             // The font name comes from settings and the size is fixed at 9, which overrides the
             // designer font. This constructor does not fill the grid.
-            string strFont = Common.ReadSettingValue(SettingItem.GUI_FONT_NAME).ToString();
+            string strFont = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
             this.Font = new Font(strFont, 9);
         }
 
@@ -34,7 +34,7 @@ namespace DALROTRA
         {
             InitializeComponent();
 
-            string strFont = Common.ReadSettingValue(SettingItem.GUI_FONT_NAME).ToString();
+            string strFont = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
             this.Font = new Font(strFont, 9);
 
             InitializeTable(strIniFilePath);

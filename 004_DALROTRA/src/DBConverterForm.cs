@@ -66,7 +66,7 @@ namespace DALROTRA
             InitializeComponent();
 
             // フォント
-            string fontName = Common.ReadSettingValue(SettingItem.FontName).ToString();
+            string fontName = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
             // This must come after InitializeComponent, or the designer's font would overwrite the
             // configured one.
             this.Font = new Font(fontName, 9F);
@@ -157,7 +157,7 @@ namespace DALROTRA
             File.Copy(oldPath, oldDbPath, true);
 
             // 現行版3.4のマスター
-            string masterPath = Path.Combine(Common.ReadSettingValue(SettingItem.MasterDbPath).ToString(), "master.db");
+            string masterPath = Path.Combine(Common.ReadSettingValue(SettingItem.ReadOnlyFolder).ToString(), "master.db");
 
             // 変換登録用
             string newDbPath = Path.Combine(workPath, "new.db");

@@ -1,4 +1,3 @@
-using MapControl;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -40,7 +39,7 @@ namespace DALROTRA
 
             // The font from the settings replaces the designer font and is set before the list is
             // filled.
-            var fontName = Common.ReadSettingValue(SettingItem.FontName);
+            var fontName = Common.ReadSettingValue(SettingItem.SystemFont);
             this.Font = new Font(fontName.ToString(), 9F);
 
             InitializeProjectListView();
@@ -273,7 +272,7 @@ namespace DALROTRA
                     }
                     Common.SaveSettings(settings);
                 }
-                var pjDir = new DirectoryInfo(Path.Combine(Common.ReadSettingValue(SettingItem.ResultDirectory).ToString(), pj_name));
+                var pjDir = new DirectoryInfo(Path.Combine(Common.ReadSettingValue(SettingItem.ResultFolder).ToString(), pj_name));
                 if (pjDir.Exists)
                 {
                     // The folder and all result files in it are removed, and only after the

@@ -25,7 +25,7 @@ namespace DALROTRA
             this.InitializeComponent();
 
             //タイトルフォント設定
-            string fontname = Common.ReadSettingValue(SettingItem.FONT, null).ToString();
+            string fontname = Common.ReadSettingValue(SettingItem.SystemFont, null).ToString();
             // Only the face name comes from settings; the size is fixed at 9 points.
             this.Font = new System.Drawing.Font(fontname, 9);
 
@@ -272,7 +272,7 @@ namespace DALROTRA
             string resultName = ResultTreeView.SelectedNode.Text;
 
             //マップメーカー呼び出し
-            using (MapMake fMap = new MapMake(MapType.RESULT_VIEW, caseID.ToString(), resultID))
+            using (MapMake fMap = new MapMake(MapType.ResultView, caseID.ToString(), resultID))
             {
                 fMap.Text = $"GARVOLIX-LIS version {Properties.Resources.Version} ［計算結果］{caseName}：{resultName}";
                 // The host form is hidden while the modal map is open and shown again when
@@ -568,7 +568,7 @@ namespace DALROTRA
         //計算結果をRESULTテーブルから復元するを選択したときのイベントハンドラ
         private void contextMenuStrip1_Click(object sender, EventArgs e)
         {
-            string projectDirectory = Common.ReadSettingValue(SettingItem.OUTPUT_DIR, null).ToString();
+            string projectDirectory = Common.ReadSettingValue(SettingItem.ResultFolder, null).ToString();
 
             // The query builds the relative path "PROJECT_NAME\CASE_NAME" beneath the output
             // folder.

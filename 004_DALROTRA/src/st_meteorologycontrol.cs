@@ -19,7 +19,7 @@ namespace DALROTRA
             InitializeComponent();
 
             // フォントの設定
-            string fontName = Common.ReadSettingValue(SettingItem.AppFont).ToString();
+            string fontName = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
             // The font from the application setting replaces the designer font.
             this.Font = new System.Drawing.Font(fontName, 9);
 

@@ -16,7 +16,6 @@ namespace DALROTRA
             int intTerm = 0;
             int intLtResult = 0;
 
-            Common.ReadSettingValue(SettingItem.DevelopmentMode).ToString();
 
             try
             {
@@ -433,7 +432,7 @@ namespace DALROTRA
                         // Each source's result copies every file at the top level of the log
                         // folder into a subfolder named after the source, so later sources also
                         // copy files left by earlier ones unless the external step clears them.
-                        object tem = Common.ReadSettingValue(SettingItem.LogFolderPath);
+                        object tem = Common.ReadSettingValue(SettingItem.LogFolder);
                         // Path.Combine throws when the name is null, which happens when a source
                         // ID listed in S_PARAMETER has no matching row in the point or line source
                         // table.
@@ -592,7 +591,7 @@ namespace DALROTRA
                     // GetMaxID is called once per added simulation row, and intNewId keeps the
                     // last value, so in the loop below parameters tagged -1 all go to the last
                     // added case.
-                    intNewId = Common.GetMaxID(TableName.Simulation);
+                    intNewId = Common.GetMaxID(TableName.SIMULATION);
 
                     // INSERT
                     strSql = string.Format("INSERT INTO SIMULATION VALUES ({0}, {1}, '{2}', {3}, '{4}', '{5}', {6}, '{7}', '{8}', '{9}', '{10}')"

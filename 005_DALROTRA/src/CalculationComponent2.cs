@@ -54,7 +54,7 @@ namespace DALROTRA
             try
             {
                 //初期化
-                object tmpPath = Common.ReadSettingValue(SettingItem.TmpDir);
+                object tmpPath = Common.ReadSettingValue(SettingItem.TmpFolder);
                 string tmpFile = "";
 
                 // The hash directory is the tmp path with every "tmp" replaced by "hash", so any
@@ -990,7 +990,7 @@ namespace DALROTRA
 
             try
             {
-                object tmpPath = Common.ReadSettingValue(SettingItem.TmpDir);
+                object tmpPath = Common.ReadSettingValue(SettingItem.TmpFolder);
                 string tmpFile2 = Common.CreateTmpFile();
 
                 //計算点名から計算点IDを作る

@@ -1,4 +1,3 @@
-using Common;
 using System;
 using System.IO;
 using System.Text;
@@ -35,7 +34,7 @@ namespace DALROTRA
             String inStr = "";
             String[] inData;
 
-            Object RuntimePath = Common.Common.ReadSettingValue(SettingItem.IN_RUNTIME_FILE);
+            Object RuntimePath = Common.ReadSettingValue(SettingItem.TmpFolder);
 
             using (System.IO.StreamReader sr = new System.IO.StreamReader(System.IO.Path.Combine(RuntimePath.ToString(), "runtime.in.csv"), System.Text.Encoding.Default))
             {
@@ -267,14 +266,14 @@ namespace DALROTRA
         {
             String strFileNameIn = String.Format("{0}.csv", strFileName);
 
-            Object InPath = Common.Common.ReadSettingValue(SettingItem.IN_RUNTIME_FILE);
+            Object InPath = Common.ReadSettingValue(SettingItem.TmpFolder);
 
             String strSourceFile = System.IO.Path.Combine(InPath.ToString(), strFileNameIn);
 
             Int32 index = strFileName.LastIndexOf(".");
             String strFileNameOut = String.Format("{0}{1}{2}.csv", strFileName.Substring(0, index), strSourceName, strFileName.Substring(index));
 
-            Object OutPath = Common.Common.ReadSettingValue(SettingItem.OUT_FILE);
+            Object OutPath = Common.ReadSettingValue(SettingItem.ResultFolder);
 
             String strTargetFile = System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.Combine(OutPath.ToString(), ProjectInfo.ProjectName), _caseName), strFileNameOut);
 
@@ -284,7 +283,7 @@ namespace DALROTRA
         {
             String strFileNameIn = String.Format("{0}.csv", strFileName);
 
-            Object InPath = Common.Common.ReadSettingValue(SettingItem.IN_RUNTIME_FILE);
+            Object InPath = Common.ReadSettingValue(SettingItem.TmpFolder);
 
             String strSourceFile = System.IO.Path.Combine(InPath.ToString(), strFileNameIn);
 

@@ -31,7 +31,7 @@ namespace DALROTRA
                 // Base name of the output files. The long-term reader appends
                 // "_{period}x{band}.out.csv" and the short-term reader appends "_{0000}.out.csv".
                 string strRfname = "";//読み込みファイル
-                string m_pathInput = ((string)Common.ReadSettingValue(SettingItem.FilePathInput)).ToString();
+                string m_pathInput = ((string)Common.ReadSettingValue(SettingItem.TmpFolder)).ToString();
 
                 using (StreamReader srRuntime = new StreamReader(System.IO.Path.Combine(m_pathInput, "runtime.in.csv"), Encoding.Default))
                 {
@@ -751,7 +751,7 @@ namespace DALROTRA
         {
             // Builds the long-term result headers and returns "periods,bands", counted from
             // timecode.in.csv.
-            string strTimecodeFilePath = System.IO.Path.Combine(((string)Common.ReadSettingValue(SettingItem.FilePathInput)).ToString(), "timecode.in.csv");
+            string strTimecodeFilePath = System.IO.Path.Combine(((string)Common.ReadSettingValue(SettingItem.TmpFolder)).ToString(), "timecode.in.csv");
             StreamReader srTimeCode = new StreamReader(strTimecodeFilePath, Encoding.Default);
             string strReadline;
             string[] values;
@@ -855,7 +855,7 @@ namespace DALROTRA
             string[] arrayDir = new string[] { "A", "B", "C", "DD", "DN", "E", "F" };
 
             //for後に使用するための初期設定
-            object objRpathput = Common.ReadSettingValue(SettingItem.FilePathInput);
+            object objRpathput = Common.ReadSettingValue(SettingItem.TmpFolder);
             string metcsv = System.IO.Path.Combine(objRpathput.ToString(), "meteorology_st.in.csv");
 
             string strReadline;
@@ -915,7 +915,7 @@ namespace DALROTRA
 
                 //添字は1から。。。
                 int intLine = 1;
-                using (StreamReader srPattern = new StreamReader(System.IO.Path.Combine(((string)Common.ReadSettingValue(SettingItem.FilePathInput)).ToString(), "pattern.in.csv"), Encoding.Default))
+                using (StreamReader srPattern = new StreamReader(System.IO.Path.Combine(((string)Common.ReadSettingValue(SettingItem.TmpFolder)).ToString(), "pattern.in.csv"), Encoding.Default))
                 {
                     //1行目はスキップ
                     strReadline = srPattern.ReadLine();

@@ -1,4 +1,3 @@
-using Common;
 using System;
 using System.Data;
 using System.IO;
@@ -23,7 +22,7 @@ namespace DALROTRA
             {
                 ProcessController.bExecuted = true;
 
-                Object objExePath = Common.ReadSettingValue(SettingItem.DalroTraPath);
+                Object objExePath = Common.ReadSettingValue(SettingItem.BinFolder);
                 String strPath = Path.Combine(objExePath.ToString(), "meteorology.exe");
 
                 ProcessController.setExecutableArgument("");
@@ -41,7 +40,7 @@ namespace DALROTRA
                 String strLine = "";
                 String[] strCsv;
 
-                Object objCachePath = Common.ReadSettingValue(SettingItem.CachePath);
+                Object objCachePath = Common.ReadSettingValue(SettingItem.TmpFolder);
 
                 // The file is overwritten rather than appended, so every successful run rebuilds
                 // it entirely from the current AMeDAS input and meteorology output.
@@ -105,7 +104,7 @@ namespace DALROTRA
             {
                 ProcessController.bExecuted = true;
 
-                Object objExePath = Common.ReadSettingValue(SettingItem.DalroTraPath);
+                Object objExePath = Common.ReadSettingValue(SettingItem.BinFolder);
                 String strPath = Path.Combine(objExePath.ToString(), "building.exe");
 
                 ProcessController.setExecutableArgument("");
@@ -121,7 +120,7 @@ namespace DALROTRA
                 String strLine = "";
                 String[] strCsv;
 
-                Object objCachePath = Common.ReadSettingValue(SettingItem.CachePath);
+                Object objCachePath = Common.ReadSettingValue(SettingItem.TmpFolder);
 
                 // The file is overwritten rather than appended, and it is rebuilt from the
                 // point-source input and the building output on every successful run.
@@ -252,7 +251,7 @@ namespace DALROTRA
                 // cache_path
                 object objCachePath;
                 // exe_path
-                object objExePath = Common.ReadSettingValue(SettingItem.DalroTraPath);
+                object objExePath = Common.ReadSettingValue(SettingItem.BinFolder);
 
                 // The list file name combines the case name and the source label, so a rerun for
                 // the same case and source replaces the earlier list.
@@ -271,7 +270,7 @@ namespace DALROTRA
                         string strPatternMain;
                         string strPatternMt;
 
-                        objCachePath = Common.ReadSettingValue(SettingItem.CachePath);
+                        objCachePath = Common.ReadSettingValue(SettingItem.TmpFolder);
 
                         /*
                          * 点源計算の入力ファイル
@@ -318,7 +317,7 @@ namespace DALROTRA
                         string strPatternMain;
                         string strPatternLn;
 
-                        objCachePath = Common.ReadSettingValue(SettingItem.CachePath);
+                        objCachePath = Common.ReadSettingValue(SettingItem.TmpFolder);
 
                         /*
                          * 線源計算の入力ファイル
@@ -362,7 +361,7 @@ namespace DALROTRA
                         string strPatternMain;
                         string strPatternMt;
 
-                        objCachePath = Common.ReadSettingValue(SettingItem.CachePath);
+                        objCachePath = Common.ReadSettingValue(SettingItem.TmpFolder);
 
                         /*
                          * 点源計算の入力ファイル
@@ -405,7 +404,7 @@ namespace DALROTRA
                         string strPatternMain;
                         string strPatternLn;
 
-                        objCachePath = Common.ReadSettingValue(SettingItem.CachePath);
+                        objCachePath = Common.ReadSettingValue(SettingItem.TmpFolder);
 
                         /*
                          * 線源計算の入力ファイル

@@ -94,7 +94,7 @@ namespace DALROTRA
             this.InitializeComponent();
 
             // 設定から汎用フォントを読込む
-            string fontName = Common.ReadSettingValue(SettingItem.FontName, (Settings)null).ToString();
+            string fontName = Common.ReadSettingValue(SettingItem.SystemFont, (Settings)null).ToString();
             // Set after InitializeComponent so it replaces the designer font; AutoScaleMode.Font
             // rescales the layout to it.
             this.Font = new Font(fontName, 9.0F);

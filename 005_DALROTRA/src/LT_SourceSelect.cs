@@ -16,7 +16,7 @@ namespace DALROTRA
         {
             InitializeComponent();
             
-            string font = Common.ReadSettingValue(SettingItem.TextFont).ToString();
+            string font = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
 
             // The font name comes from the settings and replaces the designer font at 9 pt.
             this.Font = new Font(font, 9, FontStyle.Regular);

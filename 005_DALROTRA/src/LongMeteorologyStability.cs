@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using System.IO;
-using SimulationControl;
 
 
 namespace DALROTRA
@@ -22,7 +21,7 @@ namespace DALROTRA
 				intStability= intS;
 			}
 		}
-		string strDALROTRA_Tmp = (Common.ReadSettingValue(SettingItem.DALROTRA_TMP_PATH)).ToString();	//DALROTRA作業一時ﾌｫﾙﾀﾞ名
+		string strDALROTRA_Tmp = (Common.ReadSettingValue(SettingItem.TmpFolder)).ToString();	//DALROTRA作業一時ﾌｫﾙﾀﾞ名
 		Form frmLongMet = null;
 
 		public bool LongMetStability(System.Data.DataSet mds, int intID, bool blAll,Form frmLTM)
@@ -261,7 +260,7 @@ namespace DALROTRA
 	        	//meteorology.exeの呼出し
 			        ProcessController.bExecuted = true;	//処理継続状態
 
-				string exePath = System.IO.Path.Combine((Common.ReadSettingValue(SettingItem.DALROTRA_PATH)).ToString(),"meteorology.exe");
+				string exePath = System.IO.Path.Combine((Common.ReadSettingValue(SettingItem.BinFolder)).ToString(),"meteorology.exe");
 				ProcessController.setExecutableArgument("");
 				ProcessController.setExecutablePath(exePath);
 				ProcessController.executeProcess(false);

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using GARVOLIX_COMMON;
 using daldemex.sk.pridara.library;
 
 namespace DALROTRA
@@ -86,7 +85,7 @@ namespace DALROTRA
             // Runs after InitializeComponent so the configured font replaces the designer's Yu
             // Gothic UI. Size 9 matches the designer's size, which keeps the font-based
             // autoscaling layout unchanged.
-            string strFontName = Common.ReadSettingValue(SettingItem.FontSetting, null).ToString();
+            string strFontName = Common.ReadSettingValue(SettingItem.SystemFont, null).ToString();
             this.Font = new Font(strFontName, 9);
 
         }
@@ -99,7 +98,7 @@ namespace DALROTRA
             InitializeComponent();
             // Same font override as the parameterless constructor, again after
             // InitializeComponent.
-            string strFontName = Common.ReadSettingValue(SettingItem.FontSetting, null).ToString();
+            string strFontName = Common.ReadSettingValue(SettingItem.SystemFont, null).ToString();
             this.Font = new Font(strFontName, 9);
 
             // Only this constructor creates LTKY and sets Lat_LongTKY, and both are used later by

@@ -73,14 +73,14 @@ namespace DALROTRA
 		{
 			InitializeComponent();
 			// The font name comes from the settings, and the size is always 9.
-			string strFont = Common.ReadSettingValue(SettingItem.SIMULATIONUI_FONT).ToString( );
+			string strFont = Common.ReadSettingValue(SettingItem.SystemFont).ToString( );
 			this.Font = new Font(strFont, 9);
 		}
 
 		public LongMeteorologyUserForm(ref DataSet lds, string metName, int type = 3)
 		{
 			InitializeComponent();
-		string strFont = Common.ReadSettingValue(SettingItem.SIMULATIONUI_FONT).ToString( );
+		string strFont = Common.ReadSettingValue(SettingItem.SystemFont).ToString( );
 		this.Font = new Font(strFont, 9);
 
 		// The station picker appears only for the meteorological data type ZISA.

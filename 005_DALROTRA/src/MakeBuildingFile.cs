@@ -31,7 +31,7 @@ namespace DALROTRA
                 }
 
                 //出力ファイルパスを作る
-                string outputPath = Path.Combine(Common.ReadSettingValue(SettingItem.BATCH_FOLDER, null).ToString(), "building.in.csv");
+                string outputPath = Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder, null).ToString(), "building.in.csv");
 
                 using (DataView myDv = new DataView(myDs.Tables["s_parameter"]))
                 {

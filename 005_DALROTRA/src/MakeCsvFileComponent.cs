@@ -160,7 +160,7 @@ namespace DALROTRA
             int intCount = 0;
             try
             {
-                using (StreamWriter sw = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.IMF_INPUTDIR).ToString(), "meteorology_st.in.csv"), false, Encoding.Default))
+                using (StreamWriter sw = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), "meteorology_st.in.csv"), false, Encoding.Default))
                 {
                     using (DataSet dsStm = ResultComponent.GetSTMeteorology(intStmId, true))
                     {
@@ -236,7 +236,7 @@ namespace DALROTRA
                 using (DataSet dsLtm = ResultComponent.GetLTMeteorology(intLtmId, true))
                 {
                     //CSVファイル作成
-                    object path = Common.ReadSettingValue(SettingItem.IMF_INPUTDIR);
+                    object path = Common.ReadSettingValue(SettingItem.TmpFolder);
                     using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(path.ToString(), "amedas.in.csv"), false, System.Text.Encoding.Default))
                     {
                         using (DataTable dtLtMeteorology = dsLtm.Tables["lt_meteorology"])
@@ -395,7 +395,7 @@ namespace DALROTRA
                     //csvファイル作成
                     if (intPointRecordCount > 0)
                     {
-                        using (StreamWriter sw = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.IMF_INPUTDIR).ToString(), "pointsource.in.csv"), false, Encoding.Default))
+                        using (StreamWriter sw = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), "pointsource.in.csv"), false, Encoding.Default))
                         {
                             pointSources = new int[intPointRecordCount];
                             //データ数書き込み
@@ -561,7 +561,7 @@ namespace DALROTRA
                                         sw.WriteLine(strGravity + ",,,");
                                         sw.WriteLine(strWeightRate + ",,,");
                                         //粒子半径csv　作成
-                                        using (StreamWriter p = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.IMF_INPUTDIR).ToString(), "droplet.in.csv"), false, Encoding.Default))
+                                        using (StreamWriter p = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), "droplet.in.csv"), false, Encoding.Default))
                                         {
                                             p.WriteLine(distribution.ToString() + ",");
                                             double g = 0.00001;
@@ -594,7 +594,7 @@ namespace DALROTRA
                                         // file.
                                         sw.WriteLine("1,,,,,,");
                                         sw.WriteLine("1,,,,,,");
-                                        using (StreamWriter p = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.IMF_INPUTDIR).ToString(), "droplet.in.csv"), false, Encoding.Default))
+                                        using (StreamWriter p = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), "droplet.in.csv"), false, Encoding.Default))
                                         {
                                             p.WriteLine("1,");
                                             double g = 0.00001;
@@ -711,7 +711,7 @@ namespace DALROTRA
                             }
                         }
 
-                        using (System.IO.StreamWriter sw = new System.IO.StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.IMF_INPUTDIR).ToString(), "receptor.in.csv"), false, System.Text.Encoding.Default))
+                        using (System.IO.StreamWriter sw = new System.IO.StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), "receptor.in.csv"), false, System.Text.Encoding.Default))
                         {
                             sw.WriteLine("{0},,,,", count.ToString());
                             sw.WriteLine("{0},,,,", flagAltitude.ToString());
@@ -763,7 +763,7 @@ namespace DALROTRA
                     //csvファイル作成
                     if (intLineRecordCount > 0)
                     {
-                        using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(Common.ReadSettingValue(SettingItem.IMF_INPUTDIR).ToString(), "linesource.in.csv"), false, System.Text.Encoding.Default))
+                        using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), "linesource.in.csv"), false, System.Text.Encoding.Default))
                         {
                             lineSources = new int[intLineRecordCount];
                             string[] lineName = new string[intLineRecordCount];
@@ -872,7 +872,7 @@ namespace DALROTRA
         {
             try
             {
-                using (StreamWriter sw = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.IMF_INPUTDIR).ToString(), "runtime.in.csv"), false, Encoding.Default))
+                using (StreamWriter sw = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), "runtime.in.csv"), false, Encoding.Default))
                 {
                     string caseName;
                     using (DataView dv = new DataView(dsSimulation.Tables["simulation"]))

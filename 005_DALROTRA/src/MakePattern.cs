@@ -23,7 +23,7 @@ namespace DALROTRA
 			{
 				// The file name comes from strFileName, so an "mt" run and an "ln" run write
 				// different files in the same folder.
-				using (StreamWriter swLogFileOut = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.MakePatternFolder).ToString(), "pattern_" + strFileName + ".in.csv"), false, Encoding.Default))
+				using (StreamWriter swLogFileOut = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), "pattern_" + strFileName + ".in.csv"), false, Encoding.Default))
 				{
 					using (DataSet ds = ResultComponent.GetSTMeteorology(intStmId, true))
 					{
@@ -122,7 +122,7 @@ namespace DALROTRA
 			strLogFileName = "pattern_" + strFileName + ".in.csv";
 			// The writer is created before the try block, so the finally block can dispose it even
 			// when a later step throws.
-			swLogFileOut = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.MakePatternFolder).ToString(), strLogFileName), false, Encoding.Default);
+			swLogFileOut = new StreamWriter(Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), strLogFileName), false, Encoding.Default);
 
 			try
 			{

@@ -28,7 +28,7 @@ namespace DALROTRA
 				dvwRandom = new DataView(dsRandom.Tables[0]);
 
 				//気象パターンファイルの作成
-				string strFileName = Path.Combine(Common.ReadSettingValue(SettingItem.MakePatternFolder).ToString(), "random.in.csv");
+				string strFileName = Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), "random.in.csv");
 				using (StreamWriter swRandomIn = new StreamWriter(strFileName, false, Encoding.Default))	// Random.in.csv
 				{
 					int intRandom;			//ランダム数の出力日数

@@ -1409,7 +1409,7 @@ namespace DALROTRA
 			// The error copy is named "<input name>_error<ext>" in the project folder and
 			// overwrites any earlier copy of the same name.
 			string en = string.Format("{0}_error{1}", Path.GetFileNameWithoutExtension(info.FullName), Path.GetExtension(info.FullName));
-			string ress = Path.Combine(Common.ReadSettingValue(SettingItem.ProgectFolder).ToString(), en);
+			string ress = Path.Combine(Common.ReadSettingValue(SettingItem.ResultFolder).ToString(), en);
 
 			errorInfo.CopyTo(ress, true);
 

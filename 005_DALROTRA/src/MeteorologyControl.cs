@@ -30,7 +30,7 @@ namespace DALROTRA
 		public MeteorologyControl( int projectID, int caseID = -1 )
 		{
 			InitializeComponent();
-			string fontName = Common.ReadSettingValue( SettingItem.DIALOG_FONT_NAME, null ).ToString();
+			string fontName = Common.ReadSettingValue( SettingItem.SystemFont, null ).ToString();
 			this.Font = new Font( fontName, 9f );
 
 			this._caseID = caseID;

@@ -33,7 +33,7 @@ namespace DALROTRA
 
             // The font from the settings replaces the designer font. It is set before the columns
             // are added.
-            string fontName = Common.ReadSettingValue(SettingItem.FontStyle).ToString();
+            string fontName = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
             this.Font = new System.Drawing.Font(fontName, 9);
 
             _projectID = projectID;
@@ -242,7 +242,7 @@ namespace DALROTRA
                 case DialogResult.Yes:
                     {
                         // 点源新規追加
-                        using (var f = new MapMake(MapType.Point, _caseID.ToString(), -1))
+                        using (var f = new MapMake(MapType.PointSource, _caseID.ToString(), -1))
                         {
                             f.Text = "点源の設定";
                             this.FindForm().Hide();
@@ -253,7 +253,7 @@ namespace DALROTRA
                     }
                 case DialogResult.No:
                     {
-                        using (var f = new MapMake(MapType.Line, _caseID.ToString(), -1))
+                        using (var f = new MapMake(MapType.LineSource, _caseID.ToString(), -1))
                         {
                             f.Text = "線源の設定";
                             this.FindForm().Hide();
@@ -286,7 +286,7 @@ namespace DALROTRA
 
             if (tableName == TableName.LINE_SOURCE)
             {
-                using (var f = new MapMake(MapType.Line, _caseID.ToString(), id))
+                using (var f = new MapMake(MapType.LineSource, _caseID.ToString(), id))
                 {
                     f.Text = "線源の編集";
                     this.FindForm().Hide();
@@ -296,7 +296,7 @@ namespace DALROTRA
             }
             else if (tableName == TableName.POINT_SOURCE)
             {
-                using (var f = new MapMake(MapType.Point, _caseID.ToString(), id))
+                using (var f = new MapMake(MapType.PointSource, _caseID.ToString(), id))
                 {
                     f.Text = "点源の編集";
                     this.FindForm().Hide();
@@ -459,7 +459,7 @@ namespace DALROTRA
 
             if (tableName == TableName.LINE_SOURCE)
             {
-                using (var f = new MapMake(MapType.Line, _caseID.ToString(), id))
+                using (var f = new MapMake(MapType.LineSource, _caseID.ToString(), id))
                 {
                     f.Text = "線源の編集";
                     this.FindForm().Hide();
@@ -469,7 +469,7 @@ namespace DALROTRA
             }
             else if (tableName == TableName.POINT_SOURCE)
             {
-                using (var f = new MapMake(MapType.Point, _caseID.ToString(), id))
+                using (var f = new MapMake(MapType.PointSource, _caseID.ToString(), id))
                 {
                     f.Text = "点源の編集";
                     this.FindForm().Hide();

@@ -51,7 +51,7 @@ namespace DALROTRA
 
             // フォント情報
             string font = DALROTRA.Common.ReadSettingValue(
-                SettingItem.DISPLAY).ToString();
+                SettingItem.SystemFont).ToString();
             // This overrides the designer font with the configured font name at size 9.
             this.Font = new Font(font, 9);
 
@@ -306,7 +306,7 @@ namespace DALROTRA
         /// <param name="e">実行時に処理系により生成されるイベント情報</param>
         private void ReceptorRegistrationButton_Click(object sender, EventArgs e)
         {
-            using (var ctl = new MapMake(MapType.RECEPTOR, ""))
+            using (var ctl = new MapMake(MapType.Receptor, ""))
             {
                 // The host form stays hidden while the map screen is open and is shown again after
                 // it closes. The list is then reloaded to pick up any saved changes.
@@ -341,7 +341,7 @@ namespace DALROTRA
 
             ReceptorComponent.SetAltitudeData(projectId);
 
-            using (var ctl = new MapMake(MapType.RECEPTOR, "", projectId))
+            using (var ctl = new MapMake(MapType.Receptor, "", projectId))
             {
                 FindForm().Hide();
 
@@ -554,7 +554,7 @@ namespace DALROTRA
 
             ReceptorComponent.SetAltitudeData(projectId);
 
-            using (var ctl = new MapMake(MapType.RECEPTOR, "", projectId))
+            using (var ctl = new MapMake(MapType.Receptor, "", projectId))
             {
                 FindForm().Hide();
 

@@ -39,7 +39,7 @@ namespace DALROTRA
             InitializeComponent();
 
             // -- システム設定取得 2012/06/29 障害Mｖ２No.74対応
-            string fontFamily = Common.ReadSettingValue(SettingItem.LifeFontFamily).ToString();
+            string fontFamily = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
 
             // This replaces the designer font with the family from the settings, kept at 9 points.
             this.Font = new Font(fontFamily, 9f); 
@@ -150,7 +150,7 @@ namespace DALROTRA
                         string[] aryPS_Low = new string[4];
                         string[] aryPS_High = new string[4];
                         //点源IDの取得
-                        int pointID = Common.GetMaxID(TableName.PointSource);
+                        int pointID = Common.GetMaxID(TableName.POINT_SOURCE);
 
                         for (int i = 0; i < dataCount; i++)
                         {
@@ -166,7 +166,7 @@ namespace DALROTRA
                             string temperature = values[5].Trim();
 
                             //名称重複チェック
-                            string checkresult = CheckValues.CheckDuplicateName(-1, TableName.PointSource, pointName);
+                            string checkresult = CheckValues.CheckDuplicateName(-1, TableName.POINT_SOURCE, pointName);
                             // A non-empty result means the name is already registered. The first
                             // such name abandons the whole file.
                             if (0 < checkresult.Length)
@@ -329,7 +329,7 @@ namespace DALROTRA
                         int lineCount = Convert.ToInt32(values[0]);
 
                         // -- 入力ファイル情報初期化
-                        int lineId = Common.GetMaxID(TableName.LineSource);
+                        int lineId = Common.GetMaxID(TableName.LINE_SOURCE);
 
                         for (int i = 0; i < lineCount; i++)
                         {
@@ -348,7 +348,7 @@ namespace DALROTRA
                             queryList.Add(strQuery);
 
                             //名称重複チェック
-                            string checkresult = CheckValues.CheckDuplicateName(-1, TableName.LineSource, values[2].ToString().Trim());
+                            string checkresult = CheckValues.CheckDuplicateName(-1, TableName.LINE_SOURCE, values[2].ToString().Trim());
                             if (0 < checkresult.Length)
                             {
                                 throw new Exception("指定された線源名は既に登録されています。\r\n登録を中止します。");

@@ -694,7 +694,7 @@ namespace DALROTRA
                 if (sds.Tables["st_meteorology"].Rows.Count == 0)
                 {
                     dr = sds.Tables["st_meteorology"].NewRow();
-                    intID = Common.GetMaxID(TableName.STMTB);
+                    intID = Common.GetMaxID(TableName.ST_METEOROLOGY);
                     dr["STM_ID"] = intID;
                     boAdd = true;
                 }

@@ -1,4 +1,3 @@
-using DALROTRA.Resources;
 using System;
 
 namespace DALROTRA

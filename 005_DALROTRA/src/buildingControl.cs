@@ -28,7 +28,7 @@ namespace DALROTRA
             InitializeComponent();
 
             // フォントの変更
-            string fontName = Common.ReadSettingValue(SettingItem.Font, null).ToString();
+            string fontName = Common.ReadSettingValue(SettingItem.SystemFont, null).ToString();
             // Replaces the designer font with the configured font name at 9 pt.
             Font = new Font(fontName, 9);
 
@@ -60,7 +60,7 @@ namespace DALROTRA
             BuildingListView.Items.Clear();
 
             // テーブルBUILDINGから登録済みのデータでプロジェクトが一致するデータを取得する
-            int[] ids = Common.GetRegisteredIDs(TableName.Building, _projectID);
+            int[] ids = Common.GetRegisteredIDs(TableName.BUILDING, _projectID);
             string coordSql = string.Format("SELECT * FROM BUILDING_COORDINATES WHERE BUILDING_ID {0}", Common.Array2StringID(ids));
             var sqls = new Dictionary<string, string>();
             sqls.Add("BUILDING", string.Format("SELECT * FROM BUILDING WHERE BUILDING_ID {0}", Common.Array2StringID(ids)));
@@ -155,7 +155,7 @@ namespace DALROTRA
         /// <param name="e"></param>
         private void BuildingRegistrationButton_Click(object sender, EventArgs e)
         {
-            using (var buildingMapMake = new MapMake(MapType.BUILDING, "", -1))
+            using (var buildingMapMake = new MapMake(MapType.Building, "", -1))
             {
                 buildingMapMake.Text = "建屋の設定";
                 // The host form stays hidden while the map dialog is open and reappears when it
@@ -176,7 +176,7 @@ namespace DALROTRA
         {
             // The Edit button is only enabled when exactly one row is selected.
             int dataID = GetSelectedItem();
-            using (var buildingMapMake = new MapMake(MapType.BUILDING, "", dataID))
+            using (var buildingMapMake = new MapMake(MapType.Building, "", dataID))
             {
                 buildingMapMake.MinimumSize = new Size(250, 350);
                 buildingMapMake.Text = "建屋の編集";
@@ -198,10 +198,10 @@ namespace DALROTRA
             foreach (ListViewItem item in BuildingListView.SelectedItems)
             {
                 int oldID = Convert.ToInt32(item.Tag);
-                string copyName = Common.CreateCopyName(item.SubItems[0].Text, TableName.Building, _projectID);
-                int newID = Common.GetMaxID(TableName.Building);
+                string copyName = Common.CreateCopyName(item.SubItems[0].Text, TableName.BUILDING, _projectID);
+                int newID = Common.GetMaxID(TableName.BUILDING);
 
-                Common.CopyDbTable(TableName.Building, oldID, newID, copyName, _caseID);
+                Common.CopyDbTable(TableName.BUILDING, oldID, newID, copyName, _caseID);
             }
 
             RefreshBuildingListView();
@@ -226,7 +226,7 @@ namespace DALROTRA
                 {
                     int id = Convert.ToInt32(((ListViewItem)item).Tag);
                     deletedID.Add(id);
-                    Common.DeleteDbData(TableName.Building, id, -1);
+                    Common.DeleteDbData(TableName.BUILDING, id, -1);
                 }
 
                 // S_PARAMETERからデータを消す

@@ -1,0 +1,9 @@
+namespace VBTools.My
+{
+    /// <summary>
+    /// My.Computer
+    /// </summary>
+    internal class MyComputer : Microsoft.VisualBasic.Devices.Computer
+    {
+    }
+}

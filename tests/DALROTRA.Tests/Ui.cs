@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DALROTRA;
+
+/// <summary>
+/// Drives the program's own forms and controls in tests: a fresh database made as the start
+/// makes it, private controls found by name, and modal dialogs answered while they are open.
+/// </summary>
+public static class Ui
+{
+    /// <summary>The start's folder check and a new database, as on a first start.</summary>
+    public static string FreshDatabase()
+    {
+        Common.CheckFolderSetteing();
+        string path = Path.Combine(Path.GetTempPath(), "dalrotra-test-" + Guid.NewGuid().ToString("N") + ".db");
+        Program.CreateDatabase(path);
+        Common.WriteSettingValue(SettingItem.SelectedProjectID, -1, true);
+        return path;
+    }
+
+    public static T Get<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+    }
+
+    /// <summary>Clicks a list item with the mouse: the press, then the selection.</summary>
+    public static void ClickItem(ListViewItem item)
+    {
+        var center = new System.Drawing.Point(item.Bounds.X + 5, item.Bounds.Y + item.Bounds.Height / 2);
+        typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(item.ListView, new object[] { new MouseEventArgs(MouseButtons.Left, 1, center.X, center.Y, 0) });
+        item.Selected = true;
+    }
+
+    /// <summary>Shows a panel in a form of its own, as the main window hosts it.</summary>
+    public static Form Host(Control c)
+    {
+        Form f = new Form();
+        c.Dock = DockStyle.Fill;
+        f.Controls.Add(c);
+        f.Show();
+        Application.DoEvents();
+        return f;
+    }
+
+    /// <summary>
+    /// Runs the action; each modal dialog it opens goes to the next handler in turn. Returns the
+    /// text of every message box that was answered.
+    /// </summary>
+    public static List<string> Run(Action action, params Func<Form, DialogResult>[] handlers)
+    {
+        var seen = new HashSet<Form>();
+        var messages = new List<string>();
+        int next = 0;
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (o, e) =>
+        {
+            Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible && !seen.Contains(x));
+            if (f == null) return;
+            seen.Add(f);
+            string text = Text(f);
+            if (text != null) messages.Add(text);
+            if (next >= handlers.Length) throw new InvalidOperationException("unexpected dialog: " + f.Text + " " + text);
+            f.DialogResult = handlers[next++](f);
+        };
+        timer.Start();
+        try
+        {
+            action();
+        }
+        finally
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+        if (next != handlers.Length) throw new InvalidOperationException("dialogs expected: " + handlers.Length + ", opened: " + next);
+        return messages;
+    }
+
+    /// <summary>Answers a message box.</summary>
+    public static Func<Form, DialogResult> Answer(DialogResult r)
+    {
+        return f => r;
+    }
+
+    /// <summary>Types into the first text box of an input dialog and presses OK.</summary>
+    public static Func<Form, DialogResult> Type(string text)
+    {
+        return f =>
+        {
+            All(f).OfType<TextBox>().First().Text = text;
+            return DialogResult.OK;
+        };
+    }
+
+    public static IEnumerable<Control> All(Control c)
+    {
+        foreach (Control child in c.Controls)
+        {
+            yield return child;
+            foreach (Control grand in All(child)) yield return grand;
+        }
+    }
+
+    /// <summary>The message of a message box (null for other forms).</summary>
+    private static string Text(Form f)
+    {
+        FieldInfo field = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+        return field == null ? null : (string)field.GetValue(f);
+    }
+}
