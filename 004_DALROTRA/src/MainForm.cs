@@ -10,6 +10,7 @@ namespace DALROTRA
     public class MainForm : Form
     {
         private readonly TabControl tabs = new TabControl();
+        private readonly MenuStrip menu = new MenuStrip();
         private readonly Func<Control>[] pages;
 
         public MainForm()
@@ -25,6 +26,8 @@ namespace DALROTRA
             tabs.TabPages.Add("プロジェクト");
             tabs.Selecting += (o, e) => e.Cancel = !OpenPage(e.TabPageIndex);
             Controls.Add(tabs);
+            Controls.Add(menu);
+            MainMenuStrip = menu;
 
             OpenPage(0);
         }
