@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DALROTRA
+{
+    /// <summary>
+    /// 長期気象データの登録・編集画面（処理は LongTermMeteorology、MetComponent、LTM_TermTime、LongMeteorologyUserForm）
+    /// </summary>
+    public class LongTermMetForm : Form
+    {
+        private LongTermMeteorology ltm = new LongTermMeteorology();
+        private int ltmID;
+
+        private TextBox NameTextBox = new TextBox() { Width = 300 };
+        private ComboBox SourceComboBox = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Width = 300 };
+        private DateTimePicker StartDateTimePicker = new DateTimePicker() { Format = DateTimePickerFormat.Short, Width = 120 };
+        private DateTimePicker EndDateTimePicker = new DateTimePicker() { Format = DateTimePickerFormat.Short, Width = 120 };
+        private TextBox WindTextBox = new TextBox() { Width = 60, Text = "10.0" };
+        private ToolStripProgressBar StatusPBar = new ToolStripProgressBar();
+
+        /// <summary>データソース（表示順）と LT_METEOROLOGY.SOURCE_TYPE</summary>
+        private string[] sources = { "ユーザ作成データ（csv）", "ユーザ作成データ（xlsx）", "気象庁からダウンロードしたAMeDASデータ（csv）" };
+
+        /// <param name="ltmID">長期気象ID（-1：新規）</param>
+        public LongTermMetForm(int ltmID)
+        {
+            this.ltmID = ltmID;
+            this.Font = new Font(Common.ReadSettingValue(SettingItem.SystemFont).ToString(), 9);
+            this.Text = "長期気象データ";
+            this.ClientSize = new Size(460, 230);
+            this.StartPosition = FormStartPosition.CenterScreen;
+
+            SourceComboBox.Items.AddRange(sources);
+            SourceComboBox.SelectedIndex = 0;
+            StartDateTimePicker.Value = new DateTime(DateTime.Today.Year - 1, 1, 1);
+            EndDateTimePicker.Value = new DateTime(DateTime.Today.Year - 1, 12, 31);
+
+            TableLayoutPanel panel = new TableLayoutPanel() { Dock = DockStyle.Fill, ColumnCount = 2 };
+            string[] labels = { "長期気象データ管理名", "データソース", "開始年月日", "終了年月日", "風向・風速計高さ[m]" };
+            Control[] inputs = { NameTextBox, SourceComboBox, StartDateTimePicker, EndDateTimePicker, WindTextBox };
+            for (int i = 0; i < labels.Length; i++)
+            {
+                panel.Controls.Add(new Label() { Text = labels[i], AutoSize = true, Anchor = AnchorStyles.Left }, 0, i);
+                panel.Controls.Add(inputs[i], 1, i);
+            }
+            FlowLayoutPanel bottom = new FlowLayoutPanel() { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
+            Button closeButton = new Button() { Text = "閉じる", AutoSize = true };
+            Button nextButton = new Button() { Text = "次へ", AutoSize = true };
+            bottom.Controls.AddRange(new Control[] { closeButton, nextButton });
+            closeButton.Click += (s, e) => this.Close();
+            nextButton.Click += NextButton_Click;
+            StatusStrip status = new StatusStrip();
+            status.Items.Add(StatusPBar);
+
+            Controls.Add(panel);
+            Controls.Add(bottom);
+            Controls.Add(status);
+
+            // 編集の場合は登録済みの内容を表示し、データソースは変えられない
+            if (ltmID != -1)
+            {
+                DataSet mds = new DataSet();
+                if (ltm.GetLongMeteorology(ltmID, false, ref mds) && 0 < mds.Tables["lt_meteorology"].Rows.Count)
+                {
+                    DataRow row = mds.Tables["lt_meteorology"].Rows[0];
+                    NameTextBox.Text = row["ltm_name"].ToString();
+                    StartDateTimePicker.Value = Convert.ToDateTime(row["date_start"]);
+                    EndDateTimePicker.Value = Convert.ToDateTime(row["date_end"]);
+                    WindTextBox.Text = row["anemometer_height"].ToString();
+                    int type = Convert.ToInt32(row["source_type"]);
+                    SourceComboBox.SelectedIndex = (type == 3) ? 0 : (type == KeyValue.INT_METEOROLOGICAL_DATA_ZISA) ? 2 : 1;
+                }
+                SourceComboBox.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// 入力チェックの後、データソースごとの読み込みと気象データ画面に進む
+        /// </summary>
+        private void NextButton_Click(object sender, EventArgs e)
+        {
+            string name = NameTextBox.Text.Trim();
+            DateTime start = StartDateTimePicker.Value.Date;
+            DateTime end = EndDateTimePicker.Value.Date;
+            if (!ltm.LongMeteorologyNameCheck(name, "長期気象データ管理名", ltmID)
+                || !ltm.WindCheck(WindTextBox.Text, "風向・風速計高さ"))
+            {
+                return;
+            }
+
+            if (ltmID != -1)
+            {
+                EditLongMeteorology(name, start, end);
+            }
+            else if (SourceComboBox.SelectedIndex == 1)
+            {
+                MetComponent.InsertLTMData1(name);
+            }
+            else if (SourceComboBox.SelectedIndex == 2)
+            {
+                MetComponent.InsertLTMData2(name, Convert.ToDouble(WindTextBox.Text.Trim() == "" ? "10.0" : WindTextBox.Text));
+            }
+            else
+            {
+                if (!ltm.DateCheck1(start.ToString(), end.ToString(), "対象期間"))
+                {
+                    return;
+                }
+                string termFile = OpenCsv("期間帯・時間帯ファイルを選択してください。");
+                string dataFile = (termFile == null) ? null : OpenCsv("ユーザ気象ファイルを選択してください。");
+                if (dataFile == null)
+                {
+                    return;
+                }
+                DataSet lds = MeteorologyComponent.LTMeteorologyDataSet(-1, true);
+                if (!ltm.ReadLongMeteorologyDateHourUserCSV(termFile, -1, ref lds, WindTextBox.Text, 3, name, start, end)
+                    || !ltm.ReadLongMeteorologyUserCSV(dataFile, ref lds, StatusPBar))
+                {
+                    return;
+                }
+                using (LongMeteorologyUserForm frm = new LongMeteorologyUserForm(ref lds, name, 3))
+                {
+                    frm.ShowDialog();
+                }
+            }
+            this.Close();
+        }
+
+        /// <summary>
+        /// 登録済みデータの期間帯・時間帯（LTM_TermTime）と気象データ（LongMeteorologyUserForm）を編集する
+        /// </summary>
+        private void EditLongMeteorology(string name, DateTime start, DateTime end)
+        {
+            DataSet ds = new DataSet();
+            if (!ltm.GetLongMeteorology(ltmID, true, ref ds))
+            {
+                return;
+            }
+            using (LTM_TermTime ltmt = new LTM_TermTime(start, end, ds, ltmID))
+            {
+                ltmt.ShowDialog();
+            }
+            using (LongMeteorologyUserForm frm = new LongMeteorologyUserForm(ref ds, name, (int)ControlTask.EDIT))
+            {
+                frm.ShowDialog();
+            }
+        }
+
+        private string OpenCsv(string title)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "CSVファイル(*.csv)|*.csv";
+                dialog.Title = title;
+                return (dialog.ShowDialog() == DialogResult.OK) ? dialog.FileName : null;
+            }
+        }
+    }
+}
