@@ -28,6 +28,13 @@ namespace DALROTRA
             Controls.Add(tabs);
             Controls.Add(menu);
             MainMenuStrip = menu;
+            int pid() => Convert.ToInt32(Common.ReadSettingValue(SettingItem.SelectedProjectID));
+            menu.Items.Add(new ToolStripMenuItem("気象", null,
+                new ToolStripMenuItem("長期気象データ", null, (o, e) => ShowPanel(new MeteorologyControl(pid(), -1), "長期気象データ")),
+                new ToolStripMenuItem("短期気象データ", null, (o, e) => ShowPanel(new MeteorologyControl(pid(), 0), "短期気象データ")),
+                new ToolStripMenuItem("長期気象データ一覧", null, (o, e) => ShowPanel(new LT_MeteorologyControl(), "長期気象データ一覧")),
+                new ToolStripMenuItem("短期気象データ一覧", null, (o, e) => ShowPanel(new ST_MeteorologyControl(), "短期気象データ一覧")),
+                new ToolStripMenuItem("長期気象データの読み込み", null, (o, e) => { using (LT_SourceSelect f = new LT_SourceSelect()) f.ShowDialog(); })));
 
             OpenPage(0);
         }
