@@ -1,0 +1,144 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using DALROTRA;
+using Xunit;
+
+[Collection("program")]
+public class LongTermWeatherTests
+{
+    /// <summary>A file chosen in the open/save dialog: the name typed, then its button pressed.</summary>
+    public static Func<Form, DialogResult> Pick(string path)
+    {
+        return f =>
+        {
+            Ui.All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            Ui.All(f).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save" || b.Text == "開く(&O)" || b.Text == "保存(&S)" || b.Text == "&Open" || b.Text == "&Save").PerformClick();
+            return DialogResult.OK;
+        };
+    }
+
+    /// <summary>Sets up a form in the handler, then presses its button once the dialog runs.</summary>
+    public static Func<Form, DialogResult> Press(string button, Action<Form> setup = null)
+    {
+        return f =>
+        {
+            setup?.Invoke(f);
+            f.BeginInvoke(new Action(() => Ui.Get<Button>(f, button).PerformClick()));
+            return DialogResult.None;
+        };
+    }
+
+    static DataTable Query(string sql)
+    {
+        using (IDatabase db = Common.GetDbInstance()) return db.SelectData(sql, "Table").Tables[0];
+    }
+
+    /// <summary>The user-made files: period and time-band lines, then two days of hourly rows.</summary>
+    public static string[] UserFiles(string windSpeed = null)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "dalrotra-ltm-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        string term = Path.Combine(dir, "term.csv"), data = Path.Combine(dir, "data.csv");
+        File.WriteAllText(term, "2023,7,1\n9999,99,99\n9999,99,99\n9999,99,99\n1,,\n99,,\n99,,\n99,,\n");
+        var sb = new StringBuilder("139.74,35.65,10,,,,,,\n48,,,,,,,,\n");
+        for (int d = 1; d <= 2; d++)
+            for (int h = 1; h <= 24; h++)
+            {
+                bool day = 7 <= h && h <= 17;
+                sb.AppendFormat("2023,7,{0},{1},{2},{3},293.15,{4},{5}\n", d, h, h % 16 + 1, windSpeed ?? (1 + h % 5).ToString(), day ? "0.5" : "0", day ? "1.5" : "0");
+            }
+        File.WriteAllText(data, sb.ToString());
+        return new[] { term, data };
+    }
+
+    /// <summary>The new-set form filled in: name, the user CSV source, two days, then 次へ.</summary>
+    public static Func<Form, DialogResult> NewSet(string name)
+    {
+        return f =>
+        {
+            var c = Ui.All(f).ToList();
+            c.OfType<TextBox>().First().Text = name;
+            var dates = c.OfType<DateTimePicker>().ToList();
+            dates[0].Value = new DateTime(2023, 7, 1);
+            dates[1].Value = new DateTime(2023, 7, 2);
+            f.BeginInvoke(new Action(() => c.OfType<Button>().First(b => b.Text == "次へ").PerformClick()));
+            return DialogResult.None;
+        };
+    }
+
+    [Fact]
+    public void RegisterEditCopyDeleteAndExportUserLongTermSet()
+    {
+        Ui.FreshDatabase();
+        string[] files = UserFiles();
+        var mc = new MeteorologyControl(-1, -1);
+        using (Ui.Host(mc))
+        {
+            var list = Ui.Get<ListView>(mc, "MeteorologyListView");
+            var yes = Ui.Answer(DialogResult.Yes);
+            var ok = Ui.Answer(DialogResult.OK);
+            var msgs = Ui.Run(Ui.Get<Button>(mc, "MeteorologyRegistrationButton").PerformClick,
+                NewSet("LT1"), Pick(files[0]), Pick(files[1]), Press("RegisterButton"), yes, yes, ok);
+            Assert.Contains("長期気象データを登録しました", msgs.Last());
+            Assert.Equal("LT1", list.Items[0].Text);
+            DataTable data = Query("SELECT * FROM LTM_DATA ORDER BY DATE, HOUR");
+            Assert.Equal(48, data.Rows.Count);
+            // The engine stand-in: night hours are stable (E/F), midday is unstable (A-C).
+            Assert.True(Convert.ToInt32(data.Rows[0]["STABILITY"]) >= 6);
+            Assert.True(Convert.ToInt32(data.Rows[11]["STABILITY"]) <= 3);
+
+            // Edit: two time bands (the second from 13 h) and one wind speed.
+            Ui.ClickItem(list.Items[0]);
+            Ui.Run(Ui.Get<Button>(mc, "MeteorologyEditButton").PerformClick,
+                Press("button1", f => { Ui.Get<ComboBox>(f, "TimeCountComboBox").SelectedIndex = 1; Ui.Get<ComboBox>(f, "Time2ComboBox").SelectedIndex = 12; }),
+                Press("RegisterButton", f => Ui.Get<DataGridView>(f, "LongMetUserDataGridView").Rows[0].Cells[5].Value = "3.5"),
+                yes, yes, ok);
+            Assert.Equal(new object[] { 1L, 13L }, Query("SELECT START_HOUR FROM LTM_CLASS ORDER BY CLASS_ID").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
+            Assert.Equal(3.5, Convert.ToDouble(Query("SELECT WIND_SPEED FROM LTM_DATA WHERE HOUR = 1 ORDER BY DATE").Rows[0][0]));
+
+            // Copy, then delete the copy.
+            Ui.ClickItem(list.Items[0]);
+            Ui.Get<Button>(mc, "MeteorologyCopyButton").PerformClick();
+            Assert.Equal(96, Query("SELECT * FROM LTM_DATA").Rows.Count);
+            Ui.ClickItem(list.Items.Cast<ListViewItem>().First(i => i.Text != "LT1"));
+            Ui.Run(Ui.Get<Button>(mc, "MeteorologyDeleteButton").PerformClick, yes);
+            Assert.Equal(new[] { "LT1" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+            Assert.Equal(48, Query("SELECT * FROM LTM_DATA").Rows.Count);
+
+            // Export to .xlsx and read it back; then to CSV.
+            string xlsx = Path.Combine(Path.GetDirectoryName(files[0]), "out.xlsx");
+            Ui.ClickItem(list.Items[0]);
+            Ui.Run(Ui.Get<Button>(mc, "outputButton").PerformClick, Pick(xlsx), ok);
+            using (var p = new OfficeOpenXml.ExcelPackage(new FileInfo(xlsx)))
+            {
+                var sheet = p.Workbook.Worksheets[2];
+                Assert.Equal(48, Convert.ToInt32(sheet.Cells[2, 1].Value));
+                Assert.Equal(3.5, Convert.ToDouble(sheet.Cells[3, 6].Value));
+                Assert.Equal(35.65, Convert.ToDouble(sheet.Cells[1, 2].Value), 2);
+                Assert.Equal(13, Convert.ToInt32(p.Workbook.Worksheets[1].Cells[6, 1].Value));
+            }
+            Ui.Run(Ui.Get<Button>(mc, "outputButton").PerformClick, Pick(Path.ChangeExtension(xlsx, ".csv")), ok);
+            string[] csv = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(xlsx), "out_気象データ.csv"));
+            Assert.Equal(50, csv.Length);
+            Assert.StartsWith("2023,7,1,1,2,3.5,", csv[2]);
+        }
+    }
+
+    [Fact]
+    public void WindSpeedThatIsNotANumberIsRefused()
+    {
+        Ui.FreshDatabase();
+        string[] files = UserFiles("abc");
+        var ltm = new LongTermMeteorology();
+        DataSet lds = MeteorologyComponent.LTMeteorologyDataSet(-1, true);
+        Assert.True(ltm.ReadLongMeteorologyDateHourUserCSV(files[0], -1, ref lds, "10", 3, "X", new DateTime(2023, 7, 1), new DateTime(2023, 7, 2)));
+        bool read = true;
+        var msgs = Ui.Run(() => read = ltm.ReadLongMeteorologyUserCSV(files[1], ref lds, new ToolStripProgressBar()), Ui.Answer(DialogResult.OK));
+        Assert.False(read);
+        Assert.Equal("3行目：値が未入力か、指定された型で入力されていません。\n（有効な年月日が入力されていない可能性もあります）", msgs[0]);
+    }
+}
