@@ -121,7 +121,7 @@ namespace DALROTRA
 				MessageBoxComment.RealError(strItem);
 				return false;
 			}
-			if (!CheckData.NumericMinCheck(strDt, 0, false))
+			if (!CheckData.NumericMinCheck(strDt, 0.0, false))
 			{
 				MessageBoxComment.NumericMinError(strItem, 0, false);
 				return false;
@@ -346,7 +346,7 @@ namespace DALROTRA
 			{
 				return true;
 			}
-			if (!CheckData.NumericMinCheck(strDt, 0, true))
+			if (!CheckData.NumericMinCheck(strDt, 0.0, true))
 			{
 				MessageBoxComment.NumericMinError(strItem, 0, true);
 				return false;
@@ -380,7 +380,7 @@ namespace DALROTRA
 			{
 				return true;
 			}
-			if (!CheckData.NumericMinCheck(strDt, 0, true))
+			if (!CheckData.NumericMinCheck(strDt, 0.0, true))
 			{
 				MessageBoxComment.NumericMinError(strItem, 0, true);
 				return false;
@@ -421,7 +421,7 @@ namespace DALROTRA
 			{
 				return true;
 			}
-			if (!CheckData.NumericRangeCheck(strDt, 1, true, 0, true))  
+			if (!CheckData.NumericRangeCheck(strDt, 1.0, true, 0.0, true))  
 			{
 				MessageBoxComment.NumericRangeError(strItem, 1, true, 0, true);
 				return false;
@@ -464,7 +464,7 @@ namespace DALROTRA
 			}
 
 			//下限検証
-			if (!CheckData.NumericMinCheck(strDt, 0, true))
+			if (!CheckData.NumericMinCheck(strDt, 0.0, true))
 			{
 				MessageBoxComment.NumericMinError(strItem, 0, true);
 				return false;

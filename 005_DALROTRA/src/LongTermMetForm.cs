@@ -18,7 +18,7 @@ namespace DALROTRA
         private ComboBox SourceComboBox = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Width = 300 };
         private DateTimePicker StartDateTimePicker = new DateTimePicker() { Format = DateTimePickerFormat.Short, Width = 120 };
         private DateTimePicker EndDateTimePicker = new DateTimePicker() { Format = DateTimePickerFormat.Short, Width = 120 };
-        private TextBox WindTextBox = new TextBox() { Width = 60, Text = "10" };
+        private TextBox WindTextBox = new TextBox() { Width = 60, Text = "10.0" };
         private ToolStripProgressBar StatusPBar = new ToolStripProgressBar();
 
         /// <summary>データソース（表示順）と LT_METEOROLOGY.SOURCE_TYPE</summary>

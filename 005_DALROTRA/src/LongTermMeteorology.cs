@@ -88,7 +88,7 @@ namespace DALROTRA
 				MessageBoxComment.RealError(strItem);
 				return false;
 			}
-			if (!(CheckData.NumericMinCheck(strDt, 0, false))) {
+			if (!(CheckData.NumericMinCheck(strDt, 0.0, false))) {
 				MessageBoxComment.NumericMinError(strItem, 0, false);
 				return false;
 			}

@@ -106,7 +106,7 @@ namespace DALROTRA
                 return false;
             }
             // 数値範囲チェック
-            if (!CheckData.NumericMinCheck(strDt, 0, false))
+            if (!CheckData.NumericMinCheck(strDt, 0.0, false))
             {
                 MessageBoxComment.NumericMinError(strItem, 0, false);
                 return false;
@@ -141,7 +141,7 @@ namespace DALROTRA
                 return false;
             }
             // 数値範囲チェック
-            if (!CheckData.NumericMinCheck(strDt, 0, true))
+            if (!CheckData.NumericMinCheck(strDt, 0.0, true))
             {
                 MessageBoxComment.NumericMinError(strItem, 0, true);
                 return false;
@@ -171,7 +171,7 @@ namespace DALROTRA
                 return false;
             }
             // 数値範囲チェック
-            if (!CheckData.NumericMinCheck(strDt, 0, false))
+            if (!CheckData.NumericMinCheck(strDt, 0.0, false))
             {
                 MessageBoxComment.NumericMinError(strItem, 0, false);
                 return false;
@@ -221,7 +221,7 @@ namespace DALROTRA
                 return chkResult;
             }
             // 数値範囲チェック
-            if (!CheckData.NumericRangeCheck(strDt, 360, false, 0, true))
+            if (!CheckData.NumericRangeCheck(strDt, 360.0, false, 0.0, true))
             {
                 MessageBoxComment.NumericRangeError(strItem, 360, false, 0, true);
                 return chkResult;
@@ -252,7 +252,7 @@ namespace DALROTRA
                 return false;
             }
             // 数値範囲チェック
-            if (!CheckData.NumericMinCheck(strDt, 0, true))
+            if (!CheckData.NumericMinCheck(strDt, 0.0, true))
             {
                 MessageBoxComment.NumericMinError(strItem, 0, true);
                 return false;

@@ -82,7 +82,7 @@ public class LongTermWeatherTests
             var yes = Ui.Answer(DialogResult.Yes);
             var ok = Ui.Answer(DialogResult.OK);
             var msgs = Ui.Run(Ui.Get<Button>(mc, "MeteorologyRegistrationButton").PerformClick,
-                NewSet("LT1"), Pick(files[0]), Pick(files[1]), Press("RegisterButton"), yes, yes, ok);
+                NewSet("LT1"), Pick(files[0]), Pick(files[1]), Press("RegisterButton", f => Ui.Get<TextBox>(f, "StationNameTextBox").Text = "局1"), yes, yes, ok);
             Assert.Contains("長期気象データを登録しました", msgs.Last());
             Assert.Equal("LT1", list.Items[0].Text);
             DataTable data = Query("SELECT * FROM LTM_DATA ORDER BY DATE, HOUR");
