@@ -30,6 +30,8 @@ namespace DALROTRA
         private DateTimePicker FromDateTimePicker = new DateTimePicker() { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy/MM/dd HH時", Width = 140 };
         private DateTimePicker ToDateTimePicker = new DateTimePicker() { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy/MM/dd HH時", Width = 140 };
         private Button CutButton = new Button() { Text = "長期気象から切り出し", AutoSize = true };
+        private Button RegisterButton = new Button() { Text = "登録", AutoSize = true };
+        private Button CsvButton = new Button() { Text = "CSV読込", AutoSize = true };
 
         /// <param name="stmID">短期気象ID（-1：新規）</param>
         public ShortTermMetForm(int stmID)
@@ -63,12 +65,10 @@ namespace DALROTRA
 
             FlowLayoutPanel bottom = new FlowLayoutPanel() { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
             Button closeButton = new Button() { Text = "閉じる", AutoSize = true };
-            Button registerButton = new Button() { Text = "登録", AutoSize = true };
-            Button csvButton = new Button() { Text = "CSV読込", AutoSize = true };
-            bottom.Controls.AddRange(new Control[] { closeButton, registerButton, csvButton });
+            bottom.Controls.AddRange(new Control[] { closeButton, RegisterButton, CsvButton });
             closeButton.Click += (s, e) => this.Close();
-            registerButton.Click += RegisterButton_Click;
-            csvButton.Click += CsvButton_Click;
+            RegisterButton.Click += RegisterButton_Click;
+            CsvButton.Click += CsvButton_Click;
             CutButton.Click += CutButton_Click;
 
             Controls.Add(STMDataGridView);
