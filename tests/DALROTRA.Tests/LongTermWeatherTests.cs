@@ -56,12 +56,13 @@ public class LongTermWeatherTests
     }
 
     /// <summary>The new-set form filled in: name, the user CSV source, two days, then 次へ.</summary>
-    public static Func<Form, DialogResult> NewSet(string name)
+    public static Func<Form, DialogResult> NewSet(string name, int source = 0)
     {
         return f =>
         {
             var c = Ui.All(f).ToList();
             c.OfType<TextBox>().First().Text = name;
+            c.OfType<ComboBox>().First().SelectedIndex = source;
             var dates = c.OfType<DateTimePicker>().ToList();
             dates[0].Value = new DateTime(2023, 7, 1);
             dates[1].Value = new DateTime(2023, 7, 2);
@@ -140,5 +141,52 @@ public class LongTermWeatherTests
         var msgs = Ui.Run(() => read = ltm.ReadLongMeteorologyUserCSV(files[1], ref lds, new ToolStripProgressBar()), Ui.Answer(DialogResult.OK));
         Assert.False(read);
         Assert.Equal("3行目：値が未入力か、指定された型で入力されていません。\n（有効な年月日が入力されていない可能性もあります）", msgs[0]);
+    }
+
+    [Fact]
+    public void RegisterFromExcelAndDownloadedCsv()
+    {
+        Ui.FreshDatabase();
+        string dir = Path.GetDirectoryName(UserFiles()[0]);
+        string xlsx = Path.Combine(dir, "user.xlsx"), jma = Path.Combine(dir, "jma.csv");
+        using (var p = new OfficeOpenXml.ExcelPackage(new FileInfo(xlsx)))
+        {
+            var term = p.Workbook.Worksheets.Add("期間帯・時間帯");
+            var data = p.Workbook.Worksheets.Add("気象データ");
+            term.Cells[1, 1].Value = 2023; term.Cells[1, 2].Value = 7; term.Cells[1, 3].Value = 1;
+            for (int r = 2; r <= 4; r++) { term.Cells[r, 1].Value = 9999; term.Cells[r, 2].Value = 99; term.Cells[r, 3].Value = 99; }
+            term.Cells[5, 1].Value = 1;
+            for (int r = 6; r <= 8; r++) term.Cells[r, 1].Value = 99;
+            data.Cells[1, 1].Value = 139.74; data.Cells[1, 2].Value = 35.65; data.Cells[1, 3].Value = 10; data.Cells[2, 1].Value = 48;
+            for (int i = 0; i < 48; i++)
+            {
+                object[] row = { 2023, 7, 1 + i / 24, i % 24 + 1, i % 16 + 1, 2.5, 293.15, 0, 0 };
+                for (int c = 0; c < 9; c++) data.Cells[3 + i, c + 1].Value = row[c];
+            }
+            p.Save();
+        }
+        var sb = new StringBuilder("ダウンロードした時刻：2023/07/05 10:00:00\r\n\r\n,東京,東京,東京,東京,東京,東京,東京,東京,東京,東京,東京\r\n");
+        sb.Append("年月日時,気温(℃),気温(℃),気温(℃),風速(m/s),風速(m/s),風速(m/s),風速(m/s),風速(m/s),日照時間(時間),日照時間(時間),日照時間(時間)\r\n");
+        sb.Append(",,,,,,風向,風向,,,,\r\n,,品質情報,均質番号,,品質情報,,品質情報,均質番号,,品質情報,均質番号\r\n");
+        for (int i = 1; i <= 48; i++)
+            sb.AppendFormat("{0:yyyy/M/d H:mm},25.1,8,1,2.3,8,東,8,1,{1},8,1\r\n", new DateTime(2023, 7, 1).AddHours(i), i % 24 > 8 && i % 24 < 16 ? "1.0" : "0.0");
+        File.WriteAllText(jma, sb.ToString(), Encoding.GetEncoding(932));
+
+        var yes = Ui.Answer(DialogResult.Yes);
+        var ok = Ui.Answer(DialogResult.OK);
+        using (var f = new LongTermMetForm(-1))
+            Ui.Run(() => f.ShowDialog(), NewSet("XL", 1), Pick(xlsx), Press("RegisterButton", g => Ui.Get<TextBox>(g, "StationNameTextBox").Text = "局"), yes, yes, ok);
+        using (var f = new LongTermMetForm(-1))
+            Ui.Run(() => f.ShowDialog(), NewSet("JMA", 2), Pick(jma), Press("button1"), Press("RegisterButton", g =>
+            {
+                Ui.Get<TextBox>(g, "LatitudeNumericTextBox").Text = "35.69";
+                Ui.Get<TextBox>(g, "LongitudeNumericTextBox").Text = "139.75";
+            }), yes, yes, ok);
+        DataTable sets = Query("SELECT LTM_NAME, SOURCE_TYPE, STATION_NAME, (SELECT COUNT(*) FROM LTM_DATA d WHERE d.LTM_ID = m.LTM_ID AND STABILITY BETWEEN 1 AND 7) FROM LT_METEOROLOGY m ORDER BY LTM_ID");
+        Assert.Equal(new[] { "XL 3 局 48", "JMA 5 ［東京］ 48" }, sets.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray());
+        // The downloaded file: °C to K, the wind direction name to its code.
+        DataRow first = Query("SELECT * FROM LTM_DATA WHERE LTM_ID = 2 ORDER BY DATE, HOUR").Rows[0];
+        Assert.Equal(298.25, Convert.ToDouble(first["TEMPERATURE"]), 2);
+        Assert.Equal(4, Convert.ToInt32(first["WIND_DIRECTION"]));
     }
 }
