@@ -174,7 +174,7 @@ namespace DALROTRA
             string fileName = Path.GetFileName(idxFile);
 
             string[] names = fileName.Replace("Idx", "").Split('.');
-            string idxFilePath = Path.Combine(amedasFolder, names[0], string.Format(@"stnidx\idx\{0}", fileName));
+            string idxFilePath = Path.Combine(amedasFolder, names[0], "stnidx", "idx", fileName);
 
             // GetFiles with AllDirectories returns Idx* files at any depth, so only a file sitting
             // exactly at <folder>\<year>\stnidx\idx\ is read. For example, "Idx1999.4" goes on
