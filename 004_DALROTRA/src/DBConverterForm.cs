@@ -148,7 +148,7 @@ namespace DALROTRA
             Common.ClearTmpFolder();
 
             // 旧版3.0.2用フォルダ
-            string workPath = Common.ReadSettingValue(SettingItem.DbPath).ToString();
+            string workPath = Path.GetDirectoryName(Common.ReadSettingValue(SettingItem.DbPath).ToString());
 
             // 旧版をtempにコピー
             string oldDbPath = Path.Combine(workPath, "old.db");
@@ -156,8 +156,13 @@ namespace DALROTRA
             // user picked.
             File.Copy(oldPath, oldDbPath, true);
 
-            // 現行版3.4のマスター
-            string masterPath = Path.Combine(Common.ReadSettingValue(SettingItem.ReadOnlyFolder).ToString(), "master.db");
+            // 現行版3.4のマスター（作業用データベースと同じSQLから作成する）
+            string masterPath = Path.Combine(workPath, "master.db");
+            File.Delete(masterPath);
+            using (IDatabase db = Common.GetDbInstance(Common.CreateDBConnectionString(masterPath, true), false))
+            {
+                db.ExecuteQueries(Path.Combine(Common.ReadSettingValue(SettingItem.ReadOnlyFolder).ToString(), Program.MasterSqlFile));
+            }
 
             // 変換登録用
             string newDbPath = Path.Combine(workPath, "new.db");

@@ -28,6 +28,12 @@ namespace DALROTRA
             Controls.Add(tabs);
             Controls.Add(menu);
             MainMenuStrip = menu;
+            menu.Items.Add("計算対象物質", null, (o, e) => new ChemiForm("").Show(this));
+            menu.Items.Add("旧版データの取り込み", null, (o, e) =>
+            {
+                using (DBConverterForm f = new DBConverterForm()) f.ShowDialog(this);
+                OpenPage(tabs.SelectedIndex);
+            });
 
             OpenPage(0);
         }
