@@ -148,7 +148,7 @@ namespace DALROTRA
             Common.ClearTmpFolder();
 
             // 旧版3.0.2用フォルダ
-            string workPath = Path.GetDirectoryName(Common.ReadSettingValue(SettingItem.DbPath).ToString());
+            string workPath = Path.GetDirectoryName(dbPath3x);
 
             // 旧版をtempにコピー
             string oldDbPath = Path.Combine(workPath, "old.db");
