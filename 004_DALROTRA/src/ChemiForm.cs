@@ -39,6 +39,8 @@ namespace DALROTRA
 
             InitializeTable(strIniFilePath);
             RefreshDataGridView();
+            // Mono は表示時に一覧の列を作り直すため、表示時に列の設定をやり直す
+            this.Load += (o, e) => RefreshDataGridView();
         }
 
         /// <summary>

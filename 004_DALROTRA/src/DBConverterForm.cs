@@ -332,7 +332,8 @@ namespace DALROTRA
                             // point where the existing data is lost.
                             File.Copy(newDbPath, dbPath3x, true);
 
-                            // 画面を閉じる
+                            // 画面を閉じる（Mono は無効なフォームを閉じないため、有効に戻してから閉じる）
+                            FindForm().Enabled = true;
                             FindForm().Close();
                         }
                         catch

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -55,14 +56,17 @@ public class DbConverterTests
         {
             main.Show();
             ToolStripItem item = main.MainMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "旧版データの取り込み");
-            var done = new System.Collections.Generic.List<string>();
+            var done = new List<string>();
+            bool closed = false;
             Ui.Run(item.PerformClick, f =>
             {
                 Ui.Get<TextBox>(f, "oldDBTextBox").Text = old;
                 done = Ui.Run(Ui.Get<Button>(f, "ConvertButton").PerformClick, Ui.Answer(DialogResult.OK));
+                closed = !f.Visible;
                 return DialogResult.OK;
             });
             Assert.Equal(new[] { "データの取り込みが終了しました。" }, done);
+            Assert.True(closed);
 
             var list = Ui.Get<ListView>(Ui.All(main).OfType<ProjectControl>().Single(), "ProjectListView");
             Assert.Equal(new[] { "旧A", "旧B" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n).ToArray());
