@@ -42,6 +42,7 @@ public class ChemiTests
             main.MainMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "計算対象物質").PerformClick();
             Form f = Application.OpenForms.OfType<ChemiForm>().Single();
             Assert.Equal(7, Grid(f).Rows.Count);
+            Assert.Equal("物質名", Grid(f).Columns[1].HeaderText);
 
             Ui.Run(Ui.Get<Button>(f, "RegistrationButton").PerformClick, Enter("テスト物質", "100.5"));
             Assert.Equal("YES", Select(f, "テスト物質").Cells[4].Value);
