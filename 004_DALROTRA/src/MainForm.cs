@@ -35,6 +35,12 @@ namespace DALROTRA
                 new ToolStripMenuItem("長期気象データ一覧", null, (o, e) => ShowPanel(new LT_MeteorologyControl(), "長期気象データ一覧")),
                 new ToolStripMenuItem("短期気象データ一覧", null, (o, e) => ShowPanel(new ST_MeteorologyControl(), "短期気象データ一覧")),
                 new ToolStripMenuItem("長期気象データの読み込み", null, (o, e) => { using (LT_SourceSelect f = new LT_SourceSelect()) f.ShowDialog(); })));
+            menu.Items.Add("計算対象物質", null, (o, e) => new ChemiForm("").Show(this));
+            menu.Items.Add("旧版データの取り込み", null, (o, e) =>
+            {
+                using (DBConverterForm f = new DBConverterForm()) f.ShowDialog(this);
+                OpenPage(tabs.SelectedIndex);
+            });
 
             OpenPage(0);
         }
