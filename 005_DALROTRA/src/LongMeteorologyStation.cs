@@ -274,7 +274,7 @@ namespace DALROTRA
             if (strFolder.Length < 7) {
                 return intDataFormat;
             }
-            if (strFolder.Substring(strFolder.Length - 7, 7).ToLower() != "\\amedas") {
+            if (Path.GetFileName(strFolder).ToLower() != "amedas") {
                 return intDataFormat;
             }
             if (Directory.Exists(strFolder + "\\hourly\\" + Convert.ToString(intY * 100 + intM))) {

@@ -19,10 +19,16 @@ namespace DALROTRA
         private DateTimePicker StartDateTimePicker = new DateTimePicker() { Format = DateTimePickerFormat.Short, Width = 120 };
         private DateTimePicker EndDateTimePicker = new DateTimePicker() { Format = DateTimePickerFormat.Short, Width = 120 };
         private TextBox WindTextBox = new TextBox() { Width = 60, Text = "10.0" };
+        private ComboBox StationComboBox = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Width = 300 };
         private ToolStripProgressBar StatusPBar = new ToolStripProgressBar();
+        private LongMeteorologyStation lms = new LongMeteorologyStation();
+        /// <summary>AMeDASのフォルダと観測所インデックス、測定局の一覧（StationComboBox の順）</summary>
+        private string amedasFolder;
+        private DataSet ids;
+        private int[] stationIDs;
 
         /// <summary>データソース（表示順）と LT_METEOROLOGY.SOURCE_TYPE</summary>
-        private string[] sources = { "ユーザ作成データ（csv）", "ユーザ作成データ（xlsx）", "気象庁からダウンロードしたAMeDASデータ（csv）" };
+        private string[] sources = { "ユーザ作成データ（csv）", "ユーザ作成データ（xlsx）", "気象庁からダウンロードしたAMeDASデータ（csv）", "AMeDAS（amedasフォルダからの読み込み）" };
 
         /// <param name="ltmID">長期気象ID（-1：新規）</param>
         public LongTermMetForm(int ltmID)
@@ -30,7 +36,7 @@ namespace DALROTRA
             this.ltmID = ltmID;
             this.Font = new Font(Common.ReadSettingValue(SettingItem.SystemFont).ToString(), 9);
             this.Text = "長期気象データ";
-            this.ClientSize = new Size(460, 230);
+            this.ClientSize = new Size(460, 260);
             this.StartPosition = FormStartPosition.CenterScreen;
 
             SourceComboBox.Items.AddRange(sources);
@@ -39,8 +45,8 @@ namespace DALROTRA
             EndDateTimePicker.Value = new DateTime(DateTime.Today.Year - 1, 12, 31);
 
             TableLayoutPanel panel = new TableLayoutPanel() { Dock = DockStyle.Fill, ColumnCount = 2 };
-            string[] labels = { "長期気象データ管理名", "データソース", "開始年月日", "終了年月日", "風向・風速計高さ[m]" };
-            Control[] inputs = { NameTextBox, SourceComboBox, StartDateTimePicker, EndDateTimePicker, WindTextBox };
+            string[] labels = { "長期気象データ管理名", "データソース", "開始年月日", "終了年月日", "風向・風速計高さ[m]", "測定局" };
+            Control[] inputs = { NameTextBox, SourceComboBox, StartDateTimePicker, EndDateTimePicker, WindTextBox, StationComboBox };
             for (int i = 0; i < labels.Length; i++)
             {
                 panel.Controls.Add(new Label() { Text = labels[i], AutoSize = true, Anchor = AnchorStyles.Left }, 0, i);
@@ -71,7 +77,7 @@ namespace DALROTRA
                     EndDateTimePicker.Value = Convert.ToDateTime(row["date_end"]);
                     WindTextBox.Text = row["anemometer_height"].ToString();
                     int type = Convert.ToInt32(row["source_type"]);
-                    SourceComboBox.SelectedIndex = (type == 3) ? 0 : (type == KeyValue.INT_METEOROLOGICAL_DATA_ZISA) ? 2 : 1;
+                    SourceComboBox.SelectedIndex = (type == 3) ? 0 : (type == KeyValue.INT_METEOROLOGICAL_DATA_ZISA) ? 2 : (type == 0) ? 3 : 1;
                 }
                 SourceComboBox.Enabled = false;
             }
@@ -98,6 +104,20 @@ namespace DALROTRA
             else if (SourceComboBox.SelectedIndex == 1)
             {
                 MetComponent.InsertLTMData1(name);
+            }
+            else if (SourceComboBox.SelectedIndex == 3)
+            {
+                if (!ltm.DateCheck1(start.ToString(), end.ToString(), "対象期間"))
+                {
+                    return;
+                }
+                // 1回目は測定局の一覧を作り、選択された後に読み込む
+                if (StationComboBox.SelectedIndex < 0)
+                {
+                    ListAmedasStations(start, end);
+                    return;
+                }
+                ReadAmedas(name, start, end);
             }
             else if (SourceComboBox.SelectedIndex == 2)
             {
@@ -144,6 +164,74 @@ namespace DALROTRA
                 ltmt.ShowDialog();
             }
             using (LongMeteorologyUserForm frm = new LongMeteorologyUserForm(ref ds, name, (int)ControlTask.EDIT))
+            {
+                frm.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// amedasフォルダを選び、対象期間の観測所インデックス（なければフォルダから作成）から測定局の一覧を作る
+        /// </summary>
+        private void ListAmedasStations(DateTime start, DateTime end)
+        {
+            using (FolderBrowserDialog fbd = new FolderBrowserDialog())
+            {
+                fbd.Description = "「amedas」フォルダを指定してください。";
+                if (fbd.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                amedasFolder = fbd.SelectedPath;
+            }
+            if (!lms.GetStationIndex(0, ref ids, start, end))
+            {
+                return;
+            }
+            if (ids.Tables["station_index"].Rows.Count == 0)
+            {
+                DataSet nids = ids.Clone();
+                int[] format = null;
+                if (!ltm.ReadStationIndexCSV(new string[] { amedasFolder }, ref nids, start, end, ref format, false, false, StatusPBar)
+                    || !ltm.NewStationIndexData(nids, ref ids, 0, start, end, StatusPBar)
+                    || !ltm.SetStationIndex(ids, 0, start, end)
+                    || !lms.GetStationIndex(0, ref ids, start, end))
+                {
+                    return;
+                }
+            }
+            string[] names = null;
+            int[] area = null, pref = null;
+            // 地域・都道府県による絞り込みはしないため、その対応表は空で渡す
+            lms.MakeStationList(0, -1, new int[100], new int[100], new int[47], ids, ref names, ref stationIDs, ref area, ref pref, 0, 0);
+            StationComboBox.Items.Clear();
+            StationComboBox.Items.AddRange(names);
+            MessageBoxComment.InformationMessage("測定局を選択して「次へ」を押してください。");
+        }
+
+        /// <summary>
+        /// 選択した測定局のAMeDASデータを読み込み、気象データ画面に進む
+        /// </summary>
+        private void ReadAmedas(string name, DateTime start, DateTime end)
+        {
+            int id = stationIDs[StationComboBox.SelectedIndex];
+            DataRow st = ids.Tables["station_index"].Select("station_id = " + id)[0];
+            DataSet mds = MeteorologyComponent.LTMeteorologyDataSet(-1, true);
+            ltm.SetLongMeteorology1(-1, ref mds, WindTextBox.Text, 0, name, start, end, 1, new DateTime[] { start, start, start, start }, 1, new int[] { 1, 0, 0, 0 });
+            DataRow row = mds.Tables["lt_meteorology"].Rows[0];
+            row["station_name"] = StationComboBox.Text;
+            row["latitude"] = lms.LatLong_DegMinSecToDM(Convert.ToInt32(st["lat_degrees"]), Convert.ToInt32(st["lat_arcmin"]), Convert.ToInt32(st["lat_second"]));
+            row["longitude"] = lms.LatLong_DegMinSecToDM(Convert.ToInt32(st["long_degrees"]), Convert.ToInt32(st["long_arcmin"]), Convert.ToInt32(st["long_second"]));
+            if (st["anemometer_height"] != DBNull.Value)
+            {
+                // 観測所インデックスの風向風速計高さは10倍値
+                row["anemometer_height"] = Convert.ToDouble(st["anemometer_height"]) / 10.0;
+            }
+            int[] format = null;
+            if (!lms.ReadLongMeteorologyData(new string[] { amedasFolder }, null, id, ref mds, ref format, false, -1, false, this))
+            {
+                return;
+            }
+            using (LongMeteorologyUserForm frm = new LongMeteorologyUserForm(ref mds, name, 0))
             {
                 frm.ShowDialog();
             }

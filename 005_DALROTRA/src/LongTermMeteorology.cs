@@ -413,10 +413,10 @@ namespace DALROTRA
 										objRow["station_name"] = vsSN;
 										objRow["lat_degrees"] = Convert.ToInt32(strLine[4]);
 										objRow["lat_arcmin"] = Convert.ToInt32(Math.Floor(Convert.ToDouble(strLine[5])));
-										objRow["lat_second"] = Convert.ToDouble(strLine[5]) - (Convert.ToInt32(objRow["lat_arcmin"]) * 60);
+										objRow["lat_second"] = (Convert.ToDouble(strLine[5]) - Convert.ToInt32(objRow["lat_arcmin"])) * 60;
 										objRow["long_degrees"] = Convert.ToInt32(strLine[6]);
 										objRow["long_arcmin"] = Convert.ToInt32(Math.Floor(Convert.ToDouble(strLine[7])));
-										objRow["long_second"] = Convert.ToDouble(strLine[7]) - (Convert.ToInt32(objRow["long_arcmin"]) * 60);
+										objRow["long_second"] = (Convert.ToDouble(strLine[7]) - Convert.ToInt32(objRow["long_arcmin"])) * 60;
 
 										objRow["altitude"] = Convert.ToInt32(strLine[8]) * 10.0;
 										if (strLine[9].Trim() != "") {
@@ -456,10 +456,10 @@ namespace DALROTRA
 											objRow["station_name"] = strLine[1].ToString().Trim();
 											objRow["lat_degrees"] = Convert.ToInt32(strLine[4]);
 											objRow["lat_arcmin"] = Convert.ToInt32(Math.Floor(Convert.ToDouble(strLine[5])));
-											objRow["lat_second"] = Convert.ToDouble(strLine[5]) - (Convert.ToInt32(objRow["lat_arcmin"]) * 60);
+											objRow["lat_second"] = (Convert.ToDouble(strLine[5]) - Convert.ToInt32(objRow["lat_arcmin"])) * 60;
 											objRow["long_degrees"] = Convert.ToInt32(strLine[6]);
 											objRow["long_arcmin"] = Convert.ToInt32(Math.Floor(Convert.ToDouble(strLine[7])));
-											objRow["long_second"] = Convert.ToDouble(strLine[7]) - (Convert.ToInt32(objRow["long_arcmin"]) * 60);
+											objRow["long_second"] = (Convert.ToDouble(strLine[7]) - Convert.ToInt32(objRow["long_arcmin"])) * 60;
 											objRow["altitude"] = Convert.ToInt32(strLine[8]) * 10.0;
 											if (strLine[9].Trim() != "") {
 												objRow["anemometer_height"] = Convert.ToInt32(Convert.ToDouble(strLine[9]) * 10);
@@ -932,7 +932,7 @@ namespace DALROTRA
 				return vs;
 			}
 			// The folder must end in "\amedas", in any case. Otherwise -1 is returned.
-			if (strFolder.Substring(strFolder.Length - 7, 7).ToLower() != "\\amedas") {
+			if (Path.GetFileName(strFolder).ToLower() != "amedas") {
 				return vs;
 			}
 			// Probing stops at the first layout found, in this order: hourly\yyyymm,

@@ -217,4 +217,44 @@ public class LongTermWeatherTests
             Assert.Equal(new[] { "35.6883", "139.7583", "10.0" }, picker.Value);
         }
     }
+
+    [Fact]
+    public void RegisterFromTheAmedasFolder()
+    {
+        Ui.FreshDatabase();
+        string amedas = Path.Combine(Path.GetDirectoryName(UserFiles()[0]), "amedas");
+        string month = Path.Combine(amedas, "202307");
+        Directory.CreateDirectory(Path.Combine(month, "area44"));
+        File.WriteAllText(Path.Combine(month, "idx202307.csv"), "index\r\nheader\r\n44132,東京,トウキョウ,0,35,41.3,139,45.5,6,10.0,0,1,1,1\r\n", Encoding.GetEncoding(932));
+        var sb = new StringBuilder("h44132\r\n44132,東京,2023,7\r\nheader\r\nheader\r\n");
+        for (int d = 1; d <= 2; d++)
+            for (int h = 1; h <= 24; h++)
+                sb.AppendFormat("{0},{1},0,{2},{3},{4},{5}\r\n", d, h, h % 16 + 1, h == 5 ? "//" : "3.0", "25.0", 7 <= h && h <= 17 ? "1.0" : "0.0");
+        File.WriteAllText(Path.Combine(month, "area44", "h44132_202307.csv"), sb.ToString(), Encoding.GetEncoding(932));
+
+        var yes = Ui.Answer(DialogResult.Yes);
+        using (var f = new LongTermMetForm(-1))
+        {
+            Ui.Run(() => f.ShowDialog(), NewSet("AM", 3), g =>
+            {
+                var dialog = (FolderBrowserDialog)g.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(g);
+                dialog.SelectedPath = amedas;
+                return DialogResult.OK;
+            }, g =>
+            {
+                f.BeginInvoke(new Action(() =>
+                {
+                    Ui.Get<ComboBox>(f, "StationComboBox").SelectedIndex = 0;
+                    Ui.All(f).OfType<Button>().First(b => b.Text == "次へ").PerformClick();
+                }));
+                return DialogResult.OK;
+            }, yes, Press("RegisterButton"), yes, yes, Ui.Answer(DialogResult.OK));
+        }
+        Assert.Equal("AM 0 東京 35,41.3 139,45.5 10", string.Join(" ", Query("SELECT LTM_NAME, SOURCE_TYPE, STATION_NAME, LATITUDE, LONGITUDE, ANEMOMETER_HEIGHT FROM LT_METEOROLOGY").Rows[0].ItemArray));
+        DataTable data = Query("SELECT * FROM LTM_DATA ORDER BY DATE, HOUR");
+        Assert.Equal(48, data.Rows.Count);
+        Assert.Equal(298.15, Convert.ToDouble(data.Rows[0]["TEMPERATURE"]), 2);
+        Assert.Equal(9999, Convert.ToDouble(data.Rows[4]["WIND_SPEED"]));
+        Assert.Equal(9, Convert.ToInt32(data.Rows[4]["STABILITY"]));
+    }
 }
