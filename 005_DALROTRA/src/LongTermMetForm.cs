@@ -22,13 +22,14 @@ namespace DALROTRA
         private ComboBox StationComboBox = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Width = 300 };
         private ToolStripProgressBar StatusPBar = new ToolStripProgressBar();
         private LongMeteorologyStation lms = new LongMeteorologyStation();
-        /// <summary>AMeDASのフォルダと観測所インデックス、測定局の一覧（StationComboBox の順）</summary>
+        /// <summary>AMeDASのフォルダまたは国環研のデータファイル、観測所インデックス、測定局の一覧（StationComboBox の順）</summary>
         private string amedasFolder;
+        private string[] niesFiles;
         private DataSet ids;
         private int[] stationIDs;
 
         /// <summary>データソース（表示順）と LT_METEOROLOGY.SOURCE_TYPE</summary>
-        private string[] sources = { "ユーザ作成データ（csv）", "ユーザ作成データ（xlsx）", "気象庁からダウンロードしたAMeDASデータ（csv）", "AMeDAS（amedasフォルダからの読み込み）" };
+        private string[] sources = { "ユーザ作成データ（csv）", "ユーザ作成データ（xlsx）", "気象庁からダウンロードしたAMeDASデータ（csv）", "AMeDAS（amedasフォルダからの読み込み）", "国環研時間値（csv）" };
 
         /// <param name="ltmID">長期気象ID（-1：新規）</param>
         public LongTermMetForm(int ltmID)
@@ -77,7 +78,7 @@ namespace DALROTRA
                     EndDateTimePicker.Value = Convert.ToDateTime(row["date_end"]);
                     WindTextBox.Text = row["anemometer_height"].ToString();
                     int type = Convert.ToInt32(row["source_type"]);
-                    SourceComboBox.SelectedIndex = (type == 3) ? 0 : (type == KeyValue.INT_METEOROLOGICAL_DATA_ZISA) ? 2 : (type == 0) ? 3 : 1;
+                    SourceComboBox.SelectedIndex = (type == 3) ? 0 : (type == KeyValue.INT_METEOROLOGICAL_DATA_ZISA) ? 2 : (type == 0) ? 3 : 4;
                 }
                 SourceComboBox.Enabled = false;
             }
@@ -105,7 +106,7 @@ namespace DALROTRA
             {
                 MetComponent.InsertLTMData1(name);
             }
-            else if (SourceComboBox.SelectedIndex == 3)
+            else if (SourceComboBox.SelectedIndex >= 3)
             {
                 if (!ltm.DateCheck1(start.ToString(), end.ToString(), "対象期間"))
                 {
@@ -114,10 +115,10 @@ namespace DALROTRA
                 // 1回目は測定局の一覧を作り、選択された後に読み込む
                 if (StationComboBox.SelectedIndex < 0)
                 {
-                    ListAmedasStations(start, end);
+                    ListStations(SourceComboBox.SelectedIndex == 4, start, end);
                     return;
                 }
-                ReadAmedas(name, start, end);
+                ReadStation(SourceComboBox.SelectedIndex == 4, name, start, end);
             }
             else if (SourceComboBox.SelectedIndex == 2)
             {
@@ -170,20 +171,38 @@ namespace DALROTRA
         }
 
         /// <summary>
-        /// amedasフォルダを選び、対象期間の観測所インデックス（なければフォルダから作成）から測定局の一覧を作る
+        /// amedasフォルダ（国環研は観測所インデックスとデータのファイル）を選び、対象期間の観測所インデックス
+        /// （なければファイルから作成）から測定局の一覧を作る
         /// </summary>
-        private void ListAmedasStations(DateTime start, DateTime end)
+        private void ListStations(bool nies, DateTime start, DateTime end)
         {
-            using (FolderBrowserDialog fbd = new FolderBrowserDialog())
+            string[] indexFiles;
+            if (nies)
             {
-                fbd.Description = "「amedas」フォルダを指定してください。";
-                if (fbd.ShowDialog() != DialogResult.OK)
+                string index = OpenCsv("国環研の測定局インデックスファイルを選択してください。");
+                string data = (index == null) ? null : OpenCsv("国環研の時間値ファイルを選択してください。");
+                if (data == null)
                 {
                     return;
                 }
-                amedasFolder = fbd.SelectedPath;
+                indexFiles = new string[] { index };
+                niesFiles = new string[] { data };
             }
-            if (!lms.GetStationIndex(0, ref ids, start, end))
+            else
+            {
+                using (FolderBrowserDialog fbd = new FolderBrowserDialog())
+                {
+                    fbd.Description = "「amedas」フォルダを指定してください。";
+                    if (fbd.ShowDialog() != DialogResult.OK)
+                    {
+                        return;
+                    }
+                    amedasFolder = fbd.SelectedPath;
+                    indexFiles = new string[] { amedasFolder };
+                }
+            }
+            int type = nies ? 1 : 0;
+            if (!lms.GetStationIndex(type, ref ids, start, end))
             {
                 return;
             }
@@ -191,10 +210,11 @@ namespace DALROTRA
             {
                 DataSet nids = ids.Clone();
                 int[] format = null;
-                if (!ltm.ReadStationIndexCSV(new string[] { amedasFolder }, ref nids, start, end, ref format, false, false, StatusPBar)
-                    || !ltm.NewStationIndexData(nids, ref ids, 0, start, end, StatusPBar)
-                    || !ltm.SetStationIndex(ids, 0, start, end)
-                    || !lms.GetStationIndex(0, ref ids, start, end))
+                if (!ltm.ReadStationIndexCSV(indexFiles, ref nids, start, end, ref format, nies, false, StatusPBar)
+                    || !ltm.NewStationIndexData(nids, ref ids, type, start, end, StatusPBar)
+                    || (nies && !ltm.MakeStationIndexNIES(niesFiles, ref ids, StatusPBar))
+                    || !ltm.SetStationIndex(ids, type, start, end)
+                    || !lms.GetStationIndex(type, ref ids, start, end))
                 {
                     return;
                 }
@@ -202,21 +222,21 @@ namespace DALROTRA
             string[] names = null;
             int[] area = null, pref = null;
             // 地域・都道府県による絞り込みはしないため、その対応表は空で渡す
-            lms.MakeStationList(0, -1, new int[100], new int[100], new int[47], ids, ref names, ref stationIDs, ref area, ref pref, 0, 0);
+            lms.MakeStationList(type, -1, new int[100], new int[100], new int[47], ids, ref names, ref stationIDs, ref area, ref pref, 0, 0);
             StationComboBox.Items.Clear();
             StationComboBox.Items.AddRange(names);
             MessageBoxComment.InformationMessage("測定局を選択して「次へ」を押してください。");
         }
 
         /// <summary>
-        /// 選択した測定局のAMeDASデータを読み込み、気象データ画面に進む
+        /// 選択した測定局のデータを読み込み、気象データ画面に進む
         /// </summary>
-        private void ReadAmedas(string name, DateTime start, DateTime end)
+        private void ReadStation(bool nies, string name, DateTime start, DateTime end)
         {
             int id = stationIDs[StationComboBox.SelectedIndex];
             DataRow st = ids.Tables["station_index"].Select("station_id = " + id)[0];
             DataSet mds = MeteorologyComponent.LTMeteorologyDataSet(-1, true);
-            ltm.SetLongMeteorology1(-1, ref mds, WindTextBox.Text, 0, name, start, end, 1, new DateTime[] { start, start, start, start }, 1, new int[] { 1, 0, 0, 0 });
+            ltm.SetLongMeteorology1(-1, ref mds, WindTextBox.Text, nies ? 1 : 0, name, start, end, 1, new DateTime[] { start, start, start, start }, 1, new int[] { 1, 0, 0, 0 });
             DataRow row = mds.Tables["lt_meteorology"].Rows[0];
             row["station_name"] = StationComboBox.Text;
             row["latitude"] = lms.LatLong_DegMinSecToDM(Convert.ToInt32(st["lat_degrees"]), Convert.ToInt32(st["lat_arcmin"]), Convert.ToInt32(st["lat_second"]));
@@ -227,11 +247,11 @@ namespace DALROTRA
                 row["anemometer_height"] = Convert.ToDouble(st["anemometer_height"]) / 10.0;
             }
             int[] format = null;
-            if (!lms.ReadLongMeteorologyData(new string[] { amedasFolder }, null, id, ref mds, ref format, false, -1, false, this))
+            if (!lms.ReadLongMeteorologyData(new string[] { amedasFolder }, niesFiles, id, ref mds, ref format, nies, -1, false, this))
             {
                 return;
             }
-            using (LongMeteorologyUserForm frm = new LongMeteorologyUserForm(ref mds, name, 0))
+            using (LongMeteorologyUserForm frm = new LongMeteorologyUserForm(ref mds, name, nies ? 1 : 0))
             {
                 frm.ShowDialog();
             }

@@ -128,15 +128,18 @@ namespace DALROTRA
                     {
                         using (SQLiteCommand cmd = con.CreateCommand())
                         {
-                            if (row.RowState == DataRowState.Deleted)
+                            // 変更は元のキーの行を削除してから追加する
+                            if (row.RowState == DataRowState.Deleted || row.RowState == DataRowState.Modified)
                             {
                                 cmd.CommandText = "DELETE FROM STATION_INDEX WHERE YEAR = @YEAR AND MONTH = @MONTH AND STATION_ID = @STATION_ID AND STATION_TYPE = @STATION_TYPE;";
                                 foreach (string c in new string[] { "YEAR", "MONTH", "STATION_ID", "STATION_TYPE" })
                                 {
                                     cmd.Parameters.AddWithValue(c, row[c, DataRowVersion.Original]);
                                 }
+                                cmd.ExecuteNonQuery();
+                                cmd.Parameters.Clear();
                             }
-                            else if (row.RowState == DataRowState.Added)
+                            if (row.RowState == DataRowState.Added || row.RowState == DataRowState.Modified)
                             {
                                 row["UPDATE_DATE"] = DateTime.Now.ToLocalTime().ToString();
                                 List<string> cols = new List<string>();
@@ -146,12 +149,8 @@ namespace DALROTRA
                                     cmd.Parameters.AddWithValue(c.ColumnName, row[c]);
                                 }
                                 cmd.CommandText = string.Format("INSERT INTO STATION_INDEX ({0}) VALUES (@{1});", string.Join(", ", cols), string.Join(", @", cols));
+                                cmd.ExecuteNonQuery();
                             }
-                            else
-                            {
-                                continue;
-                            }
-                            cmd.ExecuteNonQuery();
                         }
                     }
                     trans.Commit();

@@ -257,4 +257,44 @@ public class LongTermWeatherTests
         Assert.Equal(9999, Convert.ToDouble(data.Rows[4]["WIND_SPEED"]));
         Assert.Equal(9, Convert.ToInt32(data.Rows[4]["STABILITY"]));
     }
+
+    [Fact]
+    public void RegisterFromTheNiesFiles()
+    {
+        Ui.FreshDatabase();
+        string dir = Path.GetDirectoryName(UserFiles()[0]);
+        string index = Path.Combine(dir, "nies_index.csv"), data = Path.Combine(dir, "nies_data.csv");
+        var f = new string[95];
+        for (int i = 0; i < f.Length; i++) f[i] = "";
+        f[0] = "2023"; f[1] = "13101010"; f[5] = "千代田区神田"; f[9] = "35"; f[10] = "41"; f[11] = "18"; f[12] = "139"; f[13] = "45"; f[14] = "30";
+        f[15] = "6"; f[86] = "1"; f[89] = "1"; f[91] = "12"; f[92] = "1";
+        File.WriteAllText(index, "header\r\n" + string.Join(",", f) + "\r\n", Encoding.GetEncoding(932));
+        var sb = new StringBuilder("header\r\n");
+        foreach (string element in new[] { "SUN", "WD", "WS", "TEMP" })
+            for (int d = 1; d <= 2; d++)
+                sb.AppendFormat("2023,13101010,0,{0},0,7,{1},{2}\r\n", element, d, string.Join(",", Enumerable.Range(1, 24).Select(h =>
+                    element == "SUN" ? (7 <= h && h <= 17 ? "150" : "0") : element == "WD" ? (h % 16 + 1).ToString() : element == "WS" ? "25" : "250")));
+        File.WriteAllText(data, sb.ToString(), Encoding.GetEncoding(932));
+
+        var yes = Ui.Answer(DialogResult.Yes);
+        using (var form = new LongTermMetForm(-1))
+        {
+            Ui.Run(() => form.ShowDialog(), NewSet("NI", 4), Pick(index), Pick(data), g =>
+            {
+                form.BeginInvoke(new Action(() =>
+                {
+                    Ui.Get<ComboBox>(form, "StationComboBox").SelectedIndex = 0;
+                    Ui.All(form).OfType<Button>().First(b => b.Text == "次へ").PerformClick();
+                }));
+                return DialogResult.OK;
+            }, yes, Press("RegisterButton"), yes, yes, Ui.Answer(DialogResult.OK));
+        }
+        Assert.Equal("NI 1 千代田区神田 35,41.3 139,45.5 12", string.Join(" ", Query("SELECT LTM_NAME, SOURCE_TYPE, STATION_NAME, LATITUDE, LONGITUDE, ANEMOMETER_HEIGHT FROM LT_METEOROLOGY").Rows[0].ItemArray));
+        Assert.Equal(1, Convert.ToInt32(Query("SELECT DAY_LENGTH_F FROM STATION_INDEX").Rows[0][0]));
+        DataTable rows = Query("SELECT * FROM LTM_DATA ORDER BY DATE, HOUR");
+        Assert.Equal(48, rows.Rows.Count);
+        Assert.Equal(2.5, Convert.ToDouble(rows.Rows[0]["WIND_SPEED"]));
+        Assert.Equal(150, Convert.ToDouble(rows.Rows[11]["SOLAR_RADIATION"]));
+        Assert.True(Convert.ToInt32(rows.Rows[11]["STABILITY"]) <= 3);
+    }
 }
