@@ -239,8 +239,26 @@ namespace DALROTRA
             ltm.SetLongMeteorology1(-1, ref mds, WindTextBox.Text, nies ? 1 : 0, name, start, end, 1, new DateTime[] { start, start, start, start }, 1, new int[] { 1, 0, 0, 0 });
             DataRow row = mds.Tables["lt_meteorology"].Rows[0];
             row["station_name"] = StationComboBox.Text;
-            row["latitude"] = lms.LatLong_DegMinSecToDM(Convert.ToInt32(st["lat_degrees"]), Convert.ToInt32(st["lat_arcmin"]), Convert.ToInt32(st["lat_second"]));
-            row["longitude"] = lms.LatLong_DegMinSecToDM(Convert.ToInt32(st["long_degrees"]), Convert.ToInt32(st["long_arcmin"]), Convert.ToInt32(st["long_second"]));
+            Latitude_Longitude ll = new Latitude_Longitude()
+            {
+                intLatDeg = Convert.ToInt32(st["lat_degrees"]), intLatMin = Convert.ToInt32(st["lat_arcmin"]), intLatSec = Convert.ToInt32(st["lat_second"]),
+                intLongDeg = Convert.ToInt32(st["long_degrees"]), intLongMin = Convert.ToInt32(st["long_arcmin"]), intLongSec = Convert.ToInt32(st["long_second"])
+            };
+            // 日本測地系の測定局は、世界測地系の緯度経度を入力する
+            if (Convert.ToInt32(st["gcs_f"]) == 1)
+            {
+                using (LongMeteorologyTKYForm tky = new LongMeteorologyTKYForm(ll))
+                {
+                    tky.ShowDialog();
+                    if (!tky.boolOK)
+                    {
+                        return;
+                    }
+                    ll = tky.Lat_LongJGD;
+                }
+            }
+            row["latitude"] = lms.LatLong_DegMinSecToDM(ll.intLatDeg, ll.intLatMin, ll.intLatSec);
+            row["longitude"] = lms.LatLong_DegMinSecToDM(ll.intLongDeg, ll.intLongMin, ll.intLongSec);
             if (st["anemometer_height"] != DBNull.Value)
             {
                 // 観測所インデックスの風向風速計高さは10倍値

@@ -56,7 +56,7 @@ public class LongTermWeatherTests
     }
 
     /// <summary>The new-set form filled in: name, the user CSV source, two days, then 次へ.</summary>
-    public static Func<Form, DialogResult> NewSet(string name, int source = 0)
+    public static Func<Form, DialogResult> NewSet(string name, int source = 0, int year = 2023)
     {
         return f =>
         {
@@ -64,8 +64,8 @@ public class LongTermWeatherTests
             c.OfType<TextBox>().First().Text = name;
             c.OfType<ComboBox>().First().SelectedIndex = source;
             var dates = c.OfType<DateTimePicker>().ToList();
-            dates[0].Value = new DateTime(2023, 7, 1);
-            dates[1].Value = new DateTime(2023, 7, 2);
+            dates[0].Value = new DateTime(year, 7, 1);
+            dates[1].Value = new DateTime(year, 7, 2);
             f.BeginInvoke(new Action(() => c.OfType<Button>().First(b => b.Text == "次へ").PerformClick()));
             return DialogResult.None;
         };
@@ -223,19 +223,19 @@ public class LongTermWeatherTests
     {
         Ui.FreshDatabase();
         string amedas = Path.Combine(Path.GetDirectoryName(UserFiles()[0]), "amedas");
-        string month = Path.Combine(amedas, "202307");
+        string month = Path.Combine(amedas, "200207");
         Directory.CreateDirectory(Path.Combine(month, "area44"));
-        File.WriteAllText(Path.Combine(month, "idx202307.csv"), "index\r\nheader\r\n44132,東京,トウキョウ,0,35,41.3,139,45.5,6,10.0,0,1,1,1\r\n", Encoding.GetEncoding(932));
-        var sb = new StringBuilder("h44132\r\n44132,東京,2023,7\r\nheader\r\nheader\r\n");
+        File.WriteAllText(Path.Combine(month, "idx200207.csv"), "index\r\nheader\r\n44132,東京,トウキョウ,0,35,41.3,139,45.5,6,10.0,0,1,1,1\r\n", Encoding.GetEncoding(932));
+        var sb = new StringBuilder("h44132\r\n44132,東京,2002,7\r\nheader\r\nheader\r\n");
         for (int d = 1; d <= 2; d++)
             for (int h = 1; h <= 24; h++)
                 sb.AppendFormat("{0},{1},0,{2},{3},{4},{5}\r\n", d, h, h % 16 + 1, h == 5 ? "//" : "3.0", "25.0", 7 <= h && h <= 17 ? "1.0" : "0.0");
-        File.WriteAllText(Path.Combine(month, "area44", "h44132_202307.csv"), sb.ToString(), Encoding.GetEncoding(932));
+        File.WriteAllText(Path.Combine(month, "area44", "h44132_200207.csv"), sb.ToString(), Encoding.GetEncoding(932));
 
         var yes = Ui.Answer(DialogResult.Yes);
         using (var f = new LongTermMetForm(-1))
         {
-            Ui.Run(() => f.ShowDialog(), NewSet("AM", 3), g =>
+            Ui.Run(() => f.ShowDialog(), NewSet("AM", 3, 2002), g =>
             {
                 var dialog = (FolderBrowserDialog)g.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(g);
                 dialog.SelectedPath = amedas;
@@ -248,9 +248,15 @@ public class LongTermWeatherTests
                     Ui.All(f).OfType<Button>().First(b => b.Text == "次へ").PerformClick();
                 }));
                 return DialogResult.OK;
-            }, yes, Press("RegisterButton"), yes, yes, Ui.Answer(DialogResult.OK));
+            }, Press("NextButton", g =>
+            {
+                // A station on the Tokyo datum: its world-datum position is typed in.
+                string[] jgd = { "35", "41", "30", "139", "45", "18" };
+                string[] boxes = { "JGDLatDeg", "JGDLatMin", "JGDLatSec", "JGDLongDeg", "JGDLongMin", "JGDLongSec" };
+                for (int i = 0; i < 6; i++) Ui.Get<TextBox>(g, boxes[i] + "NumericTextBox").Text = jgd[i];
+            }), Ui.Answer(DialogResult.OK), yes, Press("RegisterButton"), yes, yes, Ui.Answer(DialogResult.OK));
         }
-        Assert.Equal("AM 0 東京 35,41.3 139,45.5 10", string.Join(" ", Query("SELECT LTM_NAME, SOURCE_TYPE, STATION_NAME, LATITUDE, LONGITUDE, ANEMOMETER_HEIGHT FROM LT_METEOROLOGY").Rows[0].ItemArray));
+        Assert.Equal("AM 0 東京 35,41.5 139,45.3 10", string.Join(" ", Query("SELECT LTM_NAME, SOURCE_TYPE, STATION_NAME, LATITUDE, LONGITUDE, ANEMOMETER_HEIGHT FROM LT_METEOROLOGY").Rows[0].ItemArray));
         DataTable data = Query("SELECT * FROM LTM_DATA ORDER BY DATE, HOUR");
         Assert.Equal(48, data.Rows.Count);
         Assert.Equal(298.15, Convert.ToDouble(data.Rows[0]["TEMPERATURE"]), 2);
