@@ -1091,7 +1091,7 @@ namespace DALROTRA
         /// <param name="dblX">描画の場所（横）</param>
         /// <param name="dblY">描画の場所（高い）</param>
         /// <returns>変形後の座標</returns>
-        public static PointD ConvertPixelToMeter(Point pointPlotPixel, int intMapHeight, double dblScale, double dblX, double dblY)
+        public static PointD ConvertPixelToMeter(Point pointPlotPixel, int intMapHeight, double dblScale, double dblX = 0, double dblY = 0)
         {
             pointPlotPixelConverted.X = pointPlotPixel.X;
             // The pixel Y axis points down and the map Y axis points up, so Y is flipped against
@@ -1117,7 +1117,7 @@ namespace DALROTRA
         /// <param name="dblX">描画の場所（横）</param>
         /// <param name="dblY">描画の場所（高い）</param>
         /// <returns>変形後の座標</returns>
-        public static Point ConvertMeterToPixel(PointD pointPlotMeter, int intMapHeight, double dblScale, double dblX, double dblY)
+        public static Point ConvertMeterToPixel(PointD pointPlotMeter, int intMapHeight, double dblScale, double dblX = 0, double dblY = 0)
         {
             // PointD is passed by value, so subtracting the offset here changes only the local
             // copy. Applying this to (1020, 5160) with the same settings gives pixel (10, 20)

@@ -92,7 +92,7 @@ namespace DALROTRA
         /// <param name="type"></param>
         /// <param name="minValue"></param>
         /// <returns></returns>
-        public static string CheckMinValue(string value, string name, ValueType type, object minValue, bool flg)
+        public static string CheckMinValue(string value, string name, ValueType type, object minValue, bool flg = false)
         {
             string ret = "";
             if (CanConvertValue(value, type))

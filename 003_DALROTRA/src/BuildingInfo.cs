@@ -33,6 +33,7 @@ namespace DALROTRA
 				string cmd = string.Format("SELECT * FROM BUILDING WHERE PROJECT_ID = {0}", projectID);
 				//BUILDINGテーブル
 				_dsBuilding = db.SelectData(cmd, "Table");
+				_dsBuilding.Tables[0].TableName = "BUILDING";
 
 				//指定プロジェクトに登録されているBUILDING_IDの配列
 				int[] param = Common.GetRegisteredIDs(_dsBuilding.Tables[0], "BUILDING_ID");
@@ -41,6 +42,7 @@ namespace DALROTRA
 				string wstring = string.Format("WHERE BUILDING_ID {0}", Common.Array2StringID(param));
 				cmd = string.Format("SELECT * FROM BUILDING_COORDINATES {0}", wstring);
 				_dsCoordinate = db.SelectData(cmd, "Table");
+				_dsCoordinate.Tables[0].TableName = "BUILDING_COORDINATES";
 			}
 		}
 

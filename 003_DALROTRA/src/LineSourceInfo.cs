@@ -60,6 +60,7 @@ namespace DALROTRA
             using (var db = Common.GetDbInstance())
             {
                 _dsLineSource = db.SelectData(_query1, "Table");
+                _dsLineSource.Tables[0].TableName = "LINE_SOURCE";
             }
 
             // The detail and coordinate queries are limited to the line IDs just read, so
@@ -81,7 +82,9 @@ namespace DALROTRA
                 // Details, coordinates, units and patterns share one connection; units are limited
                 // to SOURCE_TYPE 1.
                 _dsLsDetail = db.SelectData(_query2, "Table");
+                _dsLsDetail.Tables[0].TableName = "LS_DETAIL";
                 _dsCoordinate = db.SelectData(_query3, "Table");
+                _dsCoordinate.Tables[0].TableName = "LS_COORDINATES";
                 _dsUnit = db.SelectData(unit, "Table");
                 _dsRunningPattern = db.SelectData(runningPattern, "Table");
             }

@@ -292,7 +292,7 @@ namespace DALROTRA
             this.MapScaleSplitContainer.Panel2.Controls.Add(this.mapScale);
 
             //パネルの国土の画像を配置する
-            System.Drawing.Image image = ProjectInfo.GetMapImage();
+            System.Drawing.Image image = (Image)ProjectInfo.GetMapImage();
             this.MapPictureBox.Picture1 = image;
             this.MapPictureBox.Refresh();
 
@@ -330,7 +330,7 @@ namespace DALROTRA
             this.mapOriginArea.UpdateCoordinate += new EventHandler(mapOriginArea_UpdateCoordinate);
 
             //パネルの国土画像を配置する
-            this.MapPictureBox.Picture1 = ProjectInfo.GetMapImage();
+            this.MapPictureBox.Picture1 = (Image)ProjectInfo.GetMapImage();
 
             //フォームの表題の設定
             this.FindForm().Text = "原点と表示範囲の設定";

@@ -45,6 +45,7 @@ namespace DALROTRA
             using (var dbKeisan = Common.GetDbInstance())
             {
                 _dsPointSource = dbKeisan.SelectData(_query1, "Table");
+                _dsPointSource.Tables[0].TableName = "POINT_SOURCE";
             }
 
             //IDを作成する
@@ -65,6 +66,7 @@ namespace DALROTRA
             using (var dbKeisan = Common.GetDbInstance())
             {
                 _dsPsDetail = dbKeisan.SelectData(_query2, "Table");
+                _dsPsDetail.Tables[0].TableName = "PS_DETAIL";
                 _dsParticleInfo = dbKeisan.SelectData(_query3, "Table");
                 // Only outlet names with SOURCE_TYPE 0 are loaded, ordered by UNIT_ID.
                 _dsUnit = dbKeisan.SelectData(query4, "Table");

@@ -63,6 +63,7 @@ namespace DALROTRA
             using (var dbKeisan = Common.GetDbInstance())
             {
                 ds = dbKeisan.SelectData(_query, "Table");
+                ds.Tables[0].TableName = "PROJECT";
 
                 //IDが存在しない場合
                 if (ds.Tables[0].Rows.Count == 0)

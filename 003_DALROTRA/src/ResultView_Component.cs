@@ -10,7 +10,6 @@ using System.Drawing.Imaging;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
-using VBTools.CMap;
 
 namespace DALROTRA
 {
@@ -1587,7 +1586,7 @@ namespace DALROTRA
 					}
 					// Stored Cmax is divided by the unit ratio for display. The background is
 					// scaled by 1e-9 and added after the same division.
-					double dbCmax = pdCmax.Tag / dblUnitRatio;
+					double dbCmax = Convert.ToDouble(pdCmax.Tag) / dblUnitRatio;
 					if (blBGChecked)
 					{
 						dbCmax += dbBGconc * Math.Pow(10, -9) / dblUnitRatio;
@@ -1994,7 +1993,7 @@ namespace DALROTRA
 					}
 
 					//最大値を求める
-					if (pdCmax.Tag < contourValues[i, j])
+					if (Convert.ToDouble(pdCmax.Tag) < contourValues[i, j])
 					{
 						pdCmax.Tag = contourValues[i, j];
 						pdCmax.X = Convert.ToDouble(drRecs[0]["x"]);
@@ -2154,7 +2153,7 @@ namespace DALROTRA
 				CmaxTextBox.Text = "";
 				return;
 			}
-			double dbCmax = pdCmax.Tag / dblUnitRatio;
+			double dbCmax = Convert.ToDouble(pdCmax.Tag) / dblUnitRatio;
 			if (blBGChecked)
 			{
 				dbCmax += dbBGconc * Math.Pow(10, -9) / dblUnitRatio;

@@ -1,0 +1,158 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DALROTRA
+{
+    /// <summary>
+    /// 地図表示用のピクチャーボックス（3枚のレイヤーを重ね、拡大縮小とグリッド表示を行う）
+    /// </summary>
+    public class MapScalePicBox : UserControl
+    {
+        /// <summary>
+        /// レイヤー1（地図）
+        /// </summary>
+        public PictureBox PictureBox1 = new PictureBox();
+
+        /// <summary>
+        /// レイヤー2（計算点）
+        /// </summary>
+        public PictureBox PictureBox2 = new PictureBox();
+
+        /// <summary>
+        /// レイヤー3（編集中の図形、マウス操作を受ける最上位のレイヤー）
+        /// </summary>
+        public PictureBox PictureBox3 = new PictureBox();
+
+        /// <summary>
+        /// 現在の表示倍率（％）
+        /// </summary>
+        public int intCurrentScalePercent = 100;
+
+        private readonly Panel panel = new Panel();
+        private Image picture1;
+        private double gridScale;
+        private int gridLength;
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public MapScalePicBox()
+        {
+            panel.Dock = DockStyle.Fill;
+            panel.AutoScroll = true;
+            foreach (PictureBox pb in new[] { PictureBox1, PictureBox2, PictureBox3 })
+            {
+                pb.SizeMode = PictureBoxSizeMode.StretchImage;
+                pb.BackColor = Color.Transparent;
+            }
+            PictureBox2.Dock = DockStyle.Fill;
+            PictureBox3.Dock = DockStyle.Fill;
+            PictureBox1.Controls.Add(PictureBox2);
+            PictureBox2.Controls.Add(PictureBox3);
+            panel.Controls.Add(PictureBox1);
+            Controls.Add(panel);
+            PictureBox1.Paint += new PaintEventHandler(PictureBox1_Paint);
+        }
+
+        /// <summary>
+        /// 地図の画像（設定すると現在の倍率で表示し直す）
+        /// </summary>
+        public Image Picture1
+        {
+            get { return picture1; }
+            set
+            {
+                picture1 = value;
+                PictureBox1.Image = value;
+                ZoomGiven(intCurrentScalePercent);
+            }
+        }
+
+        /// <summary>
+        /// 計算点のレイヤー画像（nullで消去）
+        /// </summary>
+        public Image Picture2
+        {
+            get { return PictureBox2.Image; }
+            set { PictureBox2.Image = value; }
+        }
+
+        /// <summary>
+        /// 編集中のレイヤー画像（nullで消去）
+        /// </summary>
+        public Image Picture3
+        {
+            get { return PictureBox3.Image; }
+            set { PictureBox3.Image = value; }
+        }
+
+        /// <summary>
+        /// 地図の表示方法
+        /// </summary>
+        public PictureBoxSizeMode ImageSizeMode { get; set; }
+
+        /// <summary>
+        /// 指定の倍率で表示する
+        /// </summary>
+        /// <param name="percent">倍率（％）</param>
+        public void ZoomGiven(int percent)
+        {
+            if (percent <= 0) return;
+            intCurrentScalePercent = percent;
+            if (picture1 == null) return;
+            PictureBox1.Size = new Size(picture1.Width * percent / 100, picture1.Height * percent / 100);
+            PictureBox1.Invalidate();
+        }
+
+        /// <summary>
+        /// 地図全体が表示領域に収まる倍率で表示する
+        /// </summary>
+        public void ZoomWhole()
+        {
+            if (picture1 == null) return;
+            int percent = (int)Math.Min(panel.ClientSize.Width * 100L / picture1.Width, panel.ClientSize.Height * 100L / picture1.Height);
+            ZoomGiven(Math.Max(1, percent));
+        }
+
+        /// <summary>
+        /// 地図の上にグリッド（メジャー）を描く
+        /// </summary>
+        /// <param name="scale">メートル／ピクセルの比</param>
+        /// <param name="length">グリッドの間隔（ｍ）</param>
+        public void DrawGrid(double scale, int length)
+        {
+            gridScale = scale;
+            gridLength = length;
+            PictureBox1.Invalidate();
+        }
+
+        /// <summary>
+        /// グリッドを消す
+        /// </summary>
+        public void DeleteGrid()
+        {
+            gridLength = 0;
+            PictureBox1.Invalidate();
+        }
+
+        /// <summary>
+        /// グリッドの描画（地図の左下を起点とする）
+        /// </summary>
+        private void PictureBox1_Paint(object sender, PaintEventArgs e)
+        {
+            if (picture1 == null || gridLength <= 0 || gridScale <= 0) return;
+            double step = gridLength / gridScale * intCurrentScalePercent / 100d;
+            if (step < 2) return;
+            int w = PictureBox1.Width, h = PictureBox1.Height;
+            for (double x = 0; x <= w; x += step)
+            {
+                e.Graphics.DrawLine(Pens.Blue, (float)x, 0, (float)x, h);
+            }
+            for (double y = h; 0 <= y; y -= step)
+            {
+                e.Graphics.DrawLine(Pens.Blue, 0, (float)y, w, (float)y);
+            }
+        }
+    }
+}
