@@ -136,6 +136,8 @@ namespace DALROTRA
         private void MapTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             // The cast relies on RefreshMapTreeView having stored a bool in the root's Tag.
+            // Mono selects the first node while the tree is being rebuilt, before the Tag is set.
+            if (!(MapTreeView.Nodes[0].Tag is bool)) return;
             bool registeredMap = (bool)MapTreeView.Nodes[0].Tag;
 
             // Only the fixed category nodes have a Name key. Data nodes are created from text

@@ -36,6 +36,13 @@ public static class Ui
         item.Selected = true;
     }
 
+    /// <summary>Sends a mouse event ("Down", "Move", "Up", "Click") with the left button to a control.</summary>
+    public static void Mouse(Control c, string what, int x, int y)
+    {
+        typeof(Control).GetMethod("OnMouse" + what, BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+    }
+
     /// <summary>Shows a panel in a form of its own, as the main window hosts it.</summary>
     public static Form Host(Control c)
     {
