@@ -31,6 +31,7 @@ namespace DALROTRA
 
         private readonly Panel panel = new Panel();
         private Image picture1;
+        private Image layer3;
         private double gridScale;
         private int gridLength;
 
@@ -41,18 +42,9 @@ namespace DALROTRA
         {
             panel.Dock = DockStyle.Fill;
             panel.AutoScroll = true;
-            foreach (PictureBox pb in new[] { PictureBox1, PictureBox2, PictureBox3 })
-            {
-                pb.SizeMode = PictureBoxSizeMode.StretchImage;
-                pb.BackColor = Color.Transparent;
-            }
-            PictureBox2.Dock = DockStyle.Fill;
-            PictureBox3.Dock = DockStyle.Fill;
-            PictureBox1.Controls.Add(PictureBox2);
-            PictureBox2.Controls.Add(PictureBox3);
-            panel.Controls.Add(PictureBox1);
+            // 3枚のレイヤーは最上位の PictureBox3 に重ねて描く（PictureBox1 は表示サイズを持つ）
+            panel.Controls.Add(PictureBox3);
             Controls.Add(panel);
-            PictureBox1.Paint += new PaintEventHandler(PictureBox1_Paint);
         }
 
         /// <summary>
@@ -66,6 +58,7 @@ namespace DALROTRA
                 picture1 = value;
                 PictureBox1.Image = value;
                 ZoomGiven(intCurrentScalePercent);
+                Compose();
             }
         }
 
@@ -75,7 +68,7 @@ namespace DALROTRA
         public Image Picture2
         {
             get { return PictureBox2.Image; }
-            set { PictureBox2.Image = value; }
+            set { PictureBox2.Image = value; Compose(); }
         }
 
         /// <summary>
@@ -83,8 +76,8 @@ namespace DALROTRA
         /// </summary>
         public Image Picture3
         {
-            get { return PictureBox3.Image; }
-            set { PictureBox3.Image = value; }
+            get { return layer3; }
+            set { layer3 = value; Compose(); }
         }
 
         /// <summary>
@@ -102,7 +95,8 @@ namespace DALROTRA
             intCurrentScalePercent = percent;
             if (picture1 == null) return;
             PictureBox1.Size = new Size(picture1.Width * percent / 100, picture1.Height * percent / 100);
-            PictureBox1.Invalidate();
+            PictureBox3.Size = PictureBox1.Size;
+            Compose();
         }
 
         /// <summary>
@@ -124,7 +118,7 @@ namespace DALROTRA
         {
             gridScale = scale;
             gridLength = length;
-            PictureBox1.Invalidate();
+            Compose();
         }
 
         /// <summary>
@@ -133,26 +127,37 @@ namespace DALROTRA
         public void DeleteGrid()
         {
             gridLength = 0;
-            PictureBox1.Invalidate();
+            Compose();
         }
 
         /// <summary>
-        /// グリッドの描画（地図の左下を起点とする）
+        /// 地図・計算点・編集中の各レイヤーとグリッドを表示倍率で重ねて PictureBox3 に表示する（グリッドは地図の左下を起点とする）
         /// </summary>
-        private void PictureBox1_Paint(object sender, PaintEventArgs e)
+        private void Compose()
         {
-            if (picture1 == null || gridLength <= 0 || gridScale <= 0) return;
-            double step = gridLength / gridScale * intCurrentScalePercent / 100d;
-            if (step < 2) return;
-            int w = PictureBox1.Width, h = PictureBox1.Height;
-            for (double x = 0; x <= w; x += step)
+            Image old = PictureBox3.Image;
+            PictureBox3.Image = null;
+            if (old != null) old.Dispose();
+            if (picture1 == null) return;
+            int w = PictureBox3.Width, h = PictureBox3.Height;
+            Bitmap view = new Bitmap(w, h);
+            using (Graphics g = Graphics.FromImage(view))
             {
-                e.Graphics.DrawLine(Pens.Blue, (float)x, 0, (float)x, h);
+                foreach (Image layer in new[] { picture1, Picture2, layer3 })
+                {
+                    if (layer != null) g.DrawImage(layer, 0, 0, w, h);
+                }
+                double step = gridScale <= 0 ? 0 : gridLength / gridScale * intCurrentScalePercent / 100d;
+                for (double x = 0; 2 <= step && x <= w; x += step)
+                {
+                    g.DrawLine(Pens.Blue, (float)x, 0, (float)x, h);
+                }
+                for (double y = h; 2 <= step && 0 <= y; y -= step)
+                {
+                    g.DrawLine(Pens.Blue, 0, (float)y, w, (float)y);
+                }
             }
-            for (double y = h; 0 <= y; y -= step)
-            {
-                e.Graphics.DrawLine(Pens.Blue, 0, (float)y, w, (float)y);
-            }
+            PictureBox3.Image = view;
         }
     }
 }

@@ -22,6 +22,9 @@ namespace DALROTRA
             NumericUpDown.Minimum = 1;
             NumericUpDown.Maximum = 10000;
             NumericUpDown.Value = 100;
+            NumericUpDown.Width = 60;
+            AutoSize = false;
+            Width = 60;
             NumericUpDown.ValueChanged += (o, e) => ValueChanged?.Invoke(this, e);
         }
 
