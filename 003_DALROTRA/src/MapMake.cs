@@ -524,6 +524,12 @@ namespace DALROTRA
                 MessageBoxComment.ErrorMessage("結果データの取得に失敗しました。");
                 return;
             }
+            // The component has already told why the result cannot be shown.
+            if (this.rvComponent.blNeedClose)
+            {
+                this.rvComponent = null;
+                return;
+            }
 
             // The result panel receives the picture width and zoom as they are at construction
             // time.

@@ -22,10 +22,15 @@ namespace DALROTRA
             NumericUpDown.Minimum = 1;
             NumericUpDown.Maximum = 10000;
             NumericUpDown.Value = 100;
-            NumericUpDown.Width = 60;
-            AutoSize = false;
-            Width = 60;
             NumericUpDown.ValueChanged += (o, e) => ValueChanged?.Invoke(this, e);
+        }
+
+        /// <summary>
+        /// ツールストリップ上の大きさ（幅は60）
+        /// </summary>
+        public override System.Drawing.Size GetPreferredSize(System.Drawing.Size constrainingSize)
+        {
+            return new System.Drawing.Size(60, base.GetPreferredSize(constrainingSize).Height);
         }
 
         /// <summary>
