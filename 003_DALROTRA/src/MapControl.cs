@@ -26,6 +26,9 @@ namespace DALROTRA
             // everywhere else: 0 Map, 1 Building, 2 Boundary and 3 Source, with PS and LS as
             // children 0 and 1 of Source. Reordering or inserting a node here breaks every
             // Nodes[n] lookup in this class.
+            // Mono raises AfterSelect while the nodes are cleared, so the handler is off until the
+            // selection is reset below.
+            MapTreeView.AfterSelect -= MapTreeView_AfterSelect;
             MapTreeView.Nodes.Clear();
             MapTreeView.Nodes.Add("Map", "地図");
 
@@ -118,6 +121,7 @@ namespace DALROTRA
 
             // 選択なしにする
             MapTreeView.SelectedNode = null;
+            MapTreeView.AfterSelect += MapTreeView_AfterSelect;
             // All nodes are expanded after each rebuild, so every registered entry is visible
             // without clicking.
             MapTreeView.ExpandAll();

@@ -22,6 +22,43 @@ public static class Ui
         return path;
     }
 
+    /// <summary>
+    /// A fresh database with one selected project that has a 400×300 map of 2 m a pixel, whose
+    /// display area starts at (100 m, 100 m) and is 400 m × 300 m. Returns the project ID.
+    /// </summary>
+    public static int MapProject()
+    {
+        FreshDatabase();
+        using (IDatabase db = Common.GetDbInstance())
+        {
+            db.ExecuteNonQuery("INSERT INTO PROJECT (PROJECT_ID, PROJECT_NAME) VALUES (1, 'P')");
+        }
+        Common.WriteSettingValue(SettingItem.SelectedProjectID, 1, true);
+        ProjectInfo.ReadProjectData();
+        using (var map = new System.Drawing.Bitmap(400, 300))
+        {
+            using (var g = System.Drawing.Graphics.FromImage(map)) g.Clear(System.Drawing.Color.White);
+            ProjectInfo.SetMapImage(map);
+        }
+        ProjectInfo.Scale = 2;
+        ProjectInfo.X = 100;
+        ProjectInfo.Y = 100;
+        ProjectInfo.Width = 400;
+        ProjectInfo.Height = 300;
+        ProjectInfo.UpdateProjectData();
+        ProjectInfo.ReadProjectData();
+        return 1;
+    }
+
+    /// <summary>Clicks the open map window's picture at a point of the unzoomed map.</summary>
+    public static void ClickMap(Form mapMake, int x, int y)
+    {
+        var box = Get<MapScalePicBox>(mapMake, "MapPictureBox");
+        int p = box.intCurrentScalePercent;
+        typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(box.PictureBox3, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x * p / 100, y * p / 100, 0) });
+    }
+
     public static T Get<T>(object owner, string name)
     {
         return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
