@@ -323,6 +323,8 @@ namespace DALROTRA
 
             // データソース
             DataTable dt = ReceptorComponent.ds.Tables["RECEPTOR_COORDINATES"].Clone();
+            // The altitude is shown and edited as text (empty when not given).
+            dt.Columns["ALTITUDE"].DataType = typeof(string);
 
             // Rows are copied into a separate table with the same schema, so the grid edits
             // dtOptional and not ReceptorComponent.ds. X and Y become offsets from the project
@@ -1265,8 +1267,8 @@ namespace DALROTRA
                         sql3 = String.Format(sql3,
                                                         ReceptorComponent.ReceptorID,
                                                         sq,
-                                                        EscapeSql(row.Cells[1].Value.ToString()),
-                                                        EscapeSql(row.Cells[2].Value.ToString()),
+                                                        Convert.ToDouble(row.Cells[1].Value) + ProjectInfo.X,
+                                                        Convert.ToDouble(row.Cells[2].Value) + ProjectInfo.Y,
                                                         EscapeSql(OptionHeightTextBox.Text.Trim()),
                                                         isNew ? "0" : (HeightF ? (res3.Length == 0 ? "0.0" : EscapeSql(res3)) : ""),
                                                         EscapeSql(OptionReceptorNameTextBox.Text.Trim()),
