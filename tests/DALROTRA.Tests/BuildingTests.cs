@@ -99,13 +99,20 @@ public class BuildingTests
         var bc = new buildingControl(pid, 7);
         using (Ui.Host(bc))
         {
-            Ui.Get<ListView>(bc, "BuildingListView").Items.Cast<ListViewItem>().Single().Checked = true;
+            ListView list = Ui.Get<ListView>(bc, "BuildingListView");
+            Ui.ClickItem(list.Items.Cast<ListViewItem>().Single());
+            Ui.Get<Button>(bc, "BuildingCopyButton").PerformClick();
+            Ui.ClickItem(list.Items[1]);
+            Ui.Run(Ui.Get<Button>(bc, "BuildingDeleteButton").PerformClick, Ui.Answer(DialogResult.Yes));
+            list.Items.Cast<ListViewItem>().Single(i => i.Text == "B1").Checked = true;
         }
         var again = new buildingControl(pid, 7);
-        using (Ui.Host(again))
+        Ui.Run(() => MainForm.ShowPanel(again, "建屋"), f =>
         {
             Assert.True(Ui.Get<ListView>(again, "BuildingListView").Items[0].Checked);
-        }
+            Ui.Get<Button>(again, "BuildingExitButton").PerformClick();
+            return DialogResult.OK;
+        });
         MakeBuildingFile.MakeBuilding2(7);
         string[] lines = File.ReadAllLines(Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), "building.in.csv"));
         Assert.Equal("1,,,,,,", lines[0]);

@@ -108,10 +108,12 @@ public class ReceptorTests
             foreach (ListViewItem item in List(rc).Items) item.Checked = true;
         }
         var again = new ReceptorControl(pid, 7);
-        using (Ui.Host(again))
+        Ui.Run(() => MainForm.ShowPanel(again, "計算点"), f =>
         {
             Assert.All(List(again).Items.Cast<ListViewItem>(), i => Assert.True(i.Checked));
-        }
+            Ui.Get<Button>(again, "ReceptorExitButton").PerformClick();
+            return DialogResult.OK;
+        });
         Assert.Equal(2, Query("SELECT * FROM S_PARAMETER WHERE CASE_ID = 7 AND ITEM = 'RECEPTOR'").Rows.Count);
     }
 }
