@@ -116,4 +116,26 @@ public class ReceptorTests
         });
         Assert.Equal(2, Query("SELECT * FROM S_PARAMETER WHERE CASE_ID = 7 AND ITEM = 'RECEPTOR'").Rows.Count);
     }
+
+    [Fact]
+    public void ImportOptionalPointsFromAUserFile()
+    {
+        int pid = Ui.MapProject();
+        string csv = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "bldrec-points.csv");
+        System.IO.File.WriteAllLines(csv, new[] { "1", "150,160,1.5,3,A", "170,180,1.5,4,A", "190,200,2,5,B" });
+        var rc = new ReceptorControl(pid, -1);
+        using (Ui.Host(rc))
+        {
+            // The file dialog: its file name box, then Open; then "grid?" No, then the success message.
+            Ui.Run(Ui.Get<Button>(rc, "ReceptorUserInputButton").PerformClick, f =>
+            {
+                Ui.All(f).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = csv;
+                Ui.All(f).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                return DialogResult.OK;
+            }, Ui.Answer(DialogResult.No), Ui.Answer(DialogResult.OK));
+            Assert.Equal(new[] { "A", "B" }, List(rc).Items.Cast<ListViewItem>().Select(i => i.Text));
+        }
+        var points = Query("SELECT RECEPTOR_NAME, X, Y, ALTITUDE FROM RECEPTOR_COORDINATES ORDER BY RECEPTOR_ID, RECEPTOR_SQ").Rows.Cast<DataRow>();
+        Assert.Equal(new[] { "A 150 160 3", "A 170 180 4", "B 190 200 5" }, points.Select(r => string.Join(" ", r.ItemArray)));
+    }
 }
