@@ -138,7 +138,7 @@ namespace DALROTRA
                     using (DataTable dtPointSource = dsPointSource.Tables["POINT_SOURCE"])
                     using (DataTable dtPsDetail = dsPointSource.Tables["PS_DETAIL"])
                     using (DataTable dtParticleInfo = dsPointSource.Tables["PARTICLE_INFO"])
-                    using (StreamReader sr = new StreamReader(strFilePath, System.Text.Encoding.Default))
+                    using (StreamReader sr = new StreamReader(strFilePath, CharacterCode.GetEncoding(new FileInfo(strFilePath))))
                     {
                         //ヘッダ読み込み
                         string[] values = sr.ReadLine().Trim().Split(',');
@@ -322,7 +322,7 @@ namespace DALROTRA
                     using (DataTable dtLineSource = dsLineSource.Tables["line_source"])
                     using (DataTable dtLSCoordinates = dsLineSource.Tables["ls_coordinates"])
                     using (DataTable dtLSDetail = dsLineSource.Tables["ls_detail"])
-                    using (StreamReader sr = new StreamReader(strFilePath, System.Text.Encoding.Default))
+                    using (StreamReader sr = new StreamReader(strFilePath, CharacterCode.GetEncoding(new FileInfo(strFilePath))))
                     {
                         // -1 線源数 
                         string[] values = sr.ReadLine().Trim().Split(',');
