@@ -228,6 +228,7 @@ namespace DALROTRA
                 f.ShowDialog();
                 this.FindForm().Show();
             }
+            RefreshPollutantListView();
         }
 
         private void PollutantRegistrationButton_Click(object sender, EventArgs e)
