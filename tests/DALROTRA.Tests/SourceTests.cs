@@ -48,6 +48,11 @@ public class SourceTests
         Ui.Get<Control>(panel, name).Text = text;
     }
 
+    static void Pick(ComboBox cb, string text)
+    {
+        cb.SelectedIndex = cb.FindStringExact(text);
+    }
+
     [Fact]
     public void PlaceSourcesSetEmissionsAndPatternInACaseThenReopen()
     {
@@ -69,8 +74,8 @@ public class SourceTests
                 var ps = Ui.Get<PointSource>(map, "pointSource");
                 Set(ps, "NameTextBox", "煙突"); Set(ps, "XTextBox", "100"); Set(ps, "YTextBox", "50");
                 Set(ps, "HeightTextBox", "30"); Set(ps, "AltitudeTextBox", "5"); Set(ps, "VolumeTextBox", "12.5");
-                Ui.Get<ComboBox>(ps, "UnitComboBox").SelectedValue = 4;
-                Ui.Get<ComboBox>(ps, "PatternComboBox").SelectedValue = 2;
+                Pick(Ui.Get<ComboBox>(ps, "UnitComboBox"), "kg/h");
+                Pick(Ui.Get<ComboBox>(ps, "PatternComboBox"), "平日昼間");
                 foreach (var n in new[] { "BoreTextBox", "GasTempTextBox", "GasSpeedTextBox", "GasVolumeTextBox" }) Set(ps, n, "1");
                 ps.ClickSaveButton();
                 return DialogResult.OK;
@@ -85,7 +90,6 @@ public class SourceTests
                 ls.ClickSaveButton();
                 return DialogResult.OK;
             });
-            // A source without emissions of this case cannot be ticked; one with them can.
             var list = Ui.Get<ListView>(p, "PollutantListView");
             list.Items[0].Checked = true;
             list.Items[1].Checked = true;
@@ -95,6 +99,16 @@ public class SourceTests
         using (Ui.Host(again))
         {
             Assert.Equal(new[] { new[] { "煙突", "12.5", "kg/h", "平日昼間", "True" }, new[] { "道路", "3", "cm3/h", "終日稼働", "True" } }, Rows(again));
+            // Deleting from the case drops only the road's emissions and tick; copying adds a source.
+            var list = Ui.Get<ListView>(again, "PollutantListView");
+            Ui.ClickItem(list.Items[1]);
+            Ui.Run(Ui.Get<Button>(again, "PollutantDeleteButton").PerformClick, Ui.Answer(DialogResult.OK));
+            Ui.ClickItem(list.Items[0]);
+            Ui.Get<Button>(again, "PollutantCopyButton").PerformClick();
+            string[][] rows = Rows(again);
+            Assert.Equal(new[] { "道路", "", "", "", "False" }, rows[2]);
+            Assert.Equal(new[] { "12.5", "kg/h", "平日昼間" }, rows[1].Skip(1).Take(3).ToArray());
+            Assert.NotEqual("煙突", rows[1][0]);
         }
         Assert.Equal(2, ResultComponent.GetLineSource().Tables["LS_COORDINATES"].Rows.Count);
         RunningPatternComponent.ReadRunningPatternDataSet(2);
@@ -142,6 +156,18 @@ public class SourceTests
         }
         var x = ResultComponent.GetPointSource().Tables["POINT_SOURCE"].Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToDouble(r["X"]));
         Assert.Equal(new[] { 1150.0, 1160.0, 1170.0 }, x.ToArray());
+
+        // In another case the sources have no emissions, so they cannot be ticked.
+        var other = new PollutantControl(pid, 2);
+        using (Ui.Host(other))
+        {
+            ListViewItem item = Ui.Get<ListView>(other, "PollutantListView").Items[0];
+            Assert.Equal(new[] { "この項目を選択するには「編集」ボタンをクリックして排出量を設定して下さい。" }, Ui.Run(() => item.Checked = true, Ui.Answer(DialogResult.OK)));
+        }
+        using (var db = Common.GetDbInstance())
+        {
+            Assert.Equal(0L, db.ExecuteScalar("SELECT count(*) FROM S_PARAMETER WHERE CASE_ID = 2"));
+        }
 
         var mc = new MapControl();
         using (Ui.Host(mc))
