@@ -370,21 +370,27 @@ namespace DALROTRA
                             int pointNum = Convert.ToInt32(values[0]);
 
                             // -5 線源座標取得
+                            DataRow drLSCoordinate = null;
                             for (int j = 0; j < pointNum; j++)
                             {
                                 values = sr.ReadLine().Trim().Split(',');
-
-                                DataRow drLSCoordinate = dtLSCoordinates.NewRow();
+                                // Every vertex is shifted by the same offset. Each pair of
+                                // neighbouring vertices is one segment row (XS, YS to XE, YE),
+                                // numbered from 1 by LINE_SQ, as the map stores a drawn road.
+                                double x = Convert.ToDouble(values[0]) + convertX;
+                                double y = Convert.ToDouble(values[1]) + convertY;
+                                if (drLSCoordinate != null)
+                                {
+                                    drLSCoordinate["XE"] = x;
+                                    drLSCoordinate["YE"] = y;
+                                    strQuery = ResultComponent.InsertLSCoordinate(drLSCoordinate);
+                                    queryList.Add(strQuery);
+                                }
+                                drLSCoordinate = dtLSCoordinates.NewRow();
                                 drLSCoordinate["LINE_ID"] = lineId;
                                 drLSCoordinate["LINE_SQ"] = (j + 1);
-                                // Every vertex is shifted by the same offset. XE and YE stay at
-                                // zero, and LINE_SQ numbers the vertices from 1 in file order.
-                                drLSCoordinate["XS"] = Convert.ToDouble(values[0]) + convertX;
-                                drLSCoordinate["YS"] = Convert.ToDouble(values[1]) + convertY;
-                                drLSCoordinate["XE"] = "0";
-                                drLSCoordinate["YE"] = "0";
-                                strQuery = ResultComponent.InsertLSCoordinate(drLSCoordinate);
-                                queryList.Add(strQuery);
+                                drLSCoordinate["XS"] = x;
+                                drLSCoordinate["YS"] = y;
                             }
                             lineId += 1;
                         }

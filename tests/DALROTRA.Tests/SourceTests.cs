@@ -120,11 +120,11 @@ public class SourceTests
         return points.Length + "\r\n" + string.Concat(points.Select(p => p + "\r\n0,1,0.002,0,2.5,3000\r\n0,0,0\r\n100,0,0,0\r\n1.5,0,0,0\r\n1\r\n0.00001,0.00002\r\n"));
     }
 
-    /// <summary>Imports a user point-source file through the case panel; returns the messages shown.</summary>
-    static string[] Import(PollutantControl p, string path)
+    /// <summary>Imports a user source file through the case panel; returns the messages shown.</summary>
+    static string[] Import(PollutantControl p, string path, string button = "PointSourceButton")
     {
         return Ui.Run(Ui.Get<Button>(p, "PollutantUserInputButton").PerformClick,
-            select => { select.BeginInvoke((Action)Ui.Get<Button>(select, "PointSourceButton").PerformClick); return DialogResult.None; },
+            select => { select.BeginInvoke((Action)Ui.Get<Button>(select, button).PerformClick); return DialogResult.None; },
             file =>
             {
                 Ui.All(file).OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
@@ -151,11 +151,15 @@ public class SourceTests
             Assert.Equal(new[] { "DBへの取り込みが完了しました" }, Import(p, sjis));
             Assert.Equal(new[] { "DBへの取り込みが完了しました" }, Import(p, utf8));
             Assert.Equal(new[] { "入力ファイルの書式に誤りがあります。\r\n登録できません。" }, Import(p, bad));
-            Assert.Equal(new[] { "北煙突", "南煙突", "東煙突" }, Rows(p).Select(r => r[0]).ToArray());
+            File.WriteAllText(bad, "1\r\n0,10,国道,0.001\r\n3\r\n0,0\r\n100,0\r\n100,50\r\n", new UTF8Encoding(false));
+            Assert.Equal(new[] { "DBへの取り込みが完了しました" }, Import(p, bad, "LineSourceButton"));
+            Assert.Equal(new[] { "北煙突", "南煙突", "東煙突", "国道" }, Rows(p).Select(r => r[0]).ToArray());
             Assert.Equal("7200000", Rows(p)[0][1]);
         }
         var x = ResultComponent.GetPointSource().Tables["POINT_SOURCE"].Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToDouble(r["X"]));
         Assert.Equal(new[] { 1150.0, 1160.0, 1170.0 }, x.ToArray());
+        var segments = ResultComponent.GetLineSource().Tables["LS_COORDINATES"].Rows.Cast<System.Data.DataRow>().Select(r => string.Join(",", r.ItemArray.Skip(1).Take(5)));
+        Assert.Equal(new[] { "1,1000,0,1100,0", "2,1100,0,1100,50" }, segments.ToArray());
 
         // In another case the sources have no emissions, so they cannot be ticked.
         var other = new PollutantControl(pid, 2);
