@@ -33,7 +33,7 @@ namespace DALROTRA
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.ClientSize = new Size(330, 140);
+            this.ClientSize = new Size(370, 140);
             this.Controls.Add(new Label { Text = "ファイルの座標に加える移動量（ｍ）を入力してください。", AutoSize = true, Location = new Point(12, 12) });
             this.Controls.Add(new Label { Text = "X方向", AutoSize = true, Location = new Point(24, 44) });
             this.Controls.Add(new Label { Text = "Y方向", AutoSize = true, Location = new Point(24, 74) });
@@ -41,8 +41,8 @@ namespace DALROTRA
             ConvertYTextBox = new TextBox { Text = "0", Location = new Point(90, 70), Width = 120, TextAlign = HorizontalAlignment.Right };
             this.Controls.Add(ConvertXTextBox);
             this.Controls.Add(ConvertYTextBox);
-            Button OKButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(146, 104), Size = new Size(80, 26) };
-            Button cancelButton = new Button { Text = "キャンセル(&C)", DialogResult = DialogResult.Cancel, Location = new Point(236, 104), Size = new Size(80, 26) };
+            Button OKButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(170, 104), Size = new Size(90, 26) };
+            Button cancelButton = new Button { Text = "キャンセル(&C)", DialogResult = DialogResult.Cancel, Location = new Point(270, 104), Size = new Size(90, 26) };
             this.Controls.Add(OKButton);
             this.Controls.Add(cancelButton);
             this.AcceptButton = OKButton;
