@@ -99,15 +99,28 @@ public class SourceTests
         using (Ui.Host(again))
         {
             Assert.Equal(new[] { new[] { "煙突", "12.5", "kg/h", "平日昼間", "True" }, new[] { "道路", "3", "cm3/h", "終日稼働", "True" } }, Rows(again));
-            // Deleting from the case drops only the road's emissions and tick; copying adds a source.
+            // The editor opens with the stored values; a changed emission is saved.
             var list = Ui.Get<ListView>(again, "PollutantListView");
+            Ui.ClickItem(list.Items[0]);
+            string shown = null;
+            Ui.Run(Ui.Get<Button>(again, "PollutantEditButton").PerformClick, map =>
+            {
+                var ps = Ui.Get<PointSource>(map, "pointSource");
+                shown = string.Join(" ", new[] { "NameTextBox", "XTextBox", "VolumeTextBox", "UnitComboBox", "PatternComboBox" }.Select(n => Ui.Get<Control>(ps, n).Text));
+                Set(ps, "VolumeTextBox", "20");
+                ps.ClickSaveButton();
+                return DialogResult.OK;
+            });
+            Assert.Equal("煙突 100.00 12.5 kg/h 平日昼間", shown);
+            Assert.Equal("20", Rows(again)[0][1]);
+            // Deleting from the case drops only the road's emissions and tick; copying adds a source.
             Ui.ClickItem(list.Items[1]);
             Ui.Run(Ui.Get<Button>(again, "PollutantDeleteButton").PerformClick, Ui.Answer(DialogResult.OK));
             Ui.ClickItem(list.Items[0]);
             Ui.Get<Button>(again, "PollutantCopyButton").PerformClick();
             string[][] rows = Rows(again);
             Assert.Equal(new[] { "道路", "", "", "", "False" }, rows[2]);
-            Assert.Equal(new[] { "12.5", "kg/h", "平日昼間" }, rows[1].Skip(1).Take(3).ToArray());
+            Assert.Equal(new[] { "20", "kg/h", "平日昼間" }, rows[1].Skip(1).Take(3).ToArray());
             Assert.NotEqual("煙突", rows[1][0]);
         }
         Assert.Equal(2, ResultComponent.GetLineSource().Tables["LS_COORDINATES"].Rows.Count);
