@@ -2,11 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 
 namespace DALROTRA
 {
@@ -245,6 +247,60 @@ namespace DALROTRA
                 string path = Path.Combine(Common.ReadSettingValue(SettingItem.ResultFolder).ToString(), project, caseName);
                 Directory.CreateDirectory(path);
                 return path;
+            }
+        }
+
+        /// <summary>
+        /// 計算リストの出力（DBの計算結果から計算リストをケースのフォルダに保存し、関連付けられたプログラムで開く）
+        /// </summary>
+        /// <param name="caseName">計算ケース名</param>
+        /// <param name="resultName">計算結果名</param>
+        /// <param name="sourceName">計算リスト出力に指定した発生源（""：発生源の種類ごと）</param>
+        /// <param name="projectID">プロジェクトID</param>
+        /// <param name="caseID">計算ケースID</param>
+        /// <param name="projectName">プロジェクト名</param>
+        public static void ResultOutput(string caseName, string resultName, string sourceName, int projectID, int caseID, string projectName)
+        {
+            // 計算結果名に「_」があれば、その後ろが発生源の種類
+            int index = resultName.IndexOf('_');
+            if (index != -1)
+            {
+                sourceName = resultName.Substring(index + 1);
+            }
+            else if ("".Equals(sourceName))
+            {
+                DataTable dtParSim = GetSimulation(caseID).Tables["S_PARAMETER"];
+                int intP = dtParSim.Select("ITEM = 'POINT_SOURCE'").Length;
+                int intL = dtParSim.Select("ITEM = 'LINE_SOURCE'").Length;
+                if (intP == 0 && intL == 0)
+                {
+                    MessageBoxComment.ErrorMessage("発生源が指定されていません。");
+                    return;
+                }
+                sourceName = intP == 0 ? "全線源" : "全点源";
+                if (intP != 0 && intL != 0)
+                {
+                    using (FormResultOutputSelect dlg = new FormResultOutputSelect())
+                    {
+                        DialogResult answer = dlg.ShowDialog();
+                        if (answer == DialogResult.Cancel)
+                        {
+                            return;
+                        }
+                        sourceName = answer == DialogResult.Yes ? "全点源" : "全線源";
+                    }
+                }
+            }
+
+            try
+            {
+                string file = Path.Combine(GetCasePath(projectID, caseID), caseName + "_" + sourceName + "_計算リスト.txt");
+                ResultFile.WriteResultList(caseID, sourceName, file);
+                Process.Start(file);
+            }
+            catch (Exception ex)
+            {
+                MessageBoxComment.ErrorMessage(ex.Message);
             }
         }
 

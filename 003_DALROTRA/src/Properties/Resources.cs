@@ -138,5 +138,13 @@ namespace DALROTRA.Properties
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
+
+        internal static string Version
+        {
+            get
+            {
+                return ResourceManager.GetString("Version", resourceCulture);
+            }
+        }
     }
 }
