@@ -15,7 +15,7 @@ namespace DALROTRA
 
         public MainForm()
         {
-            pages = new Func<Control>[] { () => new ProjectControl() };
+            pages = new Func<Control>[] { () => new ProjectControl(), () => new ResultControl() };
 
             Text = Application.ProductName;
             ClientSize = new Size(1000, 680);
@@ -24,6 +24,7 @@ namespace DALROTRA
 
             tabs.Dock = DockStyle.Fill;
             tabs.TabPages.Add("プロジェクト");
+            tabs.TabPages.Add("計算結果");
             tabs.Selecting += (o, e) => e.Cancel = !OpenPage(e.TabPageIndex);
             Controls.Add(tabs);
             Controls.Add(menu);
@@ -44,6 +45,7 @@ namespace DALROTRA
                 MessageBoxComment.InformationMessage("プロジェクトを選択してください。");
                 return false;
             }
+            ProjectInfo.ReadProjectData();
 
             TabPage page = tabs.TabPages[index];
             foreach (Control c in page.Controls)
