@@ -50,10 +50,10 @@ namespace DALROTRA
         private static Dictionary<string, int[]> Sources(int caseID)
         {
             Dictionary<string, int[]> sources = new Dictionary<string, int[]>();
-            string sql = "SELECT DISTINCT R.SOURCE_TYPE, R.SOURCE_ID, P.POINT_NAME, L.LINE_NAME FROM RESULT R " +
-                "LEFT JOIN POINT_SOURCE P ON R.SOURCE_TYPE = 1 AND P.POINT_ID = R.SOURCE_ID " +
-                "LEFT JOIN LINE_SOURCE L ON R.SOURCE_TYPE = 2 AND L.LINE_ID = R.SOURCE_ID " +
-                "WHERE R.CASE_ID = @C AND R.SOURCE_TYPE > 0 ORDER BY R.SOURCE_TYPE, R.SOURCE_ID";
+            string sql = "SELECT DISTINCT D.SOURCE_TYPE, D.SOURCE_ID, P.POINT_NAME, L.LINE_NAME FROM RESULT_DATA D " +
+                "LEFT JOIN POINT_SOURCE P ON D.SOURCE_TYPE = 1 AND P.POINT_ID = D.SOURCE_ID " +
+                "LEFT JOIN LINE_SOURCE L ON D.SOURCE_TYPE = 2 AND L.LINE_ID = D.SOURCE_ID " +
+                "WHERE D.CASE_ID = @C AND D.SOURCE_TYPE > 0 ORDER BY D.SOURCE_TYPE, D.SOURCE_ID";
             foreach (DataRow row in Query(sql, caseID).Rows)
             {
                 int type = Convert.ToInt32(row["SOURCE_TYPE"]);
@@ -69,8 +69,8 @@ namespace DALROTRA
         /// </summary>
         private static void Write(int caseID, int[] source, string path)
         {
-            string sql = "SELECT D.RECEPTOR_ID, D.RECEPTOR_SQ, C.RECEPTOR_NAME, C.X, C.Y, C.Z, R.RESULT_NAME, D.CONCENTRATION FROM RESULT_DATA D " +
-                "JOIN RESULT R ON R.CASE_ID = D.CASE_ID AND R.RESULT_ID = D.RESULT_ID AND R.SOURCE_TYPE = D.SOURCE_TYPE AND R.SOURCE_ID = D.SOURCE_ID " +
+            string sql = "SELECT D.RECEPTOR_ID, D.RECEPTOR_SQ, C.RECEPTOR_NAME, C.X, C.Y, C.Z, D.CONCENTRATION, " +
+                "(SELECT RESULT_NAME FROM RESULT R WHERE R.CASE_ID = D.CASE_ID AND R.RESULT_ID = D.RESULT_ID ORDER BY R.SOURCE_TYPE LIMIT 1) AS RESULT_NAME FROM RESULT_DATA D " +
                 "LEFT JOIN RECEPTOR_COORDINATES C ON C.RECEPTOR_ID = D.RECEPTOR_ID AND C.RECEPTOR_SQ = D.RECEPTOR_SQ " +
                 "WHERE D.CASE_ID = @C AND D.SOURCE_TYPE = @T AND D.SOURCE_ID = @S ORDER BY D.RESULT_ID, D.RECEPTOR_ID, D.RECEPTOR_SQ";
             DataTable dt = Query(sql, caseID, source[0], source[1]);

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using DALROTRA;
+using Xunit;
+
+[Collection("program")]
+public class ResultTests
+{
+    /// <summary>Stored concentration (kg/m3) of the test case: a plume east of the stack at (250, 300).</summary>
+    public static double Conc(int x, int y)
+    {
+        return 1e-6 * Math.Exp(-Math.Pow(x - 400, 2) / (2 * 150 * 150) - Math.Pow(y - 300, 2) / (2 * 60 * 60));
+    }
+
+    /// <summary>
+    /// A new database with project "P" (400×300 map, 2 m a pixel), a 13×9 grid receptor every 50 m,
+    /// one stack and the short-term case "短期ケース" calculated: its results stored as the
+    /// calculation stores them (sum over sources and all point sources).
+    /// </summary>
+    public static void CalculatedCase()
+    {
+        Ui.FreshDatabase();
+        byte[] png;
+        using (var bmp = new Bitmap(400, 300))
+        using (var ms = new MemoryStream())
+        {
+            using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.Beige);
+            bmp.Save(ms, ImageFormat.Png);
+            png = ms.ToArray();
+        }
+        var sql = new List<string>
+        {
+            "INSERT INTO PROJECT (PROJECT_ID, PROJECT_NAME, SELECTED, MAP_WIDTH, MAP_HEIGHT, SCALE, X, Y, WIDTH, HEIGHT, MAP_IMAGE) VALUES (1, 'P', 1, 400, 300, 2, 0, 0, 800, 600, X'" + BitConverter.ToString(png).Replace("-", "") + "')",
+            "INSERT INTO RECEPTOR VALUES (1, 1, 'グリッド', 1, 100, 100, 600, 400, 0, 12, 8, 0, '')",
+            "INSERT INTO POINT_SOURCE VALUES (1, 1, '煙突', 250, 300, 30, 0, '')",
+            "INSERT INTO SIMULATION VALUES (1, 1, '短期ケース', 0, 'SO2', 64, 0, 0, NULL, NULL, '')",
+            "INSERT INTO S_PARAMETER VALUES (1, 'RECEPTOR', '1', ''), (1, 'POINT_SOURCE', '1', '')",
+            "INSERT INTO PS_DETAIL VALUES (1, 1, 100, 3, 1, 0, 0, 0, 1, 100, 10, 0, 0, '')",
+            "INSERT INTO RESULT VALUES (1, 1, 0, 0, '平均値', '')",
+        };
+        for (int x = 0; x <= 12; x++)
+            for (int y = 0; y <= 8; y++)
+            {
+                int sq = x * 9 + y + 1, mx = 100 + 50 * x, my = 100 + 50 * y;
+                sql.Add($"INSERT INTO RECEPTOR_COORDINATES VALUES (1, {sq}, {mx}, {my}, 1.5, 0, '', 1, '')");
+                foreach (int type in new[] { 0, 1 })
+                    sql.Add($"INSERT INTO RESULT_DATA VALUES (1, 1, {type}, 0, 1, {sq}, {Conc(mx, my):R}, 0, 1, '')");
+            }
+        using (IDatabase db = Common.GetDbInstance())
+        {
+            db.ExecuteQueries(sql.ToArray());
+            Common.WriteSettingValue(SettingItem.SelectedProjectID, 1, true);
+            ProjectInfo.ReadProjectData();
+            db.ExecuteNonQuery($"UPDATE SIMULATION SET RESULT_HASH = '{Common.CalculateSettingHash2(1, true)}'");
+        }
+    }
+
+    [Fact]
+    public void ListShowsTheCaseCalculatedAndExportWritesOneRowPerReceptor()
+    {
+        CalculatedCase();
+        var rc = new ResultControl();
+        using (Ui.Host(rc))
+        {
+            TreeNode caseNode = Ui.Get<TreeView>(rc, "ResultTreeView").Nodes[0];
+            Assert.Equal("短期ケース", caseNode.Text);
+            Assert.Equal("平均値", caseNode.Nodes[0].Nodes[0].Text);
+            caseNode.TreeView.SelectedNode = caseNode.Nodes[1].Nodes[0];
+            Assert.Equal("全点源", caseNode.TreeView.SelectedNode.Text);
+            // The list is then opened with the program the system has for it; here there is none.
+            Assert.Equal(new[] { "Access denied" }, Ui.Run(Ui.Get<Button>(rc, "ResultOutputButton").PerformClick, Ui.Answer(DialogResult.OK)));
+        }
+        string file = Path.Combine(Common.ReadSettingValue(SettingItem.ResultFolder).ToString(), "P", "短期ケース", "短期ケース_全点源_計算リスト.txt");
+        string[] lines = File.ReadAllLines(file);
+        Assert.Equal(1 + 13 * 9, lines.Length);
+        Assert.Equal("計算点,X,Y,Z,平均値", lines[0]);
+        Assert.Equal(",400,300,1.5," + Conc(400, 300).ToString("0.000000E+000"), lines[6 * 9 + 4 + 1]);
+    }
+}
