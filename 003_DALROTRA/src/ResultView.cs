@@ -63,7 +63,7 @@ namespace DALROTRA
             CheckBox[] boxes = new CheckBox[layers.GetLength(0)];
             for (int i = 0; i < boxes.Length; i++)
             {
-                boxes[i] = new CheckBox() { Text = layers[i, 0], Tag = layers[i, 1], Checked = true, Location = new Point(10 + i % 2 * 160, y), Width = 150 };
+                boxes[i] = new CheckBox() { Text = layers[i, 0], Tag = layers[i, 1], Location = new Point(10 + i % 2 * 160, y), Width = 150 };
                 boxes[i].CheckedChanged += (o, e) => { if (!initializing) CheckBoxChanged?.Invoke(o, e); };
                 Controls.Add(boxes[i]);
                 if (i % 2 == 1) y += 24;

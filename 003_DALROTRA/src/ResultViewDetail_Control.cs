@@ -137,6 +137,7 @@ namespace DALROTRA
             // the form open.
             if (!rsltDetailCompo.validateLegendXY(this.legendXTextBox, this.legendYTextBox))
             {
+                this.DialogResult = DialogResult.None;
                 return;
             }
 
@@ -149,6 +150,7 @@ namespace DALROTRA
                                                this.level5TextBox,
                                                this.level6TextBox}))
             {
+                this.DialogResult = DialogResult.None;
                 return;
             }
 

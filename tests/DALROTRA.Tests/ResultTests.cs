@@ -80,4 +80,51 @@ public class ResultTests
         Assert.Equal("計算点,X,Y,Z,平均値", lines[0]);
         Assert.Equal(",400,300,1.5," + Conc(400, 300).ToString("0.000000E+000"), lines[6 * 9 + 4 + 1]);
     }
+
+    [Fact]
+    public void MapRedrawsWithNewLevelsAndColourAfterANonNumericLevelIsRefused()
+    {
+        CalculatedCase();
+        var rc = new ResultControl();
+        var colours = new List<int>();
+        List<string> messages = null;
+        using (Ui.Host(rc))
+        {
+            TreeView tree = Ui.Get<TreeView>(rc, "ResultTreeView");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+            Ui.Run(Ui.Get<Button>(rc, "ResultViewButton").PerformClick, map =>
+            {
+                // The peak (400 m, 300 m) is pixel (200, 150) of the 400×300 map.
+                var rvc = Ui.Get<ResultView_Component>(map, "rvComponent");
+                colours.Add(rvc.bmpContour.GetPixel(200, 150).ToArgb() & 0xFFFFFF);
+                Ui.Run(Ui.Get<ToolStripButton>(map, "settingToolStripButton").PerformClick, detail =>
+                {
+                    Button ok = Ui.Get<Button>(detail, "OKButton");
+                    Ui.Get<RadioButton>(detail, "AbsRadioButton").Checked = true;
+                    Ui.Get<TextBox>(detail, "level2TextBox").Text = "x";
+                    messages = Ui.Run(ok.PerformClick, Ui.Answer(DialogResult.OK));
+                    Assert.Equal(DialogResult.None, detail.DialogResult);
+                    string[] levels = { "0.01", "0.02", "0.05", "0.1", "0.2", "0.3" };
+                    for (int i = 0; i < 6; i++) Ui.Get<TextBox>(detail, $"level{i + 1}TextBox").Text = levels[i];
+                    Ui.Run(Ui.Get<Button>(detail, "color6Button").PerformClick, colour =>
+                    {
+                        Ui.Get<ColorDialog>(detail, "colorLevelDialog").Color = Color.Black;
+                        return DialogResult.OK;
+                    });
+                    ok.PerformClick();
+                    return DialogResult.OK;
+                });
+                colours.Add(rvc.bmpContour.GetPixel(200, 150).ToArgb() & 0xFFFFFF);
+                return DialogResult.Cancel;
+            });
+        }
+        Assert.Equal(new[] { "コンター値には数値を入力してください。" }, messages.ToArray());
+        // The fill is see-through: its colour without the alpha is the top level's, red before and black after.
+        Assert.Equal(new[] { 0xFE0000, 0 }, colours.ToArray());
+        using (IDatabase db = Common.GetDbInstance())
+        {
+            var row = db.SelectUniqueRecord("SELECT VALUE_F, VALUE2, COLOR6 FROM DRAWING_INFO WHERE CASE_ID = 1 AND RESULT_ID = 1");
+            Assert.Equal(new object[] { true, 0.02, Color.Black.ToArgb() }, new object[] { Convert.ToBoolean(row["VALUE_F"]), Convert.ToDouble(row["VALUE2"]), Convert.ToInt32(row["COLOR6"]) });
+        }
+    }
 }
