@@ -15,7 +15,7 @@ namespace DALROTRA
 
         public MainForm()
         {
-            pages = new Func<Control>[] { () => new ProjectControl(), () => new ResultControl() };
+            pages = new Func<Control>[] { () => new ProjectControl(), () => new MapControl(), () => new ResultControl() };
 
             Text = Application.ProductName;
             ClientSize = new Size(1000, 680);
@@ -24,6 +24,7 @@ namespace DALROTRA
 
             tabs.Dock = DockStyle.Fill;
             tabs.TabPages.Add("プロジェクト");
+            tabs.TabPages.Add("地図");
             tabs.TabPages.Add("計算結果");
             tabs.Selecting += (o, e) => e.Cancel = !OpenPage(e.TabPageIndex);
             Controls.Add(tabs);
