@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DALROTRA;
 using Xunit;
@@ -79,6 +81,11 @@ public class ResultTests
         Assert.Equal(1 + 13 * 9, lines.Length);
         Assert.Equal("計算点,X,Y,Z,平均値", lines[0]);
         Assert.Equal(",400,300,1.5," + Conc(400, 300).ToString("0.000000E+000"), lines[6 * 9 + 4 + 1]);
+
+        // A setting changed after the calculation is told in the list.
+        using (IDatabase db = Common.GetDbInstance()) db.ExecuteNonQuery("UPDATE SIMULATION SET MOLAR_WEIGHT = 30");
+        using (var again = new ResultControl())
+            Assert.Equal("短期ケース（計算後設定が変更されています）", Ui.Get<TreeView>(again, "ResultTreeView").Nodes[0].Text);
     }
 
     [Fact]
@@ -126,5 +133,26 @@ public class ResultTests
             var row = db.SelectUniqueRecord("SELECT VALUE_F, VALUE2, COLOR6 FROM DRAWING_INFO WHERE CASE_ID = 1 AND RESULT_ID = 1");
             Assert.Equal(new object[] { true, 0.02, Color.Black.ToArgb() }, new object[] { Convert.ToBoolean(row["VALUE_F"]), Convert.ToDouble(row["VALUE2"]), Convert.ToInt32(row["COLOR6"]) });
         }
+    }
+
+    [Fact]
+    public void RestoreFromTheCaseMenuWritesTheListsIntoTheCaseFolder()
+    {
+        CalculatedCase();
+        string folder = Path.Combine(Common.ReadSettingValue(SettingItem.ResultFolder).ToString(), "P", "短期ケース");
+        if (Directory.Exists(folder)) Directory.Delete(folder, true);
+        var rc = new ResultControl();
+        using (Ui.Host(rc))
+        {
+            TreeView tree = Ui.Get<TreeView>(rc, "ResultTreeView");
+            var at = new MouseEventArgs(MouseButtons.Right, 1, tree.Nodes[0].Bounds.X + 5, tree.Nodes[0].Bounds.Y + 5, 0);
+            foreach (string what in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(what, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { at });
+            ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(rc, "contextMenuStrip1");
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { EventArgs.Empty });
+            menu.Close();
+        }
+        Assert.Equal(new[] { "短期ケース_全点源_計算リスト.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName).ToArray());
+        Assert.Equal(1 + 13 * 9, File.ReadAllLines(Path.Combine(folder, "短期ケース_全点源_計算リスト.txt")).Length);
     }
 }
