@@ -931,6 +931,8 @@ namespace DALROTRA
                     }
                 }
             }
+            // 描き終えた画像を表示に反映する（Picture1 は設定時に表示を作る）
+            this.MapPictureBox.Picture1 = this.MapPictureBox.Picture1;
         }
 
         /// <summary>

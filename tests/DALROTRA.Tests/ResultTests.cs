@@ -88,12 +88,20 @@ public class ResultTests
             Assert.Equal("短期ケース（計算後設定が変更されています）", Ui.Get<TreeView>(again, "ResultTreeView").Nodes[0].Text);
     }
 
+    /// <summary>The colour the map window shows at (460 m, 300 m), in the top level beside the peak's mark.</summary>
+    private static Color Shown(Form map)
+    {
+        var shown = (Bitmap)Ui.Get<MapScalePicBox>(map, "MapPictureBox").PictureBox3.Image;
+        return shown.GetPixel(shown.Width * 23 / 40, shown.Height / 2);
+    }
+
     [Fact]
     public void MapRedrawsWithNewLevelsAndColourAfterANonNumericLevelIsRefused()
     {
         CalculatedCase();
         var rc = new ResultControl();
         var colours = new List<int>();
+        var shown = new List<Color>();
         List<string> messages = null;
         using (Ui.Host(rc))
         {
@@ -104,6 +112,7 @@ public class ResultTests
                 // The peak (400 m, 300 m) is pixel (200, 150) of the 400×300 map.
                 var rvc = Ui.Get<ResultView_Component>(map, "rvComponent");
                 colours.Add(rvc.bmpContour.GetPixel(200, 150).ToArgb() & 0xFFFFFF);
+                shown.Add(Shown(map));
                 Ui.Run(Ui.Get<ToolStripButton>(map, "settingToolStripButton").PerformClick, detail =>
                 {
                     Button ok = Ui.Get<Button>(detail, "OKButton");
@@ -122,12 +131,14 @@ public class ResultTests
                     return DialogResult.OK;
                 });
                 colours.Add(rvc.bmpContour.GetPixel(200, 150).ToArgb() & 0xFFFFFF);
+                shown.Add(Shown(map));
                 return DialogResult.Cancel;
             });
         }
         Assert.Equal(new[] { "コンター値には数値を入力してください。" }, messages.ToArray());
         // The fill is see-through: its colour without the alpha is the top level's, red before and black after.
         Assert.Equal(new[] { 0xFE0000, 0 }, colours.ToArray());
+        Assert.True(shown[0].R > 200 && shown[0].G < 200 && shown[1].R < 200, string.Join(",", shown));
         using (IDatabase db = Common.GetDbInstance())
         {
             var row = db.SelectUniqueRecord("SELECT VALUE_F, VALUE2, COLOR6 FROM DRAWING_INFO WHERE CASE_ID = 1 AND RESULT_ID = 1");
