@@ -15,7 +15,7 @@ namespace DALROTRA
 
         public MainForm()
         {
-            pages = new Func<Control>[] { () => new ProjectControl() };
+            pages = new Func<Control>[] { () => new ProjectControl(), () => new SimulationControl() };
 
             Text = Application.ProductName;
             ClientSize = new Size(1000, 680);
@@ -24,6 +24,7 @@ namespace DALROTRA
 
             tabs.Dock = DockStyle.Fill;
             tabs.TabPages.Add("プロジェクト");
+            tabs.TabPages.Add("計算ケース");
             tabs.Selecting += (o, e) => e.Cancel = !OpenPage(e.TabPageIndex);
             Controls.Add(tabs);
             Controls.Add(menu);

@@ -461,7 +461,7 @@ namespace DALROTRA
 
                     // 気象時系列条件取得
                     int intStmCount = 0;
-                    using (DataSet ds = ResultComponent.GetLTMeteorology(intStmId, true))
+                    using (DataSet ds = ResultComponent.GetSTMeteorology(intStmId, true))
                     {
                         using (DataView dv = new DataView(ds.Tables["stm_data"]))
                         {
