@@ -33,6 +33,7 @@ namespace DALROTRA
 
         public SimulationControl()
         {
+            ProjectInfo.ReadProjectData();
             projectID = ProjectInfo.ProjectID;
             InitializeComponent();
             this.Font = new Font(Common.ReadSettingValue(SettingItem.SystemFont).ToString(), 9F);
