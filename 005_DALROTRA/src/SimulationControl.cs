@@ -146,31 +146,26 @@ namespace DALROTRA
                 f.CancelButton = cancel;
                 f.Load += (o, e) => chemi.SelectedIndex = Math.Max(0, dsChemi.Tables[0].Rows.Cast<DataRow>().ToList().FindIndex(r => r["SUBSTANCE_NAME"].ToString() == row["CHEMICAL_NAME"].ToString()));
 
-                while (true)
+                if (f.ShowDialog(this) != DialogResult.OK) return;
+                string caseName = name.Text.Trim(new char[] { ' ', '　' });
+                double dmcValue = 0;
+                if (caseName.Length == 0)
                 {
-                    if (f.ShowDialog(this) != DialogResult.OK) return;
-                    string caseName = name.Text.Trim(new char[] { ' ', '　' });
-                    double dmcValue;
-                    if (caseName.Length == 0)
-                    {
-                        MessageBoxComment.InputError("ケース名");
-                    }
-                    else if (aspect.Checked && !double.TryParse(dmc.Text, out dmcValue))
-                    {
-                        MessageBoxComment.RealError("粒子密度");
-                    }
-                    else
-                    {
-                        DataRowView chemiRow = (DataRowView)chemi.SelectedItem;
-                        row["CASE_NAME"] = caseName;
-                        row["TERM_F"] = longTerm.Checked;
-                        row["CHEMICAL_NAME"] = chemiRow == null ? "" : chemiRow["SUBSTANCE_NAME"];
-                        row["MOLAR_WEIGHT"] = chemiRow == null ? 0 : chemiRow["MOLAR_WEIGHT"];
-                        row["ASPECT_F"] = aspect.Checked;
-                        row["DMC"] = aspect.Checked ? Convert.ToDouble(dmc.Text) : 0;
-                        break;
-                    }
+                    MessageBoxComment.InputError("ケース名");
+                    return;
                 }
+                if (aspect.Checked && !double.TryParse(dmc.Text, out dmcValue))
+                {
+                    MessageBoxComment.RealError("粒子密度");
+                    return;
+                }
+                DataRowView chemiRow = (DataRowView)chemi.SelectedItem;
+                row["CASE_NAME"] = caseName;
+                row["TERM_F"] = longTerm.Checked;
+                row["CHEMICAL_NAME"] = chemiRow == null ? "" : chemiRow["SUBSTANCE_NAME"];
+                row["MOLAR_WEIGHT"] = chemiRow == null ? 0 : chemiRow["MOLAR_WEIGHT"];
+                row["ASPECT_F"] = aspect.Checked;
+                row["DMC"] = aspect.Checked ? dmcValue : 0;
             }
 
             if (caseID == -1)

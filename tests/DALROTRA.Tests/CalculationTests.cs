@@ -22,7 +22,7 @@ public class CalculationTests
             "INSERT INTO PROJECT (PROJECT_ID, PROJECT_NAME) VALUES (1, 'P')",
             "INSERT INTO SIMULATION VALUES (1, 1, '短期', 0, 'ベンゼン', 78.11, 0, 0, NULL, NULL, " + d + ")",
             "INSERT INTO POINT_SOURCE VALUES (1, 1, '煙突', 0, 0, 30, 0, " + d + ")",
-            "INSERT INTO PS_DETAIL VALUES (1, 1, 360, 3, 1, 1, 0, 1, 1.5, 420, 12, 0, 0, " + d + ")",
+            "INSERT INTO PS_DETAIL VALUES (1, 1, 360, 3, 1, 1, 0, 0, 1.5, 150, 12, 0, 0, " + d + ")",
             "INSERT INTO BUILDING VALUES (1, 1, '建屋', 20, 15, " + d + ")",
             "INSERT INTO BUILDING_COORDINATES VALUES (1, 1, 1, 20, 10, " + d + "), (1, 2, 1, 50, 10, " + d + ")",
             "INSERT INTO LINE_SOURCE VALUES (1, 1, '道路', 10, " + d + ")",
