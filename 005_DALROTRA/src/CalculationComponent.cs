@@ -447,10 +447,8 @@ namespace DALROTRA
                         for (int n = 0; n < SrcLogFile.Length; n++)
                         {
                             string SrcLogFileName = Path.GetFileName(SrcLogFile[n]);
-                            // File.Copy without overwrite throws if the target file already
-                            // exists, so running the same case twice into the same source-named
-                            // folder fails on the second run.
-                            File.Copy(SrcLogFile[n], Path.Combine(SrcLogPath, SrcLogFileName));
+                            // Overwrites the copy of an earlier run, so the same case can run again.
+                            File.Copy(SrcLogFile[n], Path.Combine(SrcLogPath, SrcLogFileName), true);
                         }
                     }
                     // Integer arithmetic here lands exactly on Maximum after the last source, e.g.

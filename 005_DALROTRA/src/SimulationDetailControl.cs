@@ -102,7 +102,7 @@ namespace DALROTRA
         }
 
         /// <summary>
-        /// オプションを保存して計算を実行し、成功したらケースを計算済み（結果ハッシュ＝設定ハッシュ）にする
+        /// 前回の結果を消してオプションを保存し、計算を実行する。成功したらケースを計算済み（結果ハッシュ＝設定ハッシュ）にする
         /// </summary>
         private void CalculationButton_Click(object sender, EventArgs e)
         {
@@ -115,18 +115,20 @@ namespace DALROTRA
             Enabled = false;
             try
             {
+                // 前回の計算結果を削除し、未計算に戻してから計算する
+                using (DataSet dsResult = ResultComponent.GetResult(caseID, true))
+                {
+                    foreach (DataRow row in dsResult.Tables["RESULT"].Rows)
+                    {
+                        row.Delete();
+                    }
+                    ResultComponent.SubmitChangeResult(dsResult);
+                }
+                SetResultHash(DBNull.Value);
+
                 SimulationDetailComponent.CreateInFiles(projectID, caseID, this);
                 CalculationComponent.Caluculation(caseID, CalculationProgressBar, StatusLabel, false);
-
-                string hash = Common.CalculateSettingHash2(caseID, true);
-                using (SQLiteConnection conn = new SQLiteConnection(Common.CreateDBConnectionString()))
-                using (SQLiteCommand cmd = new SQLiteCommand("UPDATE SIMULATION SET RESULT_HASH = @HASH WHERE CASE_ID = @CASE_ID", conn))
-                {
-                    conn.Open();
-                    cmd.Parameters.AddWithValue("@HASH", hash);
-                    cmd.Parameters.AddWithValue("@CASE_ID", caseID);
-                    cmd.ExecuteNonQuery();
-                }
+                SetResultHash(Common.CalculateSettingHash2(caseID, true));
                 StatusLabel.Text = "計算完了";
                 MessageBoxComment.InformationMessage("計算が終了しました。");
             }
@@ -140,6 +142,21 @@ namespace DALROTRA
             {
                 Enabled = true;
                 Cursor = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// 結果ハッシュの保存（設定ハッシュと同じなら計算済み、NULL は未計算）
+        /// </summary>
+        private void SetResultHash(object hash)
+        {
+            using (SQLiteConnection conn = new SQLiteConnection(Common.CreateDBConnectionString()))
+            using (SQLiteCommand cmd = new SQLiteCommand("UPDATE SIMULATION SET RESULT_HASH = @HASH WHERE CASE_ID = @CASE_ID", conn))
+            {
+                conn.Open();
+                cmd.Parameters.AddWithValue("@HASH", hash);
+                cmd.Parameters.AddWithValue("@CASE_ID", caseID);
+                cmd.ExecuteNonQuery();
             }
         }
 

@@ -58,11 +58,17 @@ public class CalculationTests
     public void ShortTermCaseRunsThroughTheEnginesIntoTheDatabase()
     {
         ShortTermCase(true);
+        // An error log from earlier: each run copies the log folder beside the source's results.
+        System.IO.File.WriteAllText(System.IO.Path.Combine(Common.ReadSettingValue(SettingItem.LogFolder).ToString(), "ErrorLog_old.log"), "");
         var detail = new SimulationDetailControl(1, 1);
         using (Ui.Host(detail))
         {
-            var shown = Ui.Run(Ui.Get<Button>(detail, "CalculationButton").PerformClick, Ui.Answer(DialogResult.OK));
-            Assert.Equal("計算が終了しました。", shown[0]);
+            // Run twice: the second run replaces the results of the first.
+            for (int i = 0; i < 2; i++)
+            {
+                var shown = Ui.Run(Ui.Get<Button>(detail, "CalculationButton").PerformClick, Ui.Answer(DialogResult.OK));
+                Assert.Equal("計算が終了しました。", shown[0]);
+            }
             Assert.Equal(100, Ui.Get<ProgressBar>(detail, "CalculationProgressBar").Value);
         }
 
