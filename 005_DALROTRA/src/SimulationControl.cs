@@ -40,7 +40,11 @@ namespace DALROTRA
             foreach (var panel in casePanels)
             {
                 Button b = new Button { Text = panel.Item1, AutoSize = true, Enabled = false };
-                b.Click += (o, e) => MainForm.ShowPanel(panel.Item2(projectID, GetListSelectedID()), panel.Item1 + " - " + CaseListView.SelectedItems[0].Text);
+                b.Click += (o, e) =>
+                {
+                    MainForm.ShowPanel(panel.Item2(projectID, GetListSelectedID()), panel.Item1 + " - " + CaseListView.SelectedItems[0].Text);
+                    RefreshCaseListView();
+                };
                 PanelButtons.Controls.Add(b);
             }
             RefreshCaseListView();
