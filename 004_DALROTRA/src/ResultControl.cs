@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.SQLite;
 using System.Windows.Forms;
 
-using MapperLib;
 
 namespace DALROTRA
 {
@@ -132,7 +131,8 @@ namespace DALROTRA
 
                         //-1:未計算 0:計算済み 1:計算後に設定変更あり
                         int state = 1;
-                        if (caseRow["SETTING_HASH"].Equals(DBNull.Value) || caseRow["RESULT_HASH"].Equals(DBNull.Value))
+                        // 計算条件の保存（CalculationComponent.SubmitChangeSimulation）は未計算の RESULT_HASH を '' で書くため、空も未計算とする
+                        if (caseRow["SETTING_HASH"].Equals(DBNull.Value) || caseRow["RESULT_HASH"].ToString().Length == 0)
                         {
                             state = -1;
                         }
