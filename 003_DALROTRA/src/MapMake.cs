@@ -292,7 +292,7 @@ namespace DALROTRA
             this.MapScaleSplitContainer.Panel2.Controls.Add(this.mapScale);
 
             //パネルの国土の画像を配置する
-            System.Drawing.Image image = ProjectInfo.GetMapImage();
+            System.Drawing.Image image = (Image)ProjectInfo.GetMapImage();
             this.MapPictureBox.Picture1 = image;
             this.MapPictureBox.Refresh();
 
@@ -330,7 +330,7 @@ namespace DALROTRA
             this.mapOriginArea.UpdateCoordinate += new EventHandler(mapOriginArea_UpdateCoordinate);
 
             //パネルの国土画像を配置する
-            this.MapPictureBox.Picture1 = ProjectInfo.GetMapImage();
+            this.MapPictureBox.Picture1 = (Image)ProjectInfo.GetMapImage();
 
             //フォームの表題の設定
             this.FindForm().Text = "原点と表示範囲の設定";
@@ -522,6 +522,12 @@ namespace DALROTRA
                 // On failure no side panel is built and rvComponent stays null. DrawResultImage
                 // checks for that.
                 MessageBoxComment.ErrorMessage("結果データの取得に失敗しました。");
+                return;
+            }
+            // The component has already told why the result cannot be shown.
+            if (this.rvComponent.blNeedClose)
+            {
+                this.rvComponent = null;
                 return;
             }
 
@@ -931,6 +937,8 @@ namespace DALROTRA
                     }
                 }
             }
+            // 描き終えた画像を表示に反映する（Picture1 は設定時に表示を作る）
+            this.MapPictureBox.Picture1 = this.MapPictureBox.Picture1;
         }
 
         /// <summary>

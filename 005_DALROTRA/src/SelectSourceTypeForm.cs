@@ -138,7 +138,7 @@ namespace DALROTRA
                     using (DataTable dtPointSource = dsPointSource.Tables["POINT_SOURCE"])
                     using (DataTable dtPsDetail = dsPointSource.Tables["PS_DETAIL"])
                     using (DataTable dtParticleInfo = dsPointSource.Tables["PARTICLE_INFO"])
-                    using (StreamReader sr = new StreamReader(strFilePath, System.Text.Encoding.Default))
+                    using (StreamReader sr = new StreamReader(strFilePath, CharacterCode.GetEncoding(new FileInfo(strFilePath))))
                     {
                         //ヘッダ読み込み
                         string[] values = sr.ReadLine().Trim().Split(',');
@@ -322,7 +322,7 @@ namespace DALROTRA
                     using (DataTable dtLineSource = dsLineSource.Tables["line_source"])
                     using (DataTable dtLSCoordinates = dsLineSource.Tables["ls_coordinates"])
                     using (DataTable dtLSDetail = dsLineSource.Tables["ls_detail"])
-                    using (StreamReader sr = new StreamReader(strFilePath, System.Text.Encoding.Default))
+                    using (StreamReader sr = new StreamReader(strFilePath, CharacterCode.GetEncoding(new FileInfo(strFilePath))))
                     {
                         // -1 線源数 
                         string[] values = sr.ReadLine().Trim().Split(',');
@@ -370,21 +370,27 @@ namespace DALROTRA
                             int pointNum = Convert.ToInt32(values[0]);
 
                             // -5 線源座標取得
+                            DataRow drLSCoordinate = null;
                             for (int j = 0; j < pointNum; j++)
                             {
                                 values = sr.ReadLine().Trim().Split(',');
-
-                                DataRow drLSCoordinate = dtLSCoordinates.NewRow();
+                                // Every vertex is shifted by the same offset. Each pair of
+                                // neighbouring vertices is one segment row (XS, YS to XE, YE),
+                                // numbered from 1 by LINE_SQ, as the map stores a drawn road.
+                                double x = Convert.ToDouble(values[0]) + convertX;
+                                double y = Convert.ToDouble(values[1]) + convertY;
+                                if (drLSCoordinate != null)
+                                {
+                                    drLSCoordinate["XE"] = x;
+                                    drLSCoordinate["YE"] = y;
+                                    strQuery = ResultComponent.InsertLSCoordinate(drLSCoordinate);
+                                    queryList.Add(strQuery);
+                                }
+                                drLSCoordinate = dtLSCoordinates.NewRow();
                                 drLSCoordinate["LINE_ID"] = lineId;
                                 drLSCoordinate["LINE_SQ"] = (j + 1);
-                                // Every vertex is shifted by the same offset. XE and YE stay at
-                                // zero, and LINE_SQ numbers the vertices from 1 in file order.
-                                drLSCoordinate["XS"] = Convert.ToDouble(values[0]) + convertX;
-                                drLSCoordinate["YS"] = Convert.ToDouble(values[1]) + convertY;
-                                drLSCoordinate["XE"] = "0";
-                                drLSCoordinate["YE"] = "0";
-                                strQuery = ResultComponent.InsertLSCoordinate(drLSCoordinate);
-                                queryList.Add(strQuery);
+                                drLSCoordinate["XS"] = x;
+                                drLSCoordinate["YS"] = y;
                             }
                             lineId += 1;
                         }
