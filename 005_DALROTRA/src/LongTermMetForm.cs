@@ -245,7 +245,7 @@ namespace DALROTRA
                 intLongDeg = Convert.ToInt32(st["long_degrees"]), intLongMin = Convert.ToInt32(st["long_arcmin"]), intLongSec = Convert.ToInt32(st["long_second"])
             };
             // 日本測地系の測定局は、世界測地系の緯度経度を入力する
-            if (Convert.ToInt32(st["gcs_f"]) == 1)
+            if (st["gcs_f"] != DBNull.Value && Convert.ToInt32(st["gcs_f"]) == 1)
             {
                 using (LongMeteorologyTKYForm tky = new LongMeteorologyTKYForm(ll))
                 {
