@@ -31,6 +31,7 @@ namespace DALROTRA
             Tuple.Create<string, Func<int, int, Control>>("建屋", (p, c) => new buildingControl(p, c)),
             Tuple.Create<string, Func<int, int, Control>>("発生源", (p, c) => new PollutantControl(p, c)),
             Tuple.Create<string, Func<int, int, Control>>("計算点", (p, c) => new ReceptorControl(p, c)),
+            Tuple.Create<string, Func<int, int, Control>>("気象", (p, c) => new MeteorologyControl(p, c)),
             Tuple.Create<string, Func<int, int, Control>>("計算設定", (p, c) => new SimulationDetailControl(p, c)),
         };
 
