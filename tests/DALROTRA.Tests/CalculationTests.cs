@@ -12,7 +12,7 @@ public class CalculationTests
     /// A project with one short-term case: a stack at the origin with a building beside it, a road
     /// south of it, a 3x3 grid and two points east (downwind) and west (upwind), three west winds.
     /// </summary>
-    static void ShortTermCase(bool receptors)
+    static void ShortTermCase(bool receptors, bool longTerm = false)
     {
         Ui.FreshDatabase();
         Common.WriteSettingValue(SettingItem.SelectedProjectID, 1, true);
@@ -20,7 +20,7 @@ public class CalculationTests
         var q = new[]
         {
             "INSERT INTO PROJECT (PROJECT_ID, PROJECT_NAME) VALUES (1, 'P')",
-            "INSERT INTO SIMULATION VALUES (1, 1, '短期', 0, 'ベンゼン', 78.11, 0, 0, NULL, NULL, " + d + ")",
+            "INSERT INTO SIMULATION VALUES (1, 1, '短期', " + (longTerm ? 1 : 0) + ", 'ベンゼン', 78.11, 0, 0, NULL, NULL, " + d + ")",
             "INSERT INTO POINT_SOURCE VALUES (1, 1, '煙突', 0, 0, 30, 0, " + d + ")",
             "INSERT INTO PS_DETAIL VALUES (1, 1, 360, 3, 1, 1, 0, 0, 1.5, 150, 12, 0, 0, " + d + ")",
             "INSERT INTO BUILDING VALUES (1, 1, '建屋', 20, 15, " + d + ")",
@@ -35,7 +35,7 @@ public class CalculationTests
             " (2, 1, 600, 0, 1.5, 0, '東', 1, " + d + "), (3, 1, -600, 0, 1.5, 0, '西', 1, " + d + ")",
             "INSERT INTO ST_METEOROLOGY VALUES (1, '西風', 10, 60, 0.2, " + d + ")",
             "INSERT INTO STM_DATA VALUES (1, 1, 'W', NULL, 3, 4, 100, " + d + "), (1, 2, 'WSW', NULL, 2, 3, 80, " + d + "), (1, 3, NULL, 280, 4, 6, 50, " + d + ")",
-            "INSERT INTO S_PARAMETER (CASE_ID, ITEM, VALUE) VALUES (1, 'POINT_SOURCE', '1'), (1, 'LINE_SOURCE', '1'), (1, 'BUILDING', '1'), (1, 'ST_METEOROLOGY', '1')",
+            "INSERT INTO S_PARAMETER (CASE_ID, ITEM, VALUE) VALUES (1, 'POINT_SOURCE', '1'), (1, 'LINE_SOURCE', '1'), (1, 'BUILDING', '1'), (1, '" + (longTerm ? "LT" : "ST") + "_METEOROLOGY', '1')",
         }.ToList();
         if (receptors) q.Add("INSERT INTO S_PARAMETER (CASE_ID, ITEM, VALUE) VALUES (1, 'RECEPTOR', '1'), (1, 'RECEPTOR', '2'), (1, 'RECEPTOR', '3')");
         using (var db = Common.GetDbInstance())
@@ -94,5 +94,29 @@ public class CalculationTests
         }
         Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM RESULT"));
         Assert.Equal(DBNull.Value, Scalar("SELECT RESULT_HASH FROM SIMULATION WHERE CASE_ID = 1"));
+    }
+
+    [Fact]
+    public void LongTermCaseRunsOnTheStabilityOfTheMeteorologyEngine()
+    {
+        ShortTermCase(true, true);
+        // The long-term set (ID 1): two days of hourly rows registered from the user files.
+        string[] files = LongTermWeatherTests.UserFiles();
+        var mc = new MeteorologyControl(-1, -1);
+        using (Ui.Host(mc))
+        {
+            Ui.Run(Ui.Get<Button>(mc, "MeteorologyRegistrationButton").PerformClick, LongTermWeatherTests.NewSet("LT1"),
+                LongTermWeatherTests.Pick(files[0]), LongTermWeatherTests.Pick(files[1]),
+                LongTermWeatherTests.Press("RegisterButton", f => Ui.Get<TextBox>(f, "StationNameTextBox").Text = "局1"),
+                Ui.Answer(DialogResult.Yes), Ui.Answer(DialogResult.Yes), Ui.Answer(DialogResult.OK));
+        }
+        var detail = new SimulationDetailControl(1, 1);
+        using (Ui.Host(detail))
+        {
+            Assert.Equal("計算が終了しました。", Ui.Run(Ui.Get<Button>(detail, "CalculationButton").PerformClick, Ui.Answer(DialogResult.OK))[0]);
+        }
+        Assert.Equal(11L, Scalar("SELECT COUNT(*) FROM RESULT_DATA WHERE CASE_ID = 1 AND RESULT_ID = 1 AND SOURCE_TYPE = 0"));
+        Assert.True(Convert.ToDouble(Scalar("SELECT MAX(CONCENTRATION) FROM RESULT_DATA WHERE CASE_ID = 1")) > 0);
+        Assert.Equal(Scalar("SELECT SETTING_HASH FROM SIMULATION WHERE CASE_ID = 1"), Scalar("SELECT RESULT_HASH FROM SIMULATION WHERE CASE_ID = 1"));
     }
 }
