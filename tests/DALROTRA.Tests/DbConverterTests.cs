@@ -31,7 +31,7 @@ public class DbConverterTests
         {
             con.Open();
             foreach (string sql in File.ReadAllLines(sqlFile).Where(l => l.StartsWith("CREATE TABLE")).Concat(new[] {
-                "INSERT INTO PROJECT (PROJECT_ID, PROJECT_NAME, MAP_IMAGE, UPDATE_DATE) VALUES (1, '旧A', @IMG, '2010/01/01')",
+                "INSERT INTO PROJECT (PROJECT_ID, PROJECT_NAME, MAP_WIDTH, MAP_HEIGHT, SCALE_F, SCALE, WIDTH, HEIGHT, MAP_IMAGE, UPDATE_DATE) VALUES (1, '旧A', 8, 8, 1, 2, 16, 16, @IMG, '2010/01/01')",
                 "INSERT INTO PROJECT (PROJECT_ID, PROJECT_NAME, UPDATE_DATE) VALUES (2, '旧B', '2010/01/01')",
                 "INSERT INTO BUILDING VALUES (1, 5, '建屋1', 10, 1, '2010/01/01')",
                 "INSERT INTO BUILDING_COORDINATES VALUES (5, 1, 0, 1.5, 2.5, '2010/01/01')",
@@ -79,6 +79,13 @@ public class DbConverterTests
             Assert.Equal("35,39.3", db.ExecuteScalar("SELECT LATITUDE FROM LT_METEOROLOGY WHERE LTM_ID = 3"));
             Assert.Equal(1L, db.ExecuteScalar("SELECT COUNT(*) FROM LTM_DATA WHERE LTM_ID = 3"));
             Assert.Equal("ベンゼン", db.ExecuteScalar("SELECT SUBSTANCE_NAME FROM CHEMICAL_SUBSTANCE WHERE SUBSTANCE_ID = 1"));
+        }
+        // The imported project's map opens in the map window.
+        Common.WriteSettingValue(SettingItem.SelectedProjectID, 1);
+        ProjectInfo.ReadProjectData();
+        using (var mm = new MapMake(MapType.MapOriginArea, "E"))
+        {
+            Assert.NotNull(Ui.Get<MapScalePicBox>(mm, "MapPictureBox").Picture1);
         }
     }
 
