@@ -10,30 +10,12 @@ namespace DALROTRA
     /// <summary>
     /// 建屋（個別）、敷地境界の設定パネル
     /// </summary>
-    public class Building : UserControl
+    public class Building : PolylinePanel
     {
-        /// <summary>
-        /// 頂点の座標（100％のピクセル座標）
-        /// </summary>
-        public List<Point> pixcelCoordinate = new List<Point>();
-
-        /// <summary>
-        /// 新規登録かどうか
-        /// </summary>
-        public bool isNew;
-
-        /// <summary>
-        /// 手入力した座標が正しかったときのイベント
-        /// </summary>
-        public event EventHandler ValidCoordinate;
-
-        private List<PointD> meterCoordinate = new List<PointD>();
         private readonly MapType type;
         private readonly int id;
         private readonly TextBox NameTextBox = new TextBox();
         private readonly TextBox HeightTextBox = new TextBox();
-        private readonly TextBox CoordinateTextBox = new TextBox();
-        private readonly Button FinishButton = new Button();
 
         /// <summary>
         /// コンストラクタ
@@ -77,7 +59,7 @@ namespace DALROTRA
         /// </summary>
         public void EscapeBuildingCoordinate()
         {
-            MapMakeComponent.EscapeCoordinate(pixcelCoordinate, meterCoordinate);
+            EscapeCoordinate();
         }
 
         /// <summary>
@@ -85,61 +67,7 @@ namespace DALROTRA
         /// </summary>
         public void RestorBuildingCoordinate()
         {
-            CoordinateTextBox.Text = MapMakeComponent.RestorCoordinate(ref pixcelCoordinate, ref meterCoordinate);
-        }
-
-        /// <summary>
-        /// 座標を消去する
-        /// </summary>
-        public void ClearCoordinate()
-        {
-            pixcelCoordinate.Clear();
-            meterCoordinate.Clear();
-            CoordinateTextBox.Text = "";
-        }
-
-        /// <summary>
-        /// ピクセル座標をメートル座標に変換して表示する
-        /// </summary>
-        public void ConvertCoordinate()
-        {
-            meterCoordinate = MapPanelHelper.ToMeter(pixcelCoordinate);
-            CoordinateTextBox.Text = MapPanelHelper.ToText(meterCoordinate);
-        }
-
-        /// <summary>
-        /// 入力欄の有効／無効（地図上で頂点を指定している間は無効）
-        /// </summary>
-        /// <param name="enabled"></param>
-        public void SetToolsProperties(bool enabled)
-        {
-            foreach (Control c in Controls) c.Enabled = enabled;
-        }
-
-        /// <summary>
-        /// 保存して終了ボタンをクリックする
-        /// </summary>
-        public void ClickSaveButton()
-        {
-            FinishButton.PerformClick();
-        }
-
-        private void SetPixelFromMeter(List<PointD> meters)
-        {
-            meterCoordinate = meters;
-            pixcelCoordinate = MapPanelHelper.ToPixel(meters);
-            CoordinateTextBox.Text = MapPanelHelper.ToText(meters);
-        }
-
-        /// <summary>
-        /// 手入力した座標の反映
-        /// </summary>
-        private void CoordinateTextBox_Validated(object sender, EventArgs e)
-        {
-            List<PointD> meters = MapPanelHelper.ParseText(CoordinateTextBox);
-            if (meters == null) return;
-            SetPixelFromMeter(meters);
-            ValidCoordinate?.Invoke(this, e);
+            RestorCoordinate();
         }
 
         /// <summary>

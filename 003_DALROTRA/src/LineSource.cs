@@ -9,34 +9,16 @@ namespace DALROTRA
     /// <summary>
     /// 線源の設定パネル（地図ボタンからは経路と名称、計算ケースからは排出条件も設定する）
     /// </summary>
-    public class LineSource : UserControl
+    public class LineSource : PolylinePanel
     {
-        /// <summary>
-        /// 頂点の座標（100％のピクセル座標）
-        /// </summary>
-        public List<Point> pixcelCoordinate = new List<Point>();
-
-        /// <summary>
-        /// 新規登録かどうか
-        /// </summary>
-        public bool isNew;
-
-        /// <summary>
-        /// 手入力した座標が正しかったときのイベント
-        /// </summary>
-        public event EventHandler ValidCoordinate;
-
-        private List<PointD> meterCoordinate = new List<PointD>();
         private readonly int lineID;
         private readonly int caseID;
         private readonly bool isMapButton;
         private readonly TextBox NameTextBox = new TextBox();
         private readonly TextBox WidthTextBox = new TextBox();
-        private readonly TextBox CoordinateTextBox = new TextBox();
         private readonly TextBox VolumeTextBox = new TextBox();
         private readonly ComboBox UnitComboBox = new ComboBox();
         private readonly ComboBox PatternComboBox = new ComboBox();
-        private readonly Button FinishButton = new Button();
 
         /// <summary>
         /// コンストラクタ
@@ -105,7 +87,7 @@ namespace DALROTRA
         /// </summary>
         public void EscapeLineCoordinate()
         {
-            MapMakeComponent.EscapeCoordinate(pixcelCoordinate, meterCoordinate);
+            EscapeCoordinate();
         }
 
         /// <summary>
@@ -113,60 +95,7 @@ namespace DALROTRA
         /// </summary>
         public void RestorLineCoordinate()
         {
-            CoordinateTextBox.Text = MapMakeComponent.RestorCoordinate(ref pixcelCoordinate, ref meterCoordinate);
-        }
-
-        /// <summary>
-        /// 座標を消去する
-        /// </summary>
-        public void ClearCoordinate()
-        {
-            pixcelCoordinate.Clear();
-            meterCoordinate.Clear();
-            CoordinateTextBox.Text = "";
-        }
-
-        /// <summary>
-        /// ピクセル座標をメートル座標に変換して表示する
-        /// </summary>
-        public void ConvertCoordinate()
-        {
-            meterCoordinate = MapPanelHelper.ToMeter(pixcelCoordinate);
-            CoordinateTextBox.Text = MapPanelHelper.ToText(meterCoordinate);
-        }
-
-        /// <summary>
-        /// 入力欄の有効／無効（地図上で頂点を指定している間は無効）
-        /// </summary>
-        public void SetToolsProperties(bool enabled)
-        {
-            foreach (Control c in Controls) c.Enabled = enabled;
-        }
-
-        /// <summary>
-        /// 保存して終了ボタンをクリックする
-        /// </summary>
-        public void ClickSaveButton()
-        {
-            FinishButton.PerformClick();
-        }
-
-        private void SetPixelFromMeter(List<PointD> meters)
-        {
-            meterCoordinate = meters;
-            pixcelCoordinate = MapPanelHelper.ToPixel(meters);
-            CoordinateTextBox.Text = MapPanelHelper.ToText(meters);
-        }
-
-        /// <summary>
-        /// 手入力した座標の反映
-        /// </summary>
-        private void CoordinateTextBox_Validated(object sender, EventArgs e)
-        {
-            List<PointD> meters = MapPanelHelper.ParseText(CoordinateTextBox);
-            if (meters == null) return;
-            SetPixelFromMeter(meters);
-            ValidCoordinate?.Invoke(this, e);
+            RestorCoordinate();
         }
 
         /// <summary>
