@@ -262,9 +262,7 @@ namespace DALROTRA
         /// <param name="patternID">稼働パターンID</param>
         public static void UpdateDetail(int lineID, int caseID, double volume, int unitID, int patternID)
         {
-            // The filter is on line ID only, so every case row for the line is deleted before the
-            // single new case row is added.
-            string filter = string.Format("{0} = {1}", TableNameHelper.MainIDColumn(TableName.LINE_SOURCE), lineID);
+            string filter = string.Format("{0} = {1} AND CASE_ID = {2}", TableNameHelper.MainIDColumn(TableName.LINE_SOURCE), lineID, caseID);
 
             foreach (DataRow dr in _dsLsDetail.Tables[0].Select(filter))
             {

@@ -34,6 +34,12 @@ namespace DALROTRA
                 CreateDatabase(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "DALROTRA.db"));
             }
 
+            //画面で起きた例外はログに書き、メッセージを表示して処理を続ける
+            Application.ThreadException += (sender, e) =>
+            {
+                Common.WriteExceptionLog(e.Exception);
+                MessageBoxComment.ErrorMessage(e.Exception.Message);
+            };
             Application.Run(new MainForm());
         }
 

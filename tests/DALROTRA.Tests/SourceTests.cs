@@ -95,6 +95,24 @@ public class SourceTests
             list.Items[1].Checked = true;
         }
 
+        // The road's own emission in a second case leaves the first case's row in place.
+        var second = new PollutantControl(pid, 2);
+        using (Ui.Host(second))
+        {
+            Ui.ClickItem(Ui.Get<ListView>(second, "PollutantListView").Items[1]);
+            Ui.Run(Ui.Get<Button>(second, "PollutantEditButton").PerformClick, map =>
+            {
+                var ls = Ui.Get<LineSource>(map, "lineSource");
+                Set(ls, "VolumeTextBox", "5");
+                ls.ClickSaveButton();
+                return DialogResult.OK;
+            });
+        }
+        using (var db = Common.GetDbInstance())
+        {
+            Assert.Equal("1:3.0 2:5.0", db.ExecuteScalar("SELECT group_concat(CASE_ID || ':' || VOLUME, ' ') FROM (SELECT * FROM LS_DETAIL ORDER BY CASE_ID)"));
+        }
+
         var again = new PollutantControl(pid, 1);
         using (Ui.Host(again))
         {
