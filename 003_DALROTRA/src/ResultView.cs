@@ -160,7 +160,18 @@ namespace DALROTRA
             if (initializing) return;
             int[] ids, types;
             GetCheckedSources(out ids, out types);
+            bool existGrid = rvc.blExistGrid;
             rvc.makeContourGrid(ids, types);
+            if (existGrid && !rvc.blExistGrid)
+            {
+                // 結果の無い発生源の選択は取り消し、元の選択で作り直す
+                rvc.blExistGrid = existGrid;
+                initializing = true;
+                e.Item.Checked = false;
+                initializing = false;
+                GetCheckedSources(out ids, out types);
+                rvc.makeContourGrid(ids, types);
+            }
             rvc.makeContourBMP();
             rvc.makeContourBMPBG();
             rvc.makeUnEvaluateBMP(ids, types);

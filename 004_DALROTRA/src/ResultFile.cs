@@ -29,22 +29,6 @@ namespace DALROTRA
         }
 
         /// <summary>
-        /// 一つの発生源の計算リストを作成する
-        /// </summary>
-        /// <param name="caseID">計算ケースID</param>
-        /// <param name="sourceName">発生源（全点源・全線源・発生源名）</param>
-        /// <param name="path">作成するファイル</param>
-        public static void WriteResultList(int caseID, string sourceName, string path)
-        {
-            int[] source;
-            if (!Sources(caseID).TryGetValue(sourceName, out source))
-            {
-                throw new Exception(sourceName + "の計算結果がありません。");
-            }
-            Write(caseID, source, path);
-        }
-
-        /// <summary>
         /// ケースの計算結果のある発生源（キー：全点源・全線源・発生源名、値：SOURCE_TYPE・SOURCE_ID）
         /// </summary>
         private static Dictionary<string, int[]> Sources(int caseID)

@@ -251,7 +251,7 @@ namespace DALROTRA
         }
 
         /// <summary>
-        /// 計算リストの出力（DBの計算結果から計算リストをケースのフォルダに保存し、関連付けられたプログラムで開く）
+        /// 計算リストの出力（計算時にケースのフォルダに作られた計算リストを、関連付けられたプログラムで開く）
         /// </summary>
         /// <param name="caseName">計算ケース名</param>
         /// <param name="resultName">計算結果名</param>
@@ -294,9 +294,7 @@ namespace DALROTRA
 
             try
             {
-                string file = Path.Combine(GetCasePath(projectID, caseID), caseName + "_" + sourceName + "_計算リスト.txt");
-                ResultFile.WriteResultList(caseID, sourceName, file);
-                Process.Start(file);
+                Process.Start(Path.Combine(Common.ReadSettingValue(SettingItem.ResultFolder).ToString(), projectName, caseName, caseName + "_" + sourceName + "_計算リスト.txt"));
             }
             catch (Exception ex)
             {
@@ -361,7 +359,7 @@ namespace DALROTRA
         }
 
         /// <summary>
-        /// 1行分の変更をパラメータ付きSQLで反映する（結果ヘッダの削除時は結果データも削除）
+        /// 1行分の変更をパラメータ付きSQLで反映する
         /// </summary>
         private static void SubmitRow(SQLiteConnection conn, string table, string[] keys, DataRow row)
         {
@@ -395,10 +393,6 @@ namespace DALROTRA
                         break;
                     default:
                         cmd.CommandText = string.Format("DELETE FROM {0} WHERE {1}", table, where);
-                        if (table == "RESULT")
-                        {
-                            cmd.CommandText += string.Format(";DELETE FROM RESULT_DATA WHERE {0}", where);
-                        }
                         break;
                 }
                 cmd.ExecuteNonQuery();

@@ -162,6 +162,12 @@ namespace DALROTRA
                     MessageBoxComment.InputError("ケース名");
                     return;
                 }
+                string message = CheckValues.CheckDuplicateName(projectID, caseID, TableName.SIMULATION, caseName);
+                if (message.Length > 0)
+                {
+                    MessageBoxComment.ErrorMessage(message);
+                    return;
+                }
                 if (aspect.Checked && !double.TryParse(dmc.Text, out dmcValue))
                 {
                     MessageBoxComment.RealError("粒子密度");

@@ -118,9 +118,12 @@ namespace DALROTRA
                 // 前回の計算結果を削除し、未計算に戻してから計算する
                 using (DataSet dsResult = ResultComponent.GetResult(caseID, true))
                 {
-                    foreach (DataRow row in dsResult.Tables["RESULT"].Rows)
+                    foreach (DataTable table in dsResult.Tables)
                     {
-                        row.Delete();
+                        foreach (DataRow row in table.Rows)
+                        {
+                            row.Delete();
+                        }
                     }
                     ResultComponent.SubmitChangeResult(dsResult);
                 }

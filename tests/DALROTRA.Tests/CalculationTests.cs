@@ -72,9 +72,10 @@ public class CalculationTests
             Assert.Equal(100, Ui.Get<ProgressBar>(detail, "CalculationProgressBar").Value);
         }
 
-        // The average (result 1) and the three weather rows, summed over the sources; 11 receptor points.
+        // The average (result 1) and the three weather rows, summed over the sources; their data also
+        // for all point sources and all line sources; 11 receptor points.
         Assert.Equal(4L, Scalar("SELECT COUNT(*) FROM RESULT WHERE CASE_ID = 1"));
-        Assert.Equal(4L * 11, Scalar("SELECT COUNT(*) FROM RESULT_DATA WHERE CASE_ID = 1"));
+        Assert.Equal(4L * 11 * 3, Scalar("SELECT COUNT(*) FROM RESULT_DATA WHERE CASE_ID = 1"));
         Func<int, int, int, double> c = (type, receptor, sq) => Convert.ToDouble(Scalar(
             $"SELECT CONCENTRATION FROM RESULT_DATA WHERE CASE_ID = 1 AND RESULT_ID = 1 AND SOURCE_TYPE = {type} AND RECEPTOR_ID = {receptor} AND RECEPTOR_SQ = {sq}"));
         Assert.True(c(0, 2, 1) > c(0, 3, 1), "downwind above upwind");

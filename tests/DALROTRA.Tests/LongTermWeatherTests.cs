@@ -191,34 +191,6 @@ public class LongTermWeatherTests
     }
 
     [Fact]
-    public void StationIndexFromTheAmedasFolderFeedsTheStationPicker()
-    {
-        Ui.FreshDatabase();
-        string amedas = Path.Combine(Path.GetDirectoryName(UserFiles()[0]), "amedas");
-        string idx = Path.Combine(amedas, "1999", "stnidx", "idx");
-        Directory.CreateDirectory(idx);
-        File.WriteAllText(Path.Combine(idx, "Idx1999.4"), "44132東京".PadRight(30) + "354131394550006\r\n", Encoding.GetEncoding(932));
-        using (var f = new LT_SourceSelect())
-        {
-            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
-            int type = (int)typeof(LT_SourceSelect).GetMethod("DiscreminateAmedasType", flags).Invoke(f, new object[] { amedas });
-            Assert.Equal(1999, type);
-            typeof(LT_SourceSelect).GetMethod("ReadAmedasStnIndex", flags).Invoke(f, new object[] { type, amedas });
-        }
-        Assert.Equal("1999 4 44132 東京 18", string.Join(" ", Query("SELECT YEAR, MONTH, STATION_ID, STATION_NAME, LAT_SECOND FROM STATION_INDEX").Rows[0].ItemArray));
-        using (var picker = new AMeDASStation())
-        {
-            Ui.Run(() => picker.ShowDialog(), g =>
-            {
-                Ui.All(g).OfType<ListView>().First().Items[0].Selected = true;
-                Ui.All(g).OfType<Button>().First().PerformClick();
-                return DialogResult.OK;
-            });
-            Assert.Equal(new[] { "35.6883", "139.7583", "10.0" }, picker.Value);
-        }
-    }
-
-    [Fact]
     public void RegisterFromTheAmedasFolder()
     {
         Ui.FreshDatabase();

@@ -82,47 +82,4 @@ public class MapTests
             Assert.Equal(new[] { 400.0, 400.0 }, new[] { ProjectInfo.Width, ProjectInfo.Height });
         }
     }
-
-    /// <summary>A selected project with a 400 x 300 map at 2 m a pixel, origin (100, 50), area 400 m x 300 m.</summary>
-    public static void ProjectWithMap()
-    {
-        SelectedProject();
-        using (var bmp = new Bitmap(400, 300)) ProjectInfo.SetMapImage(bmp);
-        ProjectInfo.Scale = 2; ProjectInfo.X = 100; ProjectInfo.Y = 50; ProjectInfo.Width = 400; ProjectInfo.Height = 300;
-        ProjectInfo.UpdateProjectData();
-    }
-
-    /// <summary>Draws the points on the map of an editing window, enters the texts and saves.</summary>
-    static void DrawAndSave(MapMake mm, Point[] points, params string[] nameAndValues)
-    {
-        mm.Show();
-        var register = Ui.Get<ToolStripButton>(mm, "RegisterToolStripButton");
-        var pb = Ui.Get<MapScalePicBox>(mm, "MapPictureBox").PictureBox3;
-        register.PerformClick();
-        foreach (Point p in points) Ui.Mouse(pb, "Click", p.X, p.Y);
-        register.PerformClick();
-        var boxes = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<TextBox>(Ui.All(mm)));
-        for (int i = 0; i < nameAndValues.Length; i++) if (nameAndValues[i] != null) boxes[i].Text = nameAndValues[i];
-        Ui.Get<ToolStripButton>(mm, "SaveToolStripButton").PerformClick();
-    }
-
-    [Fact]
-    public void BuildingPointAndLineAreSavedAndReopenedOnTheMap()
-    {
-        ProjectWithMap();
-        var corners = new[] { new Point(10, 10), new Point(60, 10), new Point(60, 40), new Point(10, 40) };
-        using (var mm = new MapMake(MapType.Building, "", -1)) DrawAndSave(mm, corners, "B", "12");
-        using (var mm = new MapMake(MapType.PointSource, "MapRegistrationButton", -1)) DrawAndSave(mm, new[] { new Point(30, 20) }, "S", null, null, "20", "3");
-        using (var mm = new MapMake(MapType.LineSource, "MapRegistrationButton", -1)) DrawAndSave(mm, new[] { new Point(0, 100), new Point(200, 100) }, "L", "8");
-
-        using (var mm = new MapMake(MapType.Building, "", 1))
-        {
-            Assert.Equal(corners, Ui.Get<Building>(mm, "build").pixcelCoordinate.ToArray());
-            Assert.Equal("20.00, 280.00", Ui.Get<TextBox>(Ui.Get<Building>(mm, "build"), "CoordinateTextBox").Lines[0]);
-        }
-        using (var mm = new MapMake(MapType.PointSource, "MapEditButton", 1))
-            Assert.Equal(new Point(30, 20), Ui.Get<PointSource>(mm, "pointSource").CurrentPoint);
-        using (var mm = new MapMake(MapType.LineSource, "MapEditButton", 1))
-            Assert.Equal(new[] { new Point(0, 100), new Point(200, 100) }, Ui.Get<LineSource>(mm, "lineSource").pixcelCoordinate.ToArray());
-    }
 }

@@ -48,6 +48,8 @@ public class SimulationTests
             });
             var refused = Ui.Run(add.PerformClick, Ui.Type(" "), Ui.Answer(DialogResult.OK));
             Assert.Equal("ケース名が入力されていません。", refused[0]);
+            refused = Ui.Run(add.PerformClick, Ui.Type("B"), Ui.Answer(DialogResult.OK));
+            Assert.Equal("計算ケース名「B」は登録済みです。\r\n異なる名称を指定してください。", refused[0]);
 
             Select(sc, "A");
             Ui.Run(Ui.Get<Button>(sc, "CaseEditButton").PerformClick, Ui.Type("C"));
