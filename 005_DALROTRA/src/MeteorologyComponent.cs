@@ -17,7 +17,7 @@ namespace DALROTRA
         /// <param name="blAll">true：LTM_DATA、LTM_CLASSも取得</param>
         public static DataSet LTMeteorologyDataSet(int ltmID, bool blAll)
         {
-            string where = (ltmID == 0) ? "" : " WHERE LTM_ID = " + ltmID;
+            string where = (ltmID == 0) ? "" : " WHERE LTM_ID = @ID";
             Dictionary<string, string> q = new Dictionary<string, string>();
             q.Add("LT_METEOROLOGY", "SELECT * FROM LT_METEOROLOGY" + where + " ORDER BY LTM_ID;");
             if (blAll)
@@ -25,10 +25,7 @@ namespace DALROTRA
                 q.Add("LTM_DATA", "SELECT * FROM LTM_DATA" + where + " ORDER BY DATE, HOUR;");
                 q.Add("LTM_CLASS", "SELECT * FROM LTM_CLASS" + where + " ORDER BY CLASS_ID;");
             }
-            using (IDatabase db = Common.GetDbInstance())
-            {
-                return db.SelectData(q, null);
-            }
+            return ResultComponent.Select(q, null, "@ID", ltmID);
         }
 
         /// <summary>
@@ -46,17 +43,14 @@ namespace DALROTRA
         /// <param name="blAll">true：STM_DATAも取得</param>
         public static DataSet STMeteorologyDataSet(int stmID, bool blAll)
         {
-            string where = (stmID == 0) ? "" : " WHERE STM_ID = " + stmID;
+            string where = (stmID == 0) ? "" : " WHERE STM_ID = @ID";
             Dictionary<string, string> q = new Dictionary<string, string>();
             q.Add("ST_METEOROLOGY", "SELECT * FROM ST_METEOROLOGY" + where + " ORDER BY STM_ID;");
             if (blAll)
             {
                 q.Add("STM_DATA", "SELECT * FROM STM_DATA" + where + " ORDER BY STM_SQ;");
             }
-            using (IDatabase db = Common.GetDbInstance())
-            {
-                return db.SelectData(q, null);
-            }
+            return ResultComponent.Select(q, null, "@ID", stmID);
         }
 
         /// <summary>

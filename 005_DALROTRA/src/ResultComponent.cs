@@ -29,14 +29,51 @@ namespace DALROTRA
         };
 
         /// <summary>
-        /// クエリ（キー：テーブル名）を実行し、結果をテーブル名付きの DataSet で返す
+        /// クエリ（キー：テーブル名）をパラメータ付きで実行し、結果をテーブル名付きの DataSet で返す
+        /// （DbSQLite.SelectData と同じく DataTable.Load で読み、ds にマージする）
         /// </summary>
-        private static DataSet Select(Dictionary<string, string> queries, DataSet ds = null)
+        /// <param name="queries">キー：テーブル名、値：SQL</param>
+        /// <param name="ds">結果をマージする DataSet（null：新規）</param>
+        /// <param name="namedValues">パラメータ名と値を交互に並べたもの（"@ID", 1, …）</param>
+        internal static DataSet Select(Dictionary<string, string> queries, DataSet ds = null, params object[] namedValues)
         {
-            using (var db = Common.GetDbInstance())
+            DataSet result = new DataSet();
+            using (SQLiteConnection conn = new SQLiteConnection(Common.CreateDBConnectionString()))
+            using (SQLiteCommand cmd = conn.CreateCommand())
             {
-                return db.SelectData(queries, ds ?? new DataSet());
+                conn.Open();
+                for (int i = 0; i < namedValues.Length; i += 2)
+                {
+                    cmd.Parameters.AddWithValue((string)namedValues[i], namedValues[i + 1]);
+                }
+                foreach (KeyValuePair<string, string> query in queries)
+                {
+                    cmd.CommandText = query.Value;
+                    DataTable dt = new DataTable(query.Key);
+                    using (SQLiteDataReader dr = cmd.ExecuteReader())
+                    {
+                        dt.Load(dr);
+                    }
+                    result.Tables.Add(dt);
+                }
             }
+            ds = ds ?? new DataSet();
+            ds.Merge(result);
+            return ds;
+        }
+
+        /// <summary>
+        /// ID一覧の条件「IN (@R0,@R1,…)」（空の一覧は -1 のみで該当なし）。パラメータ名と値を namedValues に追加する
+        /// </summary>
+        private static string InIDs(string name, int[] ids, List<object> namedValues)
+        {
+            if (ids.Length == 0) ids = new[] { -1 };
+            for (int i = 0; i < ids.Length; i++)
+            {
+                namedValues.Add(name + i);
+                namedValues.Add(ids[i]);
+            }
+            return "IN (" + string.Join(",", ids.Select((id, i) => name + i)) + ")";
         }
 
         /// <summary>
@@ -143,10 +180,10 @@ namespace DALROTRA
         /// <param name="all">座標も取得する</param>
         public static DataSet GetBuilding(int buildingID, bool all)
         {
-            string where = buildingID == -1 ? "" : " WHERE BUILDING_ID = " + buildingID;
+            string where = buildingID == -1 ? "" : " WHERE BUILDING_ID = @ID";
             var q = new Dictionary<string, string> { { "BUILDING", "SELECT * FROM BUILDING" + where + " ORDER BY BUILDING_ID" } };
             if (all) q.Add("BUILDING_COORDINATES", "SELECT * FROM BUILDING_COORDINATES" + where + " ORDER BY BUILDING_ID, BUILDING_SQ");
-            return Select(q);
+            return Select(q, null, "@ID", buildingID);
         }
 
         /// <summary>
@@ -156,10 +193,11 @@ namespace DALROTRA
         /// <param name="all">座標も取得する</param>
         public static DataSet GetReceptor(int[] receptorIDs, bool all)
         {
-            string where = " WHERE RECEPTOR_ID " + Common.Array2StringID(receptorIDs);
+            List<object> values = new List<object>();
+            string where = " WHERE RECEPTOR_ID " + InIDs("@R", receptorIDs, values);
             var q = new Dictionary<string, string> { { "RECEPTOR", "SELECT * FROM RECEPTOR" + where + " ORDER BY RECEPTOR_ID" } };
             if (all) q.Add("RECEPTOR_COORDINATES", "SELECT * FROM RECEPTOR_COORDINATES" + where + " ORDER BY RECEPTOR_ID, RECEPTOR_SQ");
-            return Select(q);
+            return Select(q, null, values.ToArray());
         }
 
         /// <summary>
@@ -169,9 +207,9 @@ namespace DALROTRA
         /// <param name="all">結果データも取得する</param>
         public static DataSet GetResult(int caseID, bool all)
         {
-            var q = new Dictionary<string, string> { { "RESULT", "SELECT * FROM RESULT WHERE CASE_ID = " + caseID + " ORDER BY RESULT_ID, SOURCE_TYPE, SOURCE_ID" } };
-            if (all) q.Add("RESULT_DATA", "SELECT * FROM RESULT_DATA WHERE CASE_ID = " + caseID);
-            return Select(q);
+            var q = new Dictionary<string, string> { { "RESULT", "SELECT * FROM RESULT WHERE CASE_ID = @C ORDER BY RESULT_ID, SOURCE_TYPE, SOURCE_ID" } };
+            if (all) q.Add("RESULT_DATA", "SELECT * FROM RESULT_DATA WHERE CASE_ID = @C");
+            return Select(q, null, "@C", caseID);
         }
 
         /// <summary>
@@ -179,13 +217,13 @@ namespace DALROTRA
         /// </summary>
         public static DataSet GetResult(int caseID, int resultID)
         {
-            string where = string.Format(" WHERE CASE_ID = {0} AND RESULT_ID = {1}", caseID, resultID);
+            string where = " WHERE CASE_ID = @C AND RESULT_ID = @R";
             return Select(new Dictionary<string, string>
             {
                 { "RESULT", "SELECT * FROM RESULT" + where + " ORDER BY SOURCE_TYPE, SOURCE_ID" },
                 { "RESULT_DATA", "SELECT * FROM RESULT_DATA" + where + " ORDER BY SOURCE_TYPE, SOURCE_ID, RECEPTOR_ID, RECEPTOR_SQ" },
                 { "DRAWING_INFO", "SELECT * FROM DRAWING_INFO" + where },
-            });
+            }, null, "@C", caseID, "@R", resultID);
         }
 
         /// <summary>
@@ -202,13 +240,13 @@ namespace DALROTRA
         /// <param name="patternID">パターンID（-1：全て）</param>
         public static DataSet GetRunningPattern(int patternID)
         {
-            string where = patternID == -1 ? "" : " WHERE PATTERN_ID = " + patternID;
+            string where = patternID == -1 ? "" : " WHERE PATTERN_ID = @ID";
             return Select(new Dictionary<string, string>
             {
                 { "RUNNING_PATTERN", "SELECT * FROM RUNNING_PATTERN" + where + " ORDER BY PATTERN_ID" },
                 { "RUNNING_RATE", "SELECT * FROM RUNNING_RATE" + where + " ORDER BY PATTERN_ID, MONTH" },
                 { "HOLIDAY", "SELECT * FROM HOLIDAY" + where + " ORDER BY PATTERN_ID" },
-            });
+            }, null, "@ID", patternID);
         }
 
         /// <summary>
@@ -216,9 +254,9 @@ namespace DALROTRA
         /// </summary>
         public static DataSet GetSTMeteorology(int stmID, bool all)
         {
-            var q = new Dictionary<string, string> { { "ST_METEOROLOGY", "SELECT * FROM ST_METEOROLOGY WHERE STM_ID = " + stmID } };
-            if (all) q.Add("STM_DATA", "SELECT * FROM STM_DATA WHERE STM_ID = " + stmID + " ORDER BY STM_SQ");
-            return Select(q);
+            var q = new Dictionary<string, string> { { "ST_METEOROLOGY", "SELECT * FROM ST_METEOROLOGY WHERE STM_ID = @ID" } };
+            if (all) q.Add("STM_DATA", "SELECT * FROM STM_DATA WHERE STM_ID = @ID ORDER BY STM_SQ");
+            return Select(q, null, "@ID", stmID);
         }
 
         /// <summary>
@@ -226,13 +264,13 @@ namespace DALROTRA
         /// </summary>
         public static DataSet GetLTMeteorology(int ltmID, bool all)
         {
-            var q = new Dictionary<string, string> { { "LT_METEOROLOGY", "SELECT * FROM LT_METEOROLOGY WHERE LTM_ID = " + ltmID } };
+            var q = new Dictionary<string, string> { { "LT_METEOROLOGY", "SELECT * FROM LT_METEOROLOGY WHERE LTM_ID = @ID" } };
             if (all)
             {
-                q.Add("LTM_DATA", "SELECT * FROM LTM_DATA WHERE LTM_ID = " + ltmID + " ORDER BY DATE, HOUR");
-                q.Add("LTM_CLASS", "SELECT * FROM LTM_CLASS WHERE LTM_ID = " + ltmID + " ORDER BY CLASS_ID");
+                q.Add("LTM_DATA", "SELECT * FROM LTM_DATA WHERE LTM_ID = @ID ORDER BY DATE, HOUR");
+                q.Add("LTM_CLASS", "SELECT * FROM LTM_CLASS WHERE LTM_ID = @ID ORDER BY CLASS_ID");
             }
-            return Select(q);
+            return Select(q, null, "@ID", ltmID);
         }
 
         /// <summary>
@@ -240,10 +278,15 @@ namespace DALROTRA
         /// </summary>
         public static string GetCasePath(int projectID, int caseID)
         {
-            using (var db = Common.GetDbInstance())
+            using (SQLiteConnection conn = new SQLiteConnection(Common.CreateDBConnectionString()))
+            using (SQLiteCommand cmd = new SQLiteCommand("SELECT PROJECT_NAME FROM PROJECT WHERE PROJECT_ID = @P", conn))
             {
-                string project = db.ExecuteScalar("SELECT PROJECT_NAME FROM PROJECT WHERE PROJECT_ID = " + projectID).ToString();
-                string caseName = db.ExecuteScalar("SELECT CASE_NAME FROM SIMULATION WHERE CASE_ID = " + caseID).ToString();
+                conn.Open();
+                cmd.Parameters.AddWithValue("@P", projectID);
+                cmd.Parameters.AddWithValue("@C", caseID);
+                string project = cmd.ExecuteScalar().ToString();
+                cmd.CommandText = "SELECT CASE_NAME FROM SIMULATION WHERE CASE_ID = @C";
+                string caseName = cmd.ExecuteScalar().ToString();
                 string path = Path.Combine(Common.ReadSettingValue(SettingItem.ResultFolder).ToString(), project, caseName);
                 Directory.CreateDirectory(path);
                 return path;
@@ -310,18 +353,16 @@ namespace DALROTRA
         /// <returns>計算点番号ごとの RECEPTOR_SQ・CONCENTRATION・DEPOSION_VOLUME・VALIDATION_AREA</returns>
         public static List<Hashtable> SumConcentration(int caseID, int[] resultIDs, int receptorID)
         {
-            string sql = string.Format("SELECT RECEPTOR_SQ, SUM(CAST(CONCENTRATION AS DOUBLE)) AS CONCENTRATION, SUM(CAST(DEPOSION_VOLUME AS DOUBLE)) AS DEPOSION_VOLUME, " +
-                "SUM(CAST(VALIDATION_AREA AS INTEGER)) AS VALIDATION_AREA FROM RESULT_DATA WHERE CASE_ID = {0} AND RESULT_ID {1} AND RECEPTOR_ID = {2} AND SOURCE_TYPE <> 0 " +
-                "GROUP BY RECEPTOR_SQ ORDER BY RECEPTOR_SQ", caseID, Common.Array2StringID(resultIDs), receptorID);
+            List<object> values = new List<object> { "@C", caseID, "@RC", receptorID };
+            string sql = "SELECT RECEPTOR_SQ, SUM(CAST(CONCENTRATION AS DOUBLE)) AS CONCENTRATION, SUM(CAST(DEPOSION_VOLUME AS DOUBLE)) AS DEPOSION_VOLUME, " +
+                "SUM(CAST(VALIDATION_AREA AS INTEGER)) AS VALIDATION_AREA FROM RESULT_DATA WHERE CASE_ID = @C AND RESULT_ID " + InIDs("@R", resultIDs, values) + " AND RECEPTOR_ID = @RC AND SOURCE_TYPE <> 0 " +
+                "GROUP BY RECEPTOR_SQ ORDER BY RECEPTOR_SQ";
             List<Hashtable> list = new List<Hashtable>();
-            using (var db = Common.GetDbInstance())
+            foreach (DataRow row in Select(new Dictionary<string, string> { { "Table", sql } }, null, values.ToArray()).Tables[0].Rows)
             {
-                foreach (DataRow row in db.SelectData(sql, "Table").Tables[0].Rows)
-                {
-                    Hashtable ht = new Hashtable();
-                    foreach (DataColumn c in row.Table.Columns) ht[c.ColumnName] = row[c];
-                    list.Add(ht);
-                }
+                Hashtable ht = new Hashtable();
+                foreach (DataColumn c in row.Table.Columns) ht[c.ColumnName] = row[c];
+                list.Add(ht);
             }
             return list;
         }

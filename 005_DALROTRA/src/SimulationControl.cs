@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
@@ -60,9 +61,8 @@ namespace DALROTRA
         private void RefreshCaseListView()
         {
             CaseListView.Items.Clear();
-            string sql = $"SELECT CASE_ID, CASE_NAME, TERM_F, CHEMICAL_NAME, RESULT_HASH, UPDATE_DATE FROM SIMULATION WHERE PROJECT_ID = {projectID} ORDER BY CASE_ID";
-            using (var db = Common.GetDbInstance())
-            using (DataSet ds = db.SelectData(sql, "SIMULATION"))
+            string sql = "SELECT CASE_ID, CASE_NAME, TERM_F, CHEMICAL_NAME, RESULT_HASH, UPDATE_DATE FROM SIMULATION WHERE PROJECT_ID = @P ORDER BY CASE_ID";
+            using (DataSet ds = ResultComponent.Select(new Dictionary<string, string> { { "SIMULATION", sql } }, null, "@P", projectID))
             {
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
