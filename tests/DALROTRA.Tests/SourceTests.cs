@@ -14,15 +14,7 @@ public class SourceTests
     /// <summary>A selected project with a 400 x 300 m map (1 m a pixel) and one case (CASE_ID 1).</summary>
     static int ProjectWithMapAndCase()
     {
-        Ui.FreshDatabase();
-        var pc = new ProjectControl();
-        using (Ui.Host(pc))
-        {
-            Ui.Run(Ui.Get<Button>(pc, "ProjectRegistrationButton").PerformClick, Ui.Type("P"));
-            Ui.ClickItem(Ui.Get<ListView>(pc, "ProjectListView").Items[0]);
-            Ui.Get<Button>(pc, "ProjectSelectButton").PerformClick();
-        }
-        ProjectInfo.ReadProjectData();
+        MapTests.SelectedProject();
         using (var bmp = new Bitmap(400, 300)) ProjectInfo.SetMapImage(bmp);
         ProjectInfo.ScaleFlag = true;
         ProjectInfo.Scale = 1;
