@@ -1222,8 +1222,8 @@ namespace DALROTRA
                     bmp.Save(ms, codecInfo, encParams);
 
                     // Image.FromStream needs its stream to stay open for the whole life of the
-                    // image, yet this stream is closed when the using block ends.
-                    return System.Drawing.Image.FromStream(ms, true);
+                    // image, so the image is read from a separate copy of the bytes that stays open.
+                    return System.Drawing.Image.FromStream(new MemoryStream(ms.ToArray()), true);
                 }
             }
 
@@ -1268,7 +1268,7 @@ namespace DALROTRA
                 return null;
             }
             System.Drawing.Image retImage;
-            using (MemoryStream mst = new MemoryStream(data))
+            MemoryStream mst = new MemoryStream(data);
             {
                 //変換(byte[] → Image)
                 retImage = Image.FromStream(mst);
