@@ -535,11 +535,11 @@ namespace DALROTRA {
             Int32 targetTimeH, targetTimeM;
             Int32 chkTimeH;
 
-            // The pattern is not anchored. The fields are then read from fixed positions: the hour
+            // The pattern is anchored at the start only. The fields are then read from fixed positions: the hour
             // at 0–1 and the minutes at 3–4.
-            if (System.Text.RegularExpressions.Regex.IsMatch(dt1, @"\d\d:\d\d")
+            if (System.Text.RegularExpressions.Regex.IsMatch(dt1, @"^\d\d:\d\d")
                 == false ||
-            System.Text.RegularExpressions.Regex.IsMatch(dt2, @"\d\d:\d\d")
+            System.Text.RegularExpressions.Regex.IsMatch(dt2, @"^\d\d:\d\d")
                 == false) {
                 return false;
             }
