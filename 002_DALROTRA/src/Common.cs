@@ -968,7 +968,7 @@ namespace DALROTRA
                 {
                     File.Delete(s);
                 }
-                foreach (string s in Directory.GetDirectories(tmpPath, "*", SearchOption.AllDirectories))
+                foreach (string s in Directory.GetDirectories(tmpPath, "*", SearchOption.TopDirectoryOnly))
                 {
                     Directory.Delete(s, true);
                 }
@@ -1055,7 +1055,7 @@ namespace DALROTRA
                 //完了フラグ
                 bool done = false;
 
-                f.ShowDialog();
+                f.Show();
 
                 //非同期タスクでクエリ実行
                 var task = Task.Factory.StartNew(() =>
