@@ -18,7 +18,7 @@ namespace DALROTRA
         /// </summary>
         private string _connectionString = null;
         /// <summary>
-        /// Assigned only in Open, so Close, Dispose and the query methods require Open to have run
+        /// Assigned only in Open, so Close and the query methods require Open to have run
         /// at least once.
         /// </summary>
         private SQLiteConnection conn;
@@ -34,7 +34,7 @@ namespace DALROTRA
 
         public void Dispose()
         {
-            conn.Close();
+            conn?.Close();
             // A forced collection makes the runtime finalize SQLite objects that were not
             // disposed, so they release their hold on the database file.
             GC.Collect();
@@ -1684,7 +1684,7 @@ namespace DALROTRA
 
             FileInfo fi = new FileInfo(path.ToString());
             // The size is captured before VACUUM so it can be compared with the size after.
-            befBytes = fi.Length;
+            befBytes = fi.Exists ? fi.Length : 0;
 
             if (File.Exists(path.ToString().Trim()))
             {
