@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -16,6 +18,8 @@ namespace DALROTRA
         public static int ExitCode;
 
         private static bool _NoWindow;
+
+        private static Process _proc;
 
         public static void setExecutablePath(string exePath)
         {
@@ -55,9 +59,11 @@ namespace DALROTRA
                 // window also turns it off.
                 proc.StartInfo.UseShellExecute = !_NoWindow;
                 proc.Start();
+                _proc = proc;
                 proc.WaitForExit();
 
                 ExitCode = proc.ExitCode;
+                _proc = null;
             }
         }
 
@@ -68,18 +74,34 @@ namespace DALROTRA
         public static void executeProcess(bool noWindow = false)
         {
             _NoWindow = noWindow;
+            _proc = null;
 
             Thread t = new Thread(currentThread);
             t.Start();
 
             // Busy-waits while pumping window messages so the screen stays responsive. Clearing
-            // bExecuted makes the loop abort the worker and wait up to two seconds.
+            // bExecuted makes the loop end the external program, then abort the worker if it is
+            // still running, waiting up to two seconds each time.
             while (t.IsAlive)
             {
                 if (!bExecuted)
                 {
-                    t.Abort();
-                    t.Join(2000);
+                    Process running = _proc;
+                    if (running != null)
+                    {
+                        try
+                        {
+                            running.Kill();
+                        }
+                        catch (InvalidOperationException) { }
+                        catch (Win32Exception) { }
+                        t.Join(2000);
+                    }
+                    if (t.IsAlive)
+                    {
+                        t.Abort();
+                        t.Join(2000);
+                    }
                 }
                 else
                 {
