@@ -33,6 +33,7 @@ namespace DALROTRA
 				string cmd = string.Format("SELECT * FROM BUILDING WHERE PROJECT_ID = {0}", projectID);
 				//BUILDINGテーブル
 				_dsBuilding = db.SelectData(cmd, "Table");
+				_query1 = cmd;
 				_dsBuilding.Tables[0].TableName = "BUILDING";
 
 				//指定プロジェクトに登録されているBUILDING_IDの配列
@@ -42,6 +43,7 @@ namespace DALROTRA
 				string wstring = string.Format("WHERE BUILDING_ID {0}", Common.Array2StringID(param));
 				cmd = string.Format("SELECT * FROM BUILDING_COORDINATES {0}", wstring);
 				_dsCoordinate = db.SelectData(cmd, "Table");
+				_query2 = cmd;
 				_dsCoordinate.Tables[0].TableName = "BUILDING_COORDINATES";
 			}
 		}
