@@ -246,6 +246,7 @@ namespace DALROTRA
                             case DialogResult.Abort:        // 次へ(横表示)
                                 Console.WriteLine("Abort");
                                 frm.ShowDialog();
+                                this.FindForm().Show();
                                 break;
                             case DialogResult.Yes:          // 次へ(縦表示)
                                 using (MapMake frmMp = new MapMake(MapType.MapOriginArea, "N", -1))
