@@ -724,7 +724,7 @@ namespace DALROTRA
                     GraphicsUnit.Pixel,
                     attr);
                 this.resultView.gridCheckBox.Checked = true;
-                this.GridOffToolStripButton.Checked = true;
+                this.gridToolStripButton.Checked = true;
                 if (!this.rvComponent.blExistGrid)
                 {
                     this.resultView.gridCheckBox.Enabled = false;
@@ -1365,6 +1365,9 @@ namespace DALROTRA
                     if (this.build.pixcelCoordinate.Count == 0)
                     {
                         this.DeleteToolStripButton.PerformClick();
+                        this.build.RestorBuildingCoordinate();
+                        this.DrawTempPolygon(Color.Red);
+                        this.build.SetToolsProperties(true);
                     }
                     else
                     {
@@ -1400,6 +1403,9 @@ namespace DALROTRA
                     if (this.lineSource.pixcelCoordinate.Count == 0)
                     {
                         this.DeleteToolStripButton.PerformClick();
+                        this.lineSource.RestorLineCoordinate();
+                        this.DrawTempLine(Color.Red, 1);
+                        this.lineSource.SetToolsProperties(true);
                     }
                     else
                     {
@@ -1922,6 +1928,7 @@ namespace DALROTRA
                     Point ipt2 = new Point(0, 0);
                     Point ipt4 = new Point(0, 0);
                     PointD pointD = this.DisplayDistance(e, ref ipt2);
+                    if (this.rvComponent == null) break;
 
                     // 任意計算点リストからコンタ図の濃度を算出して表示する
                     if (0 < this.rvComponent.OptPointList.Count)
