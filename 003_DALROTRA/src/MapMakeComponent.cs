@@ -81,8 +81,10 @@ namespace DALROTRA
             // end, edge end), matching GetIntersectionPoint's argument order.
             Point point = GetIntersectionPoint(pt1, pt3, pt2, pt4);
 
-            // Only a crossing above the view (Y below 0) and inside the top edge's X span counts.
-            if (point.Y < 0 && pt3.X < point.X && point.X < pt4.X)
+            // Only a line that ends above the view (Y below 0) and crosses inside the top edge's X
+            // span counts. Each edge is tried only when the line ends beyond it, so the crossing
+            // lies on the line and not on its extension behind the start.
+            if (pt2.Y < 0 && pt3.X < point.X && point.X < pt4.X)
                 return point;
 
             // 左縦線と交点
@@ -90,7 +92,7 @@ namespace DALROTRA
             // Left edge runs from the top-left corner down to the bottom-left.
             point = GetIntersectionPoint(pt1, pt3, pt2, pt4);
 
-            if (point.X < 0 && pt3.Y < point.Y && point.Y < pt4.Y)
+            if (pt2.X < 0 && pt3.Y < point.Y && point.Y < pt4.Y)
                 return point;
 
             // 右縦線と交点
@@ -99,14 +101,14 @@ namespace DALROTRA
             // Right edge runs from the bottom-right corner up to the top-right.
             point = GetIntersectionPoint(pt1, pt3, pt2, pt4);
 
-            if (pt3.X < point.X && pt4.Y < point.Y && point.Y < pt3.Y)
+            if (pt3.X < pt2.X && pt4.Y < point.Y && point.Y < pt3.Y)
                 return point;
 
             // 下横線と交点
             pt4 = new Point(rectangle[0].X, rectangle[1].Y);
             point = GetIntersectionPoint(pt1, pt3, pt2, pt4);
 
-            if (pt3.Y < point.Y && pt3.X < point.X && point.X < pt4.X)
+            if (pt3.Y < pt2.Y && pt4.X < point.X && point.X < pt3.X)
                 return point;
 
             // 交点が無かった場合は0を返す。
