@@ -25,6 +25,8 @@ namespace DALROTRA
             if(ds != null) ds.Clear();
             _query = string.Empty;
             _projectID = -999;
+            ExistProject = false;
+            MapImage = null;
         }
 
         /// <summary>
@@ -38,7 +40,7 @@ namespace DALROTRA
             using (var dbKeisan = Common.GetDbInstance())
             {
                 var recordCount = Convert.ToInt32(dbKeisan.ExecuteScalar("SELECT count(*) FROM PROJECT").ToString());
-                // With an empty PROJECT table, ExistProject is left unchanged and no row is
+                // With an empty PROJECT table, ExistProject stays false and no row is
                 // loaded.
                 if (recordCount == 0)
                 {
