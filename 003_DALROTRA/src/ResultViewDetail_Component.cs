@@ -98,6 +98,7 @@ namespace DALROTRA
         public void getUnitList(ComboBox cmbBox)
         {
             // Items are cleared before the list is rebound through DataSource.
+            cmbBox.DataSource = null;
             cmbBox.Items.Clear();
             // Only UNIT rows with SOURCE_TYPE 2 are listed, in the order Select returns them.
             DataRow[] drs = ResultComponent.GetUnit().Tables["UNIT"].Select("SOURCE_TYPE = 2");
