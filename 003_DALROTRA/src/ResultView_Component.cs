@@ -1821,9 +1821,9 @@ namespace DALROTRA
 				this.gridConcOriginal = new double[intGridCntX, intGridCntY];
 				this.gridDepoOriginal = new double[intGridCntX, intGridCntY];
 
-				// The flag array is allocated only once, so its size is the grid size seen on the
-				// first call.
-				if (this.FlagUnEv == null) this.FlagUnEv = new bool[intGridCntX, intGridCntY];
+				// The flag array is allocated on every call, so it matches the current grid and
+				// selection.
+				this.FlagUnEv = new bool[intGridCntX, intGridCntY];
 				
 				// ユーザーの指定した発生源の要素を解析して、
 				// それらを線形結合した場合のグリッドデータを作る
@@ -1867,7 +1867,7 @@ namespace DALROTRA
 								{
 									// A cell stays flagged as unevaluated if any selected source
 									// marks it outside the validation area. The flags are only
-									// ever set to true here, never cleared.
+									// set to true here, within the current selection.
 									this.FlagUnEv[x, y] = true;
 								}
 
@@ -2138,14 +2138,9 @@ namespace DALROTRA
 
 			PointD pdCmax = getCmaxPointD(Convert.ToBoolean(rowDrawInfo["CONCENTRATION_F"]), this.existBoundary);
 
-			int intUnit = 9;
-
-			// Here the chosen unit applies only when absolute legend values are on. Otherwise the
-			// Cmax text is in ppm (code 9).
-			if (Convert.ToBoolean(rowDrawInfo["VALUE_F"]))
-			{
-				intUnit = Convert.ToInt32(rowDrawInfo["UNIT"]);
-			}
+			// The chosen unit applies to the Cmax text, matching the unit label set by
+			// makeCmaxBMP.
+			int intUnit = Convert.ToInt32(rowDrawInfo["UNIT"]);
 
 			double dblUnitRatio = getUnitRatio(intUnit);
 			if (dblUnitRatio == 0)
