@@ -160,7 +160,11 @@ namespace DALROTRA
         /// <param name="e">イベントデータ</param>
         private void EditButton_Click(object sender, EventArgs e)
         {
-            // Edit is enabled only when exactly one row is selected, so index 0 exists.
+            // Edit works on the first selected row; with no row selected, nothing is edited.
+            if (SubstanceDataGridView.SelectedRows.Count == 0)
+            {
+                return; // 編集しない。
+            }
             DataGridViewRow dr = SubstanceDataGridView.SelectedRows[0];
 
             // Edit rejects only flag 0. Delete below accepts only flag 1.
