@@ -211,6 +211,11 @@ namespace DALROTRA
             // the duplicate check never rejects a project's own name.
             if (0 < name.Length && oldName != name)
             {
+                if (-1 < name.IndexOf("\\") || -1 < name.IndexOf("/") || -1 < name.IndexOf(":") || -1 < name.IndexOf("*") || -1 < name.IndexOf("?") || -1 < name.IndexOf("\"") || -1 < name.IndexOf("<") || -1 < name.IndexOf(">") || -1 < name.IndexOf("|") || -1 < name.IndexOf("'"))
+                {
+                    MessageBoxComment.ErrorMessage("プロジェクト名には次の半角文字は使用できません。\r\n\\ / : * ? < > | ' \"");
+                    return;
+                }
                 if (!CheckProjectName(name))
                 {
                     return;
@@ -273,7 +278,7 @@ namespace DALROTRA
                     Common.SaveSettings(settings);
                 }
                 var pjDir = new DirectoryInfo(Path.Combine(Common.ReadSettingValue(SettingItem.ResultFolder).ToString(), pj_name));
-                if (pjDir.Exists)
+                if (pjDir.Exists && 0 < pj_name.Trim('.').Length)
                 {
                     // The folder and all result files in it are removed, and only after the
                     // database rows are gone.
