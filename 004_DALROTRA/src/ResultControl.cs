@@ -508,6 +508,11 @@ namespace DALROTRA
         {
             //押下された位置のノードを選択状態とする
             this.ResultTreeView.SelectedNode = this.ResultTreeView.GetNodeAt(e.X, e.Y);
+            if (this.ResultTreeView.SelectedNode == null)
+            {
+                this.ResultViewButton.Enabled = false;
+                this.ResultOutputButton.Enabled = false;
+            }
 
             //ノードが右クリックされたとき
             if (e.Button == MouseButtons.Right)
