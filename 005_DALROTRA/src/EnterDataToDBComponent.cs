@@ -270,8 +270,8 @@ namespace DALROTRA
                                                         string strY1 = strY.Substring(0, strY.Length > 8 ? 8 : strY.Length);
                                                         int xCount = strX1.IndexOf(".", 0);
                                                         int yCount = strY1.IndexOf(".", 0);
-                                                        reX[j] = Math.Round(Convert.ToDouble(dvReceptor[j]["x"]), 6 - xCount, MidpointRounding.AwayFromZero);
-                                                        reY[j] = Math.Round(Convert.ToDouble(dvReceptor[j]["y"]), 6 - yCount, MidpointRounding.AwayFromZero);
+                                                        reX[j] = Math.Round(Convert.ToDouble(dvReceptor[j]["x"]), Math.Max(0, 6 - xCount), MidpointRounding.AwayFromZero);
+                                                        reY[j] = Math.Round(Convert.ToDouble(dvReceptor[j]["y"]), Math.Max(0, 6 - yCount), MidpointRounding.AwayFromZero);
 
                                                         if (string.IsNullOrEmpty(dvReceptor[j]["altitude"].ToString()))
                                                         {
@@ -304,10 +304,10 @@ namespace DALROTRA
 
                                                         DataRow rowResult = tableResult.NewRow();
 
-                                                        // Any concentration whose text contains "-1" is
+                                                        // Any concentration whose text starts with "-1" is
                                                         // stored as 0. This includes values like "-1.0" and
-                                                        // also "-12" or "1E-10".
-                                                        if (-1 < consentration.IndexOf("-1"))
+                                                        // also "-12".
+                                                        if (consentration.StartsWith("-1", StringComparison.Ordinal))
                                                             consentration = "0";
 
                                                         rowResult["case_id"] = caseID;
@@ -346,6 +346,22 @@ namespace DALROTRA
                 else
                 {
                     //短期
+                    using (DataSet dsRst = ResultComponent.GetResult(caseID, true))
+                    {
+                        using (DataTable tableResult = dsRst.Tables["result"])
+                        {
+                            string filter = string.Format("source_type = {0} and source_id = {1}", sourceType.ToString(), sourceID.ToString());
+                            DataRow[] rows = tableResult.Select(filter, "");
+                            if (0 < rows.Length)
+                            {
+                                for (int i = 0; i < rows.Length; i++)
+                                {
+                                    rows[i].Delete();
+                                }
+                                ResultComponent.SubmitChangeResult(dsRst);
+                            }
+                        }
+                    }
                     int intIndexCnt1 = 0;
                     int[] intReceptorIDs;
                     string resultHash = "";
@@ -444,8 +460,8 @@ namespace DALROTRA
                                                     string strY1 = strY.Substring(0, strY.Length > 8 ? 8 : strY.Length);
                                                     int xCount = strX1.IndexOf(".", 0);
                                                     int yCount = strY1.IndexOf(".", 0);
-                                                    reX[j] = Math.Round(Convert.ToDouble(dvReceptor[j]["x"]), 6 - xCount, MidpointRounding.AwayFromZero);
-                                                    reY[j] = Math.Round(Convert.ToDouble(dvReceptor[j]["y"]), 6 - yCount, MidpointRounding.AwayFromZero);
+                                                    reX[j] = Math.Round(Convert.ToDouble(dvReceptor[j]["x"]), Math.Max(0, 6 - xCount), MidpointRounding.AwayFromZero);
+                                                    reY[j] = Math.Round(Convert.ToDouble(dvReceptor[j]["y"]), Math.Max(0, 6 - yCount), MidpointRounding.AwayFromZero);
 
                                                     if (string.IsNullOrEmpty(dvReceptor[j]["altitude"].ToString()))
                                                     {
@@ -476,7 +492,7 @@ namespace DALROTRA
                                                         v_area = false;
                                                     }
 
-                                                    if (-1 < consentration.IndexOf("-1"))
+                                                    if (consentration.StartsWith("-1", StringComparison.Ordinal))
                                                         consentration = "0";
 
                                                     DataRow rowResult = tableResult.NewRow();
