@@ -615,6 +615,12 @@ namespace DALROTRA
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
+            // A reversed period is not saved. The date pickers' Validating handlers have already
+            // shown the message and put the focus back on the date to correct.
+            if (0 < StartDateTimePicker.Value.CompareTo(EndDateTimePicker.Value))
+            {
+                return;
+            }
             // Date and hour bands share LTM_CLASS rows by CLASS_ID, so the larger count decides
             // how many rows are written.
             int Cnt = Math.Max(maxTermCount, maxTimeCount);
@@ -1008,18 +1014,18 @@ namespace DALROTRA
             }
             else
             {
-                int value = Time3ComboBox.SelectedIndex + 1;
+                int value = Time4ComboBox.SelectedIndex + 1;
                 if (value < intTime[0])
                 {
                     value += 24;
                 }
-                value += (maxTimeCount - 3);
+                value += (maxTimeCount - 4);
 
                 // 時間帯がおかしい場合
-                if (value - 2 < intTime[0] || value - 24 == intTime[0] )
+                if (value - 3 < intTime[0] || value - 24 == intTime[0] )
                 {
                     MessageBoxComment.ErrorMessage("時間帯１の開始時刻の修正を行ってください。");
-                    Time3ComboBox.SelectedIndex = intTime[2] - 1;
+                    Time4ComboBox.SelectedIndex = intTime[3] - 1;
                     CheckData.ErrorFocus(Time1ComboBox);
                 }
             }
