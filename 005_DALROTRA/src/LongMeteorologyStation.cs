@@ -373,7 +373,7 @@ namespace DALROTRA
                 if (!blType) {
                     iY = dtStart.Year;
                     iM = dtStart.Month + i;
-                    if (iM > 12) {
+                    while (iM > 12) {
                         iY++;
                         iM = iM - 12;
                     }
@@ -736,8 +736,8 @@ namespace DALROTRA
                             }
                         }
                     } else {
-                        for (int j = 0; j < mds.Tables["ltm_data"].Rows.Count; j++) {
-                            blC3Check[i] = false;
+                        for (int j = 0; j < totalC3; j++) {
+                            if (i < blC3Check.Length) { blC3Check[i] = false; }
                             if (mds.Tables["ltm_data"].Rows[j].RowState != DataRowState.Deleted) {
                                 //存在していれば、再使用
                                 if (!blC3Check[j]) {
