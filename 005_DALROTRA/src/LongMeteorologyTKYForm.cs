@@ -165,6 +165,7 @@ namespace DALROTRA
                     // boolOK becomes true only on this path, after all six values are stored in
                     // Lat_LongJGD and the user has seen the confirmation.
                     this.boolOK = true;
+                    this.DialogResult = DialogResult.OK;
                     // FindForm returns this form itself, so this closes the dialog.
                     this.FindForm().Close();
                     break;
@@ -272,7 +273,7 @@ namespace DALROTRA
             // CancelButton
             // 
             this.CancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.CancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.CancelButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this.CancelButton.Location = new System.Drawing.Point(328, 5);
             this.CancelButton.Name = "CancelButton";
             this.CancelButton.Size = new System.Drawing.Size(111, 27);
@@ -284,7 +285,7 @@ namespace DALROTRA
             // NextButton
             // 
             this.NextButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.NextButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.NextButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this.NextButton.Location = new System.Drawing.Point(211, 5);
             this.NextButton.Name = "NextButton";
             this.NextButton.Size = new System.Drawing.Size(111, 27);
