@@ -340,6 +340,7 @@ namespace DALROTRA
             }
             catch
             {
+                throw;
             }
             return intCount;
         }
