@@ -345,9 +345,9 @@ namespace DALROTRA
 								bool blAns = false;
 								for (int l = 0; l < intHoliday[j]; l++)
 								{
-                                    // An int is compared with a string through Equals. These types
-                                    // never match, so the holiday date test is never true.
-                                    if (intMonth[i].Equals(strHoliday[j, l].Substring(0, 2)) && intDay[i].Equals(strHoliday[j, l].Substring(3, 2)))
+                                    // The month and day are written as two digits so they can be
+                                    // compared with the text of the stored holiday date.
+                                    if (intMonth[i].ToString("00").Equals(strHoliday[j, l].Substring(0, 2)) && intDay[i].ToString("00").Equals(strHoliday[j, l].Substring(3, 2)))
 									{
 										// Hours are stored from 1 to 24, so 1 is subtracted to get
 										// the array index.
