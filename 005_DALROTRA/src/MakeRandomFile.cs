@@ -73,7 +73,7 @@ namespace DALROTRA
 						}
 
 						//StringBuilder配列作成  気象数分
-						StringBuilder[] sbfRandom2 = new StringBuilder[intRandom_count];
+						StringBuilder[] sbfRandom2 = new StringBuilder[intMetCount];
 						for (int i = 0; i < intMetCount; i++)
 							sbfRandom2[i] = new StringBuilder("");
 
