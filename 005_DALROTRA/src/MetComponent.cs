@@ -451,8 +451,8 @@ namespace DALROTRA
 												// because a bad month would throw in new DateTime.
 												// The last day of the month is found as the first of
 												// next month minus one day; for example, 2024-02
-												// gives 29. Days below 1 are not checked here and
-												// would throw at line 434.
+												// gives 29. Days below 1 are rejected here as
+												// well.
 												if (year == 9999 || month == 99 || day == 99)
 													continue;
 
@@ -460,7 +460,7 @@ namespace DALROTRA
 												DateTime cal2 = cal.AddMonths(1);
 												cal2 = cal2.AddDays(-1);
 												int en = cal2.Day;
-												if (en < day)
+												if (day < 1 || en < day)
 												{
 													errMsg = string.Format("{0}年{1}月の日付は1～{2}の範囲で設定してください。", year, month, en);
 													errTerm.Cells[nr, nc].AddComment(errMsg, "GARVOLIX-LIS");
@@ -775,7 +775,7 @@ namespace DALROTRA
 										DateTime cal2 = cal.AddMonths(1);
 										cal2 = cal2.AddDays(-1);
 										int en = cal2.Day;
-										if (en < day)
+										if (day < 1 || en < day)
 										{
 											errMsg = string.Format("{0}年{1}月の日付は1～{2}の範囲で設定してください。", year, month, en);
 											errTerm.Cells[nr, 3].AddComment(errMsg, "GARVOLIX-LIS");
