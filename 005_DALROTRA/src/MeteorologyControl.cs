@@ -379,6 +379,7 @@ namespace DALROTRA
 				using ( IDatabase dbi = Common.GetDbInstance() ) {
 					string sql = "SELECT * FROM LT_METEOROLOGY WHERE LTM_ID = {0}";
 					DataSet ds1 = dbi.SelectData( string.Format( sql, id ), "Table" );
+					ds1.Tables[ 0 ].TableName = "LT_METEOROLOGY";
 					ds.Merge( ds1 );
 
 					// The derived table of IDs 1 to 4 with a left join always gives four class
@@ -386,10 +387,12 @@ namespace DALROTRA
 					// START_DATE and START_HOUR, which the writers turn into 9999/99/99 and 99.
 					sql = "SELECT a.ID, b.START_DATE, b.START_HOUR FROM (SELECT 1 ID UNION SELECT 2 ID UNION SELECT 3 ID UNION SELECT 4 ID) a LEFT OUTER JOIN LTM_CLASS b ON a.ID = b.CLASS_ID AND b.LTM_ID = {0} ORDER BY a.ID;";
 					ds1 = dbi.SelectData( string.Format( sql, id ), "Table" );
+					ds1.Tables[ 0 ].TableName = "LTM_CLASS";
 					ds.Merge( ds1 );
 
 					sql = "SELECT * FROM LTM_DATA WHERE LTM_ID = {0} ORDER BY DATE, HOUR;";
 					ds1 = dbi.SelectData( string.Format( sql, id ), "Table" );
+					ds1.Tables[ 0 ].TableName = "LTM_DATA";
 					ds.Merge( ds1 );
 				}
 
