@@ -920,6 +920,13 @@ namespace DALROTRA
                         {
                             foreach (DataRow tmpDe in tableName.Rows)
                             {
+                                var msg = DALROTRA.CheckValues.CheckDuplicateName(-1, TableName.RECEPTOR, tmpDe["NAME"].ToString());
+                                if (0 < msg.Length)
+                                {
+                                    throw new Exception(
+                                        "指定された計算点名は既に登録済みです。\r\n計算点名はシステム内で一意となるように設定してください。\r\n登録を中止します。");
+                                }
+
                                 dic.Add(tmpDe["NAME"].ToString(), receptorId);
                                 receptorId++;
                             }
