@@ -555,10 +555,10 @@ namespace DALROTRA
                     // 行数とCSVのデータ数との差から、余分な行を削除する
                     if (count < mds.Tables["stm_data"].Rows.Count)
                     {
-                        // Rows beyond the declared count are only marked deleted, so Rows.Count
-                        // stays the same during the loop and every surplus row is visited; with
-                        // count 3 and 5 rows, rows 3 and 4 are deleted.
-                        for (i = count; i < mds.Tables["stm_data"].Rows.Count; i++)
+                        // Rows beyond the declared count are deleted from the last one down, so
+                        // every surplus row is visited even when added rows are removed outright;
+                        // with count 3 and 5 rows, rows 3 and 4 are deleted.
+                        for (i = mds.Tables["stm_data"].Rows.Count - 1; i >= count; i--)
                         {
                             mds.Tables["stm_data"].Rows[i].Delete();
                         }
@@ -782,9 +782,9 @@ namespace DALROTRA
             // 詳細データ登録
             for (int i = 0; i < dv.Rows.Count - 1; i++)
             {
-                // Existing rows are reused by position only when editing; intDeleteNum keeps rows
+                // Existing rows are reused by position; intDeleteNum keeps rows
                 // just marked deleted from being reused.
-                if (intMetID != -1 && sds.Tables["stm_data"].Rows.Count - intDeleteNum > i)
+                if (sds.Tables["stm_data"].Rows.Count - intDeleteNum > i)
                 {
                     // データ行存在
                     detail = sds.Tables["stm_data"].Rows[i];
@@ -856,8 +856,8 @@ namespace DALROTRA
                         }
                     }
                 }
-                // A null rate saves as 100, the default offered in RunningRateCheck.
-                if (dv.Rows[i].Cells[3].Value == null)
+                // A null or empty rate saves as 100, the default offered in RunningRateCheck.
+                if (dv.Rows[i].Cells[3].Value == null || dv.Rows[i].Cells[3].Value.ToString().Trim() == "")
                 {
                     detail["running_rate"] = 100;
                 }
