@@ -956,10 +956,10 @@ namespace DALROTRA
             if (intUnit == 4 || intUnit == 8)
             {
                 // Mass per cubic metre of gas: molar weight in grams times 1000 over 22.425615
-                // litres per mole gives g/m3. For weight 64, dblWM is about 2853.9, so 1 unit
-                // becomes 1 * 2853.9 * 0.001 / 3600, about 0.000793 per second.
+                // litres per mole gives g/m3. For weight 64, dblWM is about 2853.9, so 1 kg/h
+                // becomes 1 / (2853.9 * 0.001) / 3600, about 0.0000973 m3 per second.
                 double dblWM = 1000 * dblWeight / 22.425615;
-                dblOutVolume = dblSourceVolume * dblWM * 0.001 / 3600.0;
+                dblOutVolume = dblSourceVolume / (dblWM * 0.001) / 3600.0;
             }
             return dblOutVolume;
         }
