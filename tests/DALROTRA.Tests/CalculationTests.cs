@@ -9,7 +9,7 @@ using Xunit;
 public class CalculationTests
 {
     /// <summary>
-    /// A project with one short-term case: a stack at the origin with a building beside it, a road
+    /// A project with one short-term case: a stack at the origin (360 kg/h) with a building beside it, a road
     /// south of it, a 3x3 grid and two points east (downwind) and west (upwind), three west winds.
     /// </summary>
     static void ShortTermCase(bool receptors, bool longTerm = false)
@@ -22,7 +22,7 @@ public class CalculationTests
             "INSERT INTO PROJECT (PROJECT_ID, PROJECT_NAME) VALUES (1, 'P')",
             "INSERT INTO SIMULATION VALUES (1, 1, '短期', " + (longTerm ? 1 : 0) + ", 'ベンゼン', 78.11, 0, 0, NULL, NULL, " + d + ")",
             "INSERT INTO POINT_SOURCE VALUES (1, 1, '煙突', 0, 0, 30, 0, " + d + ")",
-            "INSERT INTO PS_DETAIL VALUES (1, 1, 360, 3, 1, 1, 0, 0, 1.5, 150, 12, 0, 0, " + d + ")",
+            "INSERT INTO PS_DETAIL VALUES (1, 1, 360, 4, 1, 1, 0, 0, 1.5, 150, 12, 0, 0, " + d + ")",
             "INSERT INTO BUILDING VALUES (1, 1, '建屋', 20, 15, " + d + ")",
             "INSERT INTO BUILDING_COORDINATES VALUES (1, 1, 1, 20, 10, " + d + "), (1, 2, 1, 50, 10, " + d + ")",
             "INSERT INTO LINE_SOURCE VALUES (1, 1, '道路', 10, " + d + ")",
@@ -81,6 +81,9 @@ public class CalculationTests
         Assert.True(c(0, 2, 1) > c(0, 3, 1), "downwind above upwind");
         Assert.True(c(0, 1, 6) > c(0, 1, 4), "grid: downwind above upwind");
         Assert.Equal(Scalar("SELECT SETTING_HASH FROM SIMULATION WHERE CASE_ID = 1"), Scalar("SELECT RESULT_HASH FROM SIMULATION WHERE CASE_ID = 1"));
+        // The stack's kg/h of benzene gas goes to the engine as m^3/s: divided by its density.
+        string[] stack = System.IO.File.ReadAllLines(System.IO.Path.Combine(Common.ReadSettingValue(SettingItem.TmpFolder).ToString(), "pointsource.in.csv"));
+        Assert.Equal(360 / (78.11 / 22.425615) / 3600, Convert.ToDouble(stack[2].Split(',')[2]), 6);
     }
 
     [Fact]
