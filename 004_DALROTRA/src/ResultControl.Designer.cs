@@ -24,10 +24,10 @@ namespace DALROTRA
             this.OutputResultOpenFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.ExitBbutton = new System.Windows.Forms.Button();
-            this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.ResultContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.計算結果をデータベースから復元するToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tableLayoutPanel1.SuspendLayout();
-            this.contextMenuStrip1.SuspendLayout();
+            this.ResultContextMenuStrip.SuspendLayout();
             this.SuspendLayout();
             // 
             // ResultTreeView
@@ -107,13 +107,13 @@ namespace DALROTRA
             this.ExitBbutton.UseVisualStyleBackColor = true;
             this.ExitBbutton.Click += new System.EventHandler(this.ExitBbutton_Click);
             // 
-            // contextMenuStrip1
+            // ResultContextMenuStrip
             // 
-            this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.ResultContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.計算結果をデータベースから復元するToolStripMenuItem});
-            this.contextMenuStrip1.Name = "contextMenuStrip1";
-            this.contextMenuStrip1.Size = new System.Drawing.Size(247, 48);
-            this.contextMenuStrip1.Click += new System.EventHandler(this.contextMenuStrip1_Click);
+            this.ResultContextMenuStrip.Name = "ResultContextMenuStrip";
+            this.ResultContextMenuStrip.Size = new System.Drawing.Size(247, 48);
+            this.ResultContextMenuStrip.Click += new System.EventHandler(this.ResultContextMenuStrip_Click);
             // 
             // 計算結果をデータベースから復元するToolStripMenuItem
             // 
@@ -132,7 +132,7 @@ namespace DALROTRA
             this.Size = new System.Drawing.Size(700, 375);
             this.Load += new System.EventHandler(this.ResultControl_Load);
             this.tableLayoutPanel1.ResumeLayout(false);
-            this.contextMenuStrip1.ResumeLayout(false);
+            this.ResultContextMenuStrip.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -145,7 +145,7 @@ namespace DALROTRA
         private System.Windows.Forms.OpenFileDialog OutputResultOpenFileDialog;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.Button ExitBbutton;
-        private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
+        private System.Windows.Forms.ContextMenuStrip ResultContextMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem 計算結果をデータベースから復元するToolStripMenuItem;
     }
 }

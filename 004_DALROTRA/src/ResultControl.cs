@@ -561,7 +561,7 @@ namespace DALROTRA
                 if (Convert.ToInt32(tag[0]) > -1)
                 {
                     //コンテキストメニューを表示
-                    this.contextMenuStrip1.Show(this, new System.Drawing.Point(e.X, e.Y));
+                    this.ResultContextMenuStrip.Show(this, new System.Drawing.Point(e.X, e.Y));
                     //計算ケースのインデックス取得
                     this._caseID = Convert.ToInt32(tag[1]);
                 }
@@ -571,7 +571,7 @@ namespace DALROTRA
         }
 
         //計算結果をRESULTテーブルから復元するを選択したときのイベントハンドラ
-        private void contextMenuStrip1_Click(object sender, EventArgs e)
+        private void ResultContextMenuStrip_Click(object sender, EventArgs e)
         {
             string projectDirectory = Common.ReadSettingValue(SettingItem.ResultFolder, null).ToString();
 

@@ -15,7 +15,7 @@ namespace DALROTRA
         private DateTime _sdt, _edt;
         private DataSet _ds;
         /// <summary>
-        /// -1 means a new data set; button1_Click then keeps LTM_CLASS and adds a default
+        /// -1 means a new data set; NextButton_Click then keeps LTM_CLASS and adds a default
         /// LT_METEOROLOGY row.
         /// </summary>
         private int _ltmID;
@@ -59,7 +59,7 @@ namespace DALROTRA
         private Label label1;
         private DateTimePicker EndDateTimePicker;
         private DateTimePicker StartDateTimePicker;
-        private Button button1;
+        private Button NextButton;
 
         /// <summary>
         /// The count last applied. The count handlers compare the new selection with it to tell
@@ -613,7 +613,7 @@ namespace DALROTRA
         /// <summary>
         /// ダイアログを閉じる
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void NextButton_Click(object sender, EventArgs e)
         {
             // A reversed period is not saved. The date pickers' Validating handlers have already
             // shown the message and put the focus back on the date to correct.
@@ -1124,7 +1124,7 @@ namespace DALROTRA
             this.Time1ComboBox = new ComboBox();
             this.TimeCountComboBox = new ComboBox();
             this.tableLayoutPanel3 = new TableLayoutPanel();
-            this.button1 = new Button();
+            this.NextButton = new Button();
             this.panel1 = new Panel();
             this.EndDateTimePicker = new DateTimePicker();
             this.StartDateTimePicker = new DateTimePicker();
@@ -1539,7 +1539,7 @@ namespace DALROTRA
             this.tableLayoutPanel3.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.tableLayoutPanel3.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90F));
             this.tableLayoutPanel3.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90F));
-            this.tableLayoutPanel3.Controls.Add(this.button1, 2, 0);
+            this.tableLayoutPanel3.Controls.Add(this.NextButton, 2, 0);
             this.tableLayoutPanel3.Dock = DockStyle.Fill;
             this.tableLayoutPanel3.Location = new Point(3, 219);
             this.tableLayoutPanel3.Margin = new Padding(3, 4, 3, 4);
@@ -1549,16 +1549,16 @@ namespace DALROTRA
             this.tableLayoutPanel3.Size = new Size(453, 32);
             this.tableLayoutPanel3.TabIndex = 1;
             // 
-            // button1
+            // NextButton
             // 
-            this.button1.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            this.button1.Location = new Point(366, 4);
-            this.button1.Name = "button1";
-            this.button1.Size = new Size(84, 23);
-            this.button1.TabIndex = 0;
-            this.button1.Text = "次へ";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new EventHandler(this.button1_Click);
+            this.NextButton.Anchor = AnchorStyles.Left | AnchorStyles.Right;
+            this.NextButton.Location = new Point(366, 4);
+            this.NextButton.Name = "NextButton";
+            this.NextButton.Size = new Size(84, 23);
+            this.NextButton.TabIndex = 0;
+            this.NextButton.Text = "次へ";
+            this.NextButton.UseVisualStyleBackColor = true;
+            this.NextButton.Click += new EventHandler(this.NextButton_Click);
             // 
             // panel1
             // 

@@ -23,7 +23,7 @@ namespace DALROTRA
             this.amedasRB = new System.Windows.Forms.RadioButton();
             this.niceRB = new System.Windows.Forms.RadioButton();
             this.amedasMonRB = new System.Windows.Forms.RadioButton();
-            this.button1 = new System.Windows.Forms.Button();
+            this.NextButton = new System.Windows.Forms.Button();
             this.button2 = new System.Windows.Forms.Button();
             this.groupBox1.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
@@ -117,15 +117,15 @@ namespace DALROTRA
             this.amedasMonRB.Text = "AMeDAS（amedas.zipファイルからの読み込み）";
             this.amedasMonRB.UseVisualStyleBackColor = true;
             // 
-            // button1
+            // NextButton
             // 
-            this.button1.Location = new System.Drawing.Point(135, 197);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(87, 28);
-            this.button1.TabIndex = 4;
-            this.button1.Text = "次へ";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.NextButton.Location = new System.Drawing.Point(135, 197);
+            this.NextButton.Name = "NextButton";
+            this.NextButton.Size = new System.Drawing.Size(87, 28);
+            this.NextButton.TabIndex = 4;
+            this.NextButton.Text = "次へ";
+            this.NextButton.UseVisualStyleBackColor = true;
+            this.NextButton.Click += new System.EventHandler(this.NextButton_Click);
             // 
             // button2
             // 
@@ -142,7 +142,7 @@ namespace DALROTRA
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(331, 242);
             this.Controls.Add(this.button2);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.NextButton);
             this.Controls.Add(this.groupBox1);
             this.Font = new System.Drawing.Font("Yu Gothic UI", 9F);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -163,7 +163,7 @@ namespace DALROTRA
         private System.Windows.Forms.RadioButton userDataRB;
         private System.Windows.Forms.RadioButton amedasRB;
         private System.Windows.Forms.RadioButton niceRB;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button NextButton;
         private System.Windows.Forms.Button button2;
         private System.Windows.Forms.RadioButton amedasMonRB;
     }

@@ -22,7 +22,7 @@ namespace DALROTRA
             this.Font = new Font(font, 9, FontStyle.Regular);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void NextButton_Click(object sender, EventArgs e)
         {
             if (downloadRB.Checked == true || userDataRB.Checked == true)
             {

@@ -194,7 +194,7 @@ namespace DALROTRA
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void HelpToolStripButton_Click(object sender, EventArgs e)
         {
             // Opens the help topic for this dialog by its file name.
             Common.CallHelp("2008127172821228.htm");
@@ -625,7 +625,7 @@ namespace DALROTRA
             this.HelpToolStripButton.Name = "HelpToolStripButton";
             this.HelpToolStripButton.Size = new System.Drawing.Size(23, 22);
             this.HelpToolStripButton.ToolTipText = "ヘルプ";
-            this.HelpToolStripButton.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.HelpToolStripButton.Click += new System.EventHandler(this.HelpToolStripButton_Click);
             // 
             // tableLayoutPanel1
             // 

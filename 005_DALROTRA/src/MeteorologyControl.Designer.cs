@@ -190,7 +190,7 @@ namespace DALROTRA
 			this.outputButton.TabIndex = 10;
 			this.outputButton.Text = "出力(&O)";
 			this.outputButton.UseVisualStyleBackColor = true;
-			this.outputButton.Click += new System.EventHandler(this.button1_Click);
+			this.outputButton.Click += new System.EventHandler(this.outputButton_Click);
 			// 
 			// MeteorologyControl
 			// 

@@ -366,7 +366,7 @@ namespace DALROTRA
 		/// </summary>
 		/// <param name="sender">イベント発生元</param>
 		/// <param name="e">イベントデータ</param>	
-		private void button1_Click( object sender, EventArgs e )
+		private void outputButton_Click( object sender, EventArgs e )
 		{
 			int id = -1;
 

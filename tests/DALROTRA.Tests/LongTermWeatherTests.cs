@@ -95,7 +95,7 @@ public class LongTermWeatherTests
             // Edit: two time bands (the second from 13 h) and one wind speed.
             Ui.ClickItem(list.Items[0]);
             Ui.Run(Ui.Get<Button>(mc, "MeteorologyEditButton").PerformClick,
-                Press("button1", f => { Ui.Get<ComboBox>(f, "TimeCountComboBox").SelectedIndex = 1; Ui.Get<ComboBox>(f, "Time2ComboBox").SelectedIndex = 12; }),
+                Press("NextButton", f => { Ui.Get<ComboBox>(f, "TimeCountComboBox").SelectedIndex = 1; Ui.Get<ComboBox>(f, "Time2ComboBox").SelectedIndex = 12; }),
                 Press("RegisterButton", f => Ui.Get<DataGridView>(f, "LongMetUserDataGridView").Rows[0].Cells[5].Value = "3.5"),
                 yes, yes, ok);
             Assert.Equal(new object[] { 1L, 13L }, Query("SELECT START_HOUR FROM LTM_CLASS ORDER BY CLASS_ID").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
@@ -177,7 +177,7 @@ public class LongTermWeatherTests
         using (var f = new LongTermMetForm(-1))
             Ui.Run(() => f.ShowDialog(), NewSet("XL", 1), Pick(xlsx), Press("RegisterButton", g => Ui.Get<TextBox>(g, "StationNameTextBox").Text = "局"), yes, yes, ok);
         using (var f = new LongTermMetForm(-1))
-            Ui.Run(() => f.ShowDialog(), NewSet("JMA", 2), Pick(jma), Press("button1"), Press("RegisterButton", g =>
+            Ui.Run(() => f.ShowDialog(), NewSet("JMA", 2), Pick(jma), Press("NextButton"), Press("RegisterButton", g =>
             {
                 Ui.Get<TextBox>(g, "LatitudeNumericTextBox").Text = "35.69";
                 Ui.Get<TextBox>(g, "LongitudeNumericTextBox").Text = "139.75";

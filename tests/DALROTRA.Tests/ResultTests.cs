@@ -176,7 +176,7 @@ public class ResultTests
             var at = new MouseEventArgs(MouseButtons.Right, 1, tree.Nodes[0].Bounds.X + 5, tree.Nodes[0].Bounds.Y + 5, 0);
             foreach (string what in new[] { "OnMouseDown", "OnMouseUp" })
                 typeof(Control).GetMethod(what, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { at });
-            ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(rc, "contextMenuStrip1");
+            ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(rc, "ResultContextMenuStrip");
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { EventArgs.Empty });
             menu.Close();
         }
