@@ -97,7 +97,6 @@ namespace DALROTRA
 
                             if (wData.Count == 0)
                             {
-                                //項番251 メッセージを変更
                                 throw new Exception("長期気象データの取得に失敗しました(LT_METEOROLOGY)。");
                             }
 
@@ -112,7 +111,6 @@ namespace DALROTRA
 
                             if (count == 0)
                             {
-                                //項番251 メッセージを変更
                                 throw new Exception("長期気象データの取得に失敗しました(LTM_DATA)。");
                             }
 
@@ -144,8 +142,6 @@ namespace DALROTRA
                     {
                         using (IDatabase db = Common.GetDbInstance())
                         {
-                            //項番251 クエリー変更
-                            //項番306 クエリー修正
                             string query = string.Format("SELECT * FROM LTM_CLASS WHERE LTM_ID = {0} ORDER BY CLASS_ID", caseInfo.LtMeteorology);
 
                             using (DataSet ds = db.SelectData(query))
@@ -207,7 +203,6 @@ namespace DALROTRA
 
                             if (wData.Count == 0)
                             {
-                                //項番251 メッセージを変更
                                 throw new Exception("短期気象データの取得に失敗しました(ST_METEOROLOGY)。");
                             }
 
@@ -220,7 +215,6 @@ namespace DALROTRA
 
                             if (count == 0)
                             {
-                                //項番251 メッセージを変更
                                 throw new Exception("短期気象データの取得に失敗しました(STM_DATA)。");
                             }
 
@@ -434,7 +428,6 @@ namespace DALROTRA
                         {
                             string query = string.Format("SELECT * FROM RECEPTOR WHERE RECEPTOR_ID = {0}", receptor[i].ID);
                             Dictionary<string, object> wMainData = db.SelectUniqueRecord(query);
-                            //項番307 標高必須の判定がおかしいのを修正
                             altitudeFlag = !String.IsNullOrEmpty(wMainData["ALTITUDE_F"].ToString()) && Convert.ToBoolean(wMainData["ALTITUDE_F"]);
 
                             // Grid receptors are all named "Grid". SaveResult2DB matches that name
@@ -584,7 +577,7 @@ namespace DALROTRA
                                 {
                                     int hour;
                                     DateTime date = Convert.ToDateTime(dr["DATE"].ToString());
-                                    //項番401 Hourが0～23になっているのを1～24に変更
+                                    //Hourが0～23になっているのを1～24に変更
                                     hour = Convert.ToInt32(dr["HOUR"].ToString()) - 1;
 
                                     if (!holidayStart)
@@ -667,7 +660,6 @@ namespace DALROTRA
                         {
                             using (IDatabase db = Common.GetDbInstance())
                             {
-                                //項番308 短期の点源の回数を返すように変更
                                 int sourceCount = -1;
 
                                 //短期線源と短期点源で処理を分ける
@@ -762,7 +754,6 @@ namespace DALROTRA
                                 // becomes 298.15, and an empty value becomes 273.15.
                                 string gasTemp = String.IsNullOrEmpty(wOptData["GAS_TEMP"].ToString()) ? "273.15" : (Convert.ToDouble(wOptData["GAS_TEMP"]) + 273.15).ToString();
 
-                                //項番278 逆フラグとして格納されていたのを修正                            
                                 sw.WriteLine("{0},{1},{2},{3},{4},{5},", Convert.ToBoolean(wOptData["DOWNWASH_F"]) ? 1 : 0, Convert.ToBoolean(wOptData["PLUMEPUFF_F"]) ? 1 : 0, flbVal, gasSpeed, gasVol, gasTemp);
 
                                 sw.WriteLine("{0},,,,,,",caseInfo.Dmc);
@@ -812,7 +803,6 @@ namespace DALROTRA
 
                                             foreach (DataRow dr in ds.Tables[0].Rows)
                                             {
-                                                //項番344 倍数が(×1.0E-5)の時点で、不味いことに気づいた...
                                                 double doubleValue1 = Convert.ToDouble(dr["PS_LOW"]) * 1e-6;
                                                 double doubleValue2 = Convert.ToDouble(dr["PS_HIGH"]) * 1e-6;
 
@@ -884,7 +874,7 @@ namespace DALROTRA
                     // The meteorology step runs again for every source in long-term mode.
                     if (caseInfo.TermFlg)
                     {
-                        // 項番251 資料を取り込んだ前提でスキャン対象外に
+                        //資料を取り込んだ前提でスキャン対象外に
                         ExecuteCalculationComponent.ExecuteMeteorology(false);
                     }
 
@@ -985,7 +975,7 @@ namespace DALROTRA
         /// </summary>
         private static void SaveResult2DB(int caseID, int sourceType, int sourceID, string sourceName, bool bTerm, ReceptorInfo[] receptor)
         {
-            //項番378 最後のレコードに改行が入るとなぜだか落ちるので、1行づつ丁寧に読み込む
+            //最後のレコードに改行が入るとなぜだか落ちるので、1行づつ丁寧に読み込む
             string line = "";
 
             try
@@ -1069,7 +1059,7 @@ namespace DALROTRA
                         }
                     }
 
-                    //項番304 1つのファイルから読み込んで書式を変える形とした
+                    //1つのファイルから読み込んで書式を変える形とした
                     using (StreamWriter sw = new StreamWriter(tmpFile2))
                     {
                         using (IDatabase db = Common.GetDbInstance())
@@ -1182,7 +1172,6 @@ namespace DALROTRA
                         tmpFile2 = Common.CreateTmpFile();
                         using (StreamWriter sw = new StreamWriter(tmpFile2))
                         {
-                            //項番347 全ての短期条件を参照するだけに変更
                             for (int i = 0; i < Maxcount + 1; i++)
                             {
                                  // For example, case "A" with i = 3 opens A_0003.out.csv.
@@ -1241,7 +1230,7 @@ namespace DALROTRA
             // text X/Y/Z with the rounded TMP_RECEPTOR coordinates cast to text, so the text forms
             // must match exactly, or RECEPTOR_SQ stays null.
             quries5.Add("CREATE TABLE TMP_RESULT_DATA2 AS SELECT   D.CASE_ID ,D.RESULT_ID ,D.SOURCE_TYPE ,D.SOURCE_ID ,D.RECEPTOR_ID ,R.RECEPTOR_SQ ,D.CONCENTRATION ,D.DEPOSION_VOLUME ,D.VALIDATION_AREA ,D.UPDATE_DATE FROM TMP_RESULT_DATA D LEFT JOIN TMP_RECEPTOR R  ON (D.RECEPTOR_ID = R.RECEPTOR_ID AND D.X = CAST(R.X as string) AND D.Y = CAST(R.Y as string) AND D.Z = CAST(R.Z as string) );");
-            //項番362 テーブル構成を調整しないと、456ではねられる
+            //テーブル構成を調整しないと、456ではねられる
             quries5.Add("DROP TABLE IF EXISTS TMP_RESULT_DATA;");
             quries5.Add("ALTER TABLE TMP_RESULT_DATA2 RENAME TO TMP_RESULT_DATA;");
 
@@ -1277,7 +1266,7 @@ GROUP BY
             // When bPC is false, per-source rows are removed and only the 0/0 totals are kept.
             if (!bPC)
             {
-                //項番350 短期予測の動的検算処理の場合、地点単位で消す必要が在る
+                //短期予測の動的検算処理の場合、地点単位で消す必要が在る
                 quries5.Add("DELETE FROM TMP_RESULT_DATA WHERE SOURCE_TYPE in (1,2);");
             }
 

@@ -38,7 +38,7 @@ namespace DALROTRA
             //デザイナで必要なメソッド
             InitializeComponent();
 
-            // -- システム設定取得 2012/06/29 障害Mｖ２No.74対応
+            // -- システム設定取得
             string fontFamily = Common.ReadSettingValue(SettingItem.SystemFont).ToString();
 
             // This replaces the designer font with the family from the settings, kept at 9 points.
@@ -193,7 +193,7 @@ namespace DALROTRA
                             // other text gives false.
                             bool blnFpspd = (speedFlag.Equals("0")) ? true : false;
 
-                            //新規モデル関連データ追加 - 2012/02/01
+                            //新規モデル関連データ追加
                             //-3:予備情報（11）
                             values = sr.ReadLine().Trim().Split(',');
 
