@@ -1172,10 +1172,10 @@ namespace DALROTRA
 										{
 											// header1 and header0 are indexed by the column
 											// positions of header3, so they must have at least
-											// header3.Count entries. When an element name is blank
-											// (a merged cell), h1 carries over from the column to
-											// its left, so the quality and homogeneity columns
-											// stay grouped with their element.
+											// header3.Count entries. header1 is the sub-element
+											// row (for example 風向 under 風速); where it is blank,
+											// h1 is cleared and the element name in header3 is
+											// used, so each column is grouped with its own element.
 											h1 = 0 < header1[i].Trim().Length ? header1[i].Trim() : "";
 										}
 
