@@ -1400,8 +1400,8 @@ GROUP BY
                 case 8:
                     // For example, weight 29 gives a density of about 1293.2. Then 1 kg/h becomes
                     // 1 / (1293.2 × 1e-3) / 3600, or about 2.15e-4.
-                    double densityOfAir = 1000.0 * weight / 22.425615;
-                    volumeConverted = volume / (densityOfAir * 1E-3) / 3600.0;
+                    double densityOfGas = 1000.0 * weight / 22.425615;
+                    volumeConverted = volume / (densityOfGas * 1E-3) / 3600.0;
                     break;
             }
 
