@@ -1268,11 +1268,10 @@ namespace DALROTRA
                 return null;
             }
             System.Drawing.Image retImage;
+            // The stream is left open: the image reads from it for as long as it lives.
             MemoryStream mst = new MemoryStream(data);
-            {
-                //変換(byte[] → Image)
-                retImage = Image.FromStream(mst);
-            }
+            //変換(byte[] → Image)
+            retImage = Image.FromStream(mst);
             return retImage;
         }
 
