@@ -1682,11 +1682,11 @@ namespace DALROTRA
             // other text in the path.
             path = path.Split(';')[0].Replace("Data Source=", "");
 
-            FileInfo fi = new FileInfo(path.ToString());
+            FileInfo fi = new FileInfo(path);
             // The size is captured before VACUUM so it can be compared with the size after.
             befBytes = fi.Exists ? fi.Length : 0;
 
-            if (File.Exists(path.ToString().Trim()))
+            if (File.Exists(path.Trim()))
             {
                 using (WaitProgressForm progressForm = new WaitProgressForm("データベースを最適化しています..."))
                 {
