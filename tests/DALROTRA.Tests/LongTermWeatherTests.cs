@@ -130,6 +130,25 @@ public class LongTermWeatherTests
     }
 
     [Fact]
+    public void ReversedPeriodKeepsTheData()
+    {
+        Ui.FreshDatabase();
+        string[] files = UserFiles();
+        var ltm = new LongTermMeteorology();
+        DataSet lds = MeteorologyComponent.LTMeteorologyDataSet(-1, true);
+        Assert.True(ltm.ReadLongMeteorologyDateHourUserCSV(files[0], -1, ref lds, "10", 3, "LT1", new DateTime(2023, 7, 1), new DateTime(2023, 7, 2)));
+        Assert.True(ltm.ReadLongMeteorologyUserCSV(files[1], ref lds, new ToolStripProgressBar()));
+        // A four-day range: the start set to the 3rd and the end to the 2nd, then 次へ.
+        using (var f = new LTM_TermTime(new DateTime(2023, 7, 1), new DateTime(2023, 7, 4), lds, 1))
+        {
+            Ui.Get<DateTimePicker>(f, "StartDateTimePicker").Value = new DateTime(2023, 7, 3);
+            Ui.Get<DateTimePicker>(f, "EndDateTimePicker").Value = new DateTime(2023, 7, 2);
+            typeof(LTM_TermTime).GetMethod("NextButton_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
+        }
+        Assert.Equal(48, lds.Tables["LTM_DATA"].Rows.Cast<DataRow>().Count(r => r.RowState != DataRowState.Deleted));
+    }
+
+    [Fact]
     public void WindSpeedThatIsNotANumberIsRefused()
     {
         Ui.FreshDatabase();
