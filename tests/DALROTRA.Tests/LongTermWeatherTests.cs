@@ -95,7 +95,7 @@ public class LongTermWeatherTests
             // Edit: two time bands (the second from 13 h) and one wind speed.
             Ui.ClickItem(list.Items[0]);
             Ui.Run(Ui.Get<Button>(mc, "MeteorologyEditButton").PerformClick,
-                Press("button1", f => { Ui.Get<ComboBox>(f, "TimeCountComboBox").SelectedIndex = 1; Ui.Get<ComboBox>(f, "Time2ComboBox").SelectedIndex = 12; }),
+                Press("NextButton", f => { Ui.Get<ComboBox>(f, "TimeCountComboBox").SelectedIndex = 1; Ui.Get<ComboBox>(f, "Time2ComboBox").SelectedIndex = 12; }),
                 Press("RegisterButton", f => Ui.Get<DataGridView>(f, "LongMetUserDataGridView").Rows[0].Cells[5].Value = "3.5"),
                 yes, yes, ok);
             Assert.Equal(new object[] { 1L, 13L }, Query("SELECT START_HOUR FROM LTM_CLASS ORDER BY CLASS_ID").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
@@ -127,6 +127,25 @@ public class LongTermWeatherTests
             Assert.Equal(50, csv.Length);
             Assert.StartsWith("2023,7,1,1,2,3.5,", csv[2]);
         }
+    }
+
+    [Fact]
+    public void ReversedPeriodKeepsTheData()
+    {
+        Ui.FreshDatabase();
+        string[] files = UserFiles();
+        var ltm = new LongTermMeteorology();
+        DataSet lds = MeteorologyComponent.LTMeteorologyDataSet(-1, true);
+        Assert.True(ltm.ReadLongMeteorologyDateHourUserCSV(files[0], -1, ref lds, "10", 3, "LT1", new DateTime(2023, 7, 1), new DateTime(2023, 7, 2)));
+        Assert.True(ltm.ReadLongMeteorologyUserCSV(files[1], ref lds, new ToolStripProgressBar()));
+        // A four-day range: the start set to the 3rd and the end to the 2nd, then 次へ.
+        using (var f = new LTM_TermTime(new DateTime(2023, 7, 1), new DateTime(2023, 7, 4), lds, 1))
+        {
+            Ui.Get<DateTimePicker>(f, "StartDateTimePicker").Value = new DateTime(2023, 7, 3);
+            Ui.Get<DateTimePicker>(f, "EndDateTimePicker").Value = new DateTime(2023, 7, 2);
+            typeof(LTM_TermTime).GetMethod("NextButton_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
+        }
+        Assert.Equal(48, lds.Tables["LTM_DATA"].Rows.Cast<DataRow>().Count(r => r.RowState != DataRowState.Deleted));
     }
 
     [Fact]
@@ -177,7 +196,7 @@ public class LongTermWeatherTests
         using (var f = new LongTermMetForm(-1))
             Ui.Run(() => f.ShowDialog(), NewSet("XL", 1), Pick(xlsx), Press("RegisterButton", g => Ui.Get<TextBox>(g, "StationNameTextBox").Text = "局"), yes, yes, ok);
         using (var f = new LongTermMetForm(-1))
-            Ui.Run(() => f.ShowDialog(), NewSet("JMA", 2), Pick(jma), Press("button1"), Press("RegisterButton", g =>
+            Ui.Run(() => f.ShowDialog(), NewSet("JMA", 2), Pick(jma), Press("NextButton"), Press("RegisterButton", g =>
             {
                 Ui.Get<TextBox>(g, "LatitudeNumericTextBox").Text = "35.69";
                 Ui.Get<TextBox>(g, "LongitudeNumericTextBox").Text = "139.75";
