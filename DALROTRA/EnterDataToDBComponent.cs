@@ -125,6 +125,27 @@ namespace DALROTRA
                     strSourceName = "";
                 }
 
+                //データベースの結果有りフラグ初期化
+                using (DataSet dsRst = ResultComponent.GetResult(caseID, true))
+                {
+                    using (DataTable tableResult = dsRst.Tables["result"])
+                    {
+                        string filter = string.Format("source_type = {0} and source_id = {1}", sourceType.ToString(), sourceID.ToString());
+                        DataRow[] rows = tableResult.Select(filter, "");
+                        // Result headers for this same source type and ID are deleted and
+                        // submitted first. Without this, a rerun would add a second set of
+                        // headers for the source.
+                        if (0 < rows.Length)
+                        {
+                            for (int i = 0; i < rows.Length; i++)
+                            {
+                                rows[i].Delete();
+                            }
+                            ResultComponent.SubmitChangeResult(dsRst);
+                        }
+                    }
+                }
+
                 // Long-term branch. It writes one result per (period, time band) pair, and each
                 // pair includes a trailing "all" entry.
                 if (validationArea)
@@ -133,26 +154,6 @@ namespace DALROTRA
                     int intIndexCount = 0;
                     int intReOutputAve = 0;
 
-                    //データベースの結果有りフラグ初期化
-                    using (DataSet dsRst = ResultComponent.GetResult(caseID, true))
-                    {
-                        using (DataTable tableResult = dsRst.Tables["result"])
-                        {
-                            string filter = string.Format("source_type = {0} and source_id = {1}", sourceType.ToString(), sourceID.ToString());
-                            DataRow[] rows = tableResult.Select(filter, "");
-                            // Result headers for this same source type and ID are deleted and
-                            // submitted first. Without this, a rerun would add a second set of
-                            // headers for the source.
-                            if (0 < rows.Length)
-                            {
-                                for (int i = 0; i < rows.Length; i++)
-                                {
-                                    rows[i].Delete();
-                                }
-                                ResultComponent.SubmitChangeResult(dsRst);
-                            }
-                        }
-                    }
                     int intIndexCnt = 0;
                     int[] intReceptorIDs;
                     string resultHash = "";
@@ -346,22 +347,6 @@ namespace DALROTRA
                 else
                 {
                     //短期
-                    using (DataSet dsRst = ResultComponent.GetResult(caseID, true))
-                    {
-                        using (DataTable tableResult = dsRst.Tables["result"])
-                        {
-                            string filter = string.Format("source_type = {0} and source_id = {1}", sourceType.ToString(), sourceID.ToString());
-                            DataRow[] rows = tableResult.Select(filter, "");
-                            if (0 < rows.Length)
-                            {
-                                for (int i = 0; i < rows.Length; i++)
-                                {
-                                    rows[i].Delete();
-                                }
-                                ResultComponent.SubmitChangeResult(dsRst);
-                            }
-                        }
-                    }
                     int intIndexCnt1 = 0;
                     int[] intReceptorIDs;
                     string resultHash = "";

@@ -211,7 +211,7 @@ namespace DALROTRA
             // the duplicate check never rejects a project's own name.
             if (0 < name.Length && oldName != name)
             {
-                if (-1 < name.IndexOf("\\") || -1 < name.IndexOf("/") || -1 < name.IndexOf(":") || -1 < name.IndexOf("*") || -1 < name.IndexOf("?") || -1 < name.IndexOf("\"") || -1 < name.IndexOf("<") || -1 < name.IndexOf(">") || -1 < name.IndexOf("|") || -1 < name.IndexOf("'"))
+                if (CheckValues.HaveUnSafePathString(name))
                 {
                     MessageBoxComment.ErrorMessage("プロジェクト名には次の半角文字は使用できません。\r\n\\ / : * ? < > | ' \"");
                     return;
