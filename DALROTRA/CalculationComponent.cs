@@ -573,9 +573,8 @@ namespace DALROTRA
             using (DataTable dtParam = dsChanged.Tables["S_PARAMETER"])
             {
                 DataRow[] addedSims = dtSimulation.Select("", "", DataViewRowState.Added);
-                // Rows with CASE_ID -1 are excluded by this filter, so the -1 branch in the loop
-                // below is reached only if the filter comparison admits them; the string '0'
-                // comparison depends on the column type.
+                // Rows with CASE_ID -1 are excluded by this filter; they belong to a new case and
+                // are inserted with it in the first loop.
                 DataRow[] addedParams = dtParam.Select("CASE_ID > '0'", "", DataViewRowState.Added);
 
                 // 外部キー制約を解除
@@ -607,7 +606,7 @@ namespace DALROTRA
 
                     resultList.Add(strSql);
 
-                    string filter = string.Format("CASE_ID = {0}", intNewId);
+                    string filter = string.Format("CASE_ID = {0}", addedSim["CASE_ID"]);
                     foreach (DataRow row in dtParam.Select(filter))
                     {
                         // INSERT
@@ -621,8 +620,8 @@ namespace DALROTRA
                     }
 
                     // The new ID is written back only after the parameter rows have been looked
-                    // up, so the CASE_ID filter above matches parameter rows that already carry
-                    // the new ID, not rows still tagged -1.
+                    // up, so the CASE_ID filter above matches the rows still tagged with the
+                    // case's temporary ID, and they are inserted under the new ID.
                     addedSim["CASE_ID"] = intNewId;
                 }
 

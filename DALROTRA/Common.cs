@@ -1760,12 +1760,18 @@ namespace DALROTRA
                         q.Add("RUNNING_PATTERN", q2);
                         q2 = string.Format("SELECT PATTERN_ID,MONTH,RATE FROM RUNNING_RATE WHERE PATTERN_ID in (SELECT distinct PATTERN_ID FROM PS_DETAIL WHERE CASE_ID = {0} AND POINT_ID in ({1}));", caseID, sb1.ToString().Substring(1));
                         q.Add("RUNNING_RATE", q2);
+                        q2 = string.Format("SELECT PATTERN_ID,DATE FROM HOLIDAY WHERE PATTERN_ID in (SELECT distinct PATTERN_ID FROM PS_DETAIL WHERE CASE_ID = {0} AND POINT_ID in ({1})) ORDER BY PATTERN_ID, DATE;", caseID, sb1.ToString().Substring(1));
+                        q.Add("HOLIDAY", q2);
                     }
                     if (0 < sb2.Length)
                     {
                         q.Add("LINE_SOURCE", string.Format("SELECT LINE_ID,LINE_NAME,LINE_WIDTH FROM LINE_SOURCE WHERE LINE_ID in ({0}) ORDER BY LINE_ID;", sb2.ToString().Substring(1)));
                         q.Add("LS_COORDINATES", string.Format("SELECT LINE_ID,LINE_SQ,XS,YS,XE,YE FROM LS_COORDINATES WHERE LINE_ID in ({0}) ORDER BY LINE_ID, LINE_SQ;", sb2.ToString().Substring(1)));
                         q.Add("LS_DETAIL", string.Format("SELECT LINE_ID,VOLUME,UNIT,PATTERN_ID FROM LS_DETAIL WHERE CASE_ID = {0} AND LINE_ID in ({1}) ORDER BY LINE_ID;", caseID, sb2.ToString().Substring(1)));
+                        string q3 = string.Format("PATTERN_ID in (SELECT distinct PATTERN_ID FROM LS_DETAIL WHERE CASE_ID = {0} AND LINE_ID in ({1}))", caseID, sb2.ToString().Substring(1));
+                        q.Add("LS_RUNNING_PATTERN", "SELECT PATTERN_ID,PATTERN_NAME,HOLIDAY_F,MON_F,TUE_F,WED_F,THU_F,FRI_F,SAT_F,SUN_F FROM RUNNING_PATTERN WHERE " + q3 + " ORDER BY PATTERN_ID;");
+                        q.Add("LS_RUNNING_RATE", "SELECT PATTERN_ID,MONTH,RATE FROM RUNNING_RATE WHERE " + q3 + " ORDER BY PATTERN_ID, MONTH;");
+                        q.Add("LS_HOLIDAY", "SELECT PATTERN_ID,DATE FROM HOLIDAY WHERE " + q3 + " ORDER BY PATTERN_ID, DATE;");
                     }
 
                     //使用受容点関連

@@ -822,13 +822,13 @@ namespace DALROTRA
                                 case DataRowState.Modified:
                                     //変更後の値
                                     cmd.CommandText = "UPDATE LS_COORDINATES SET XS = @XS, YS = @YS, XE = @XE, YE = @YE, UPDATE_DATE = @DT WHERE LINE_ID = @LID AND LINE_SQ = @LSQ;";
-                                    // Here the same positions are matched by parameter name in
-                                    // SET, so columns 2 to 5 go to XS, XE, YS and YE respectively.
+                                    // Here the parameters are matched by name in SET, so
+                                    // columns 2 to 5 go to XS, YS, XE and YE respectively.
                                     cmd.Parameters.AddWithValue("LID", dr[0]);
                                     cmd.Parameters.AddWithValue("LSQ", dr[1]);
                                     cmd.Parameters.AddWithValue("XS", dr[2]);
-                                    cmd.Parameters.AddWithValue("XE", dr[3]);
-                                    cmd.Parameters.AddWithValue("YS", dr[4]);
+                                    cmd.Parameters.AddWithValue("XE", dr[4]);
+                                    cmd.Parameters.AddWithValue("YS", dr[3]);
                                     cmd.Parameters.AddWithValue("YE", dr[5]);
                                     cmd.Parameters.AddWithValue("DT", dr[6]);
                                     break;

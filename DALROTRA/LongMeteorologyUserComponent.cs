@@ -308,7 +308,7 @@ namespace DALROTRA
 				return false;
 			}
 			//「9999」は入力可とする。
-			if (Convert.ToInt32(strDt) == Convert.ToInt32(strNull))
+			if (CheckData.IntegerCheck(strDt) && Convert.ToInt32(strDt) == Convert.ToInt32(strNull))
 			{
 				return true;
 			}

@@ -238,7 +238,7 @@ namespace DALROTRA
 			} else {
 				bool blOverWrite = false;
 				foreach (DataRow StationDR in ids.Tables["station_index"].Rows) {
-					if (Convert.ToInt32(Convert.ToBoolean(StationDR["gcs_f"].ToString())) == 1) {
+					if (Convert.ToInt32(StationDR["gcs_f"]) == 1) {
 						blOverWrite = true;	// 日本測地系の地点を一つでも含んでいれば上書きのフラグ
 						break;
 					}
@@ -271,7 +271,7 @@ namespace DALROTRA
 				}
 				if (blAlldelete) {
 					foreach (DataRow StationIndexDR in ids.Tables["station_index"].Rows) {
-						if (Convert.ToInt32(Convert.ToBoolean(StationIndexDR["station_type"].ToString())) == intSource) {
+						if (Convert.ToInt32(StationIndexDR["station_type"]) == intSource) {
 							StationIndexDR.Delete();
 						}
 					}
@@ -305,8 +305,8 @@ namespace DALROTRA
 				strIndex = strFile;
 			}
 
-			// The first two characters of the path name the drive, e.g. "D:".
-			System.IO.DriveInfo di = new System.IO.DriveInfo(strFile[0].Substring(0, 2));
+			// The first two characters of the path name the drive, e.g. "D:". Only a disk swap uses it.
+			System.IO.DriveInfo di = blCDROM ? new System.IO.DriveInfo(strFile[0].Substring(0, 2)) : null;
 
 			string vsOld = "";
 
@@ -674,17 +674,17 @@ namespace DALROTRA
 					}
 				} catch (System.IO.FileNotFoundException f) {
 					MessageBoxComment.FileNotFoundMessage(strFile[j]);
-					return blOK;
+					blOK = false;
 				} catch (System.IO.IOException f) {
 					MessageBoxComment.IOMessage();
-					return blOK;
+					blOK = false;
 				} catch (Exception f) {
 					if (intRead == 0) {
 						MessageBoxComment.ErrorMessage(f.Message);
 					} else {
 						MessageBoxComment.ErrorMessage("（" + strFile[j] + "：" + intRead + "行目）\n" + f.Message);
 					}
-					return blOK;
+					blOK = false;
 				}
 				if (blOK == false) {
 					return blOK;

@@ -151,7 +151,7 @@ namespace DALROTRA
                     dvl2 = Convert.ToDouble(dr["GRID_Y"]) - ProjectInfo.Y;
                     OriginXTextBox.Text = $"{dvl.ToString():F2}";
                     OriginYTextBox.Text = $"{dvl2.ToString():F2}";
-                    PointD meterOrigin = new PointD(dvl, dvl2);
+                    meterOrigin = new PointD(dvl, dvl2);
                     pixelOriginTmp = ConvertPixelMeter.ConvertMeterToPixel(meterOrigin, ProjectInfo.CurrentMapHeight, ProjectInfo.Scale, 0, 0);
 
 
@@ -169,8 +169,8 @@ namespace DALROTRA
 
                     AreaXTextBox.Text = $"{dvl.ToString():F2}";
                     AreaYTextBox.Text = $"{dvl2.ToString():F2}";
-                    meterOrigin = new PointD(dvl, dvl2);
-                    pixcelClipAreaTmp = ConvertPixelMeter.ConvertMeterToPixel(meterOrigin, ProjectInfo.CurrentMapHeight, ProjectInfo.Scale, 0, 0);
+                    meterClipArea = new PointD(dvl, dvl2);
+                    pixcelClipAreaTmp = ConvertPixelMeter.ConvertMeterToPixel(meterClipArea, ProjectInfo.CurrentMapHeight, ProjectInfo.Scale, 0, 0);
 
 
                     // 分割計算方法
@@ -1275,8 +1275,7 @@ namespace DALROTRA
                                                         DateTime.Now.ToString()
                                         );
                         sw.WriteLine(sql3);
-                        // Sequence numbers restart at 1 in grid order, matching the RowIndex + 1
-                        // rule of the delete handler.
+                        // Sequence numbers restart at 1 in grid order.
                         sq = sq + 1;
                     }
                 }
@@ -1321,7 +1320,7 @@ namespace DALROTRA
             }
 
             //レコードを削除する
-            string cond = String.Format("RECEPTOR_ID = {0} AND RECEPTOR_SQ = {1}", ReceptorComponent.ReceptorID, (e.RowIndex + 1));
+            string cond = String.Format("RECEPTOR_ID = {0} AND RECEPTOR_SQ = {1}", ReceptorComponent.ReceptorID, ReceptorDataGridView.Rows[e.RowIndex].Cells[0].Value);
             foreach (DataRow dr in ReceptorComponent.ds.Tables["RECEPTOR_COORDINATES"].Select(cond))
             {
                 dr.Delete();

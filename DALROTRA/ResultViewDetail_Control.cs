@@ -257,14 +257,14 @@ namespace DALROTRA
             // 切替前に表示していた値を保存
             double[] valSaved = (this.RelRadioButton.Checked ? valAbsolute : valRelative);
 
-            // All six boxes must hold numbers, hidden ones included. Any other text throws
-            // FormatException here.
-            valSaved[0] = Convert.ToDouble(this.level1TextBox.Text);
-            valSaved[1] = Convert.ToDouble(this.level2TextBox.Text);
-            valSaved[2] = Convert.ToDouble(this.level3TextBox.Text);
-            valSaved[3] = Convert.ToDouble(this.level4TextBox.Text);
-            valSaved[4] = Convert.ToDouble(this.level5TextBox.Text);
-            valSaved[5] = Convert.ToDouble(this.level6TextBox.Text);
+            // All six boxes are kept, hidden ones included; text that is not a number is kept
+            // as 0.
+            double.TryParse(this.level1TextBox.Text, out valSaved[0]);
+            double.TryParse(this.level2TextBox.Text, out valSaved[1]);
+            double.TryParse(this.level3TextBox.Text, out valSaved[2]);
+            double.TryParse(this.level4TextBox.Text, out valSaved[3]);
+            double.TryParse(this.level5TextBox.Text, out valSaved[4]);
+            double.TryParse(this.level6TextBox.Text, out valSaved[5]);
 
 
             this.level1TextBox.Text = (this.RelRadioButton.Checked ? valRelative[0].ToString() : valAbsolute[0].ToString());

@@ -157,13 +157,12 @@ namespace DALROTRA
         public void DrawXORLine(Graphics grp, Point pt1, Point pt2, COL col)
         {
             int intThickness = 3;
+            PenStyles style = penStyle;
 
             if (col == COL.GridGuideLineColor)
             {
                 intThickness = 1;
-                // This changes the stored pen style for later calls as well, so every line, point
-                // and polygon drawn after a guide line stays solid until PenStyle is set again.
-                penStyle = PenStyles.PS_SOLID;
+                style = PenStyles.PS_SOLID;
             }
 
             setPenColor(col);
@@ -171,7 +170,7 @@ namespace DALROTRA
             IntPtr hdc = grp.GetHdc();
             // The erase call must pass the same colour and thickness as the draw call, or the XOR
             // will not cancel.
-            IntPtr hPen = CreatePen(penStyle, intThickness, PENCOLOR);
+            IntPtr hPen = CreatePen(style, intThickness, PENCOLOR);
             SetROP2(hdc, R2_XORPEN);						//描画色の条件にEorPenを要求
             IntPtr oldPen = SelectObject(hdc, hPen);
             IntPtr oldBrush = SelectObject(hdc, GetStockObject(NULL_BRUSH));

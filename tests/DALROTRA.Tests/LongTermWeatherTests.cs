@@ -149,7 +149,7 @@ public class LongTermWeatherTests
     }
 
     [Fact]
-    public void WindSpeedThatIsNotANumberIsRefused()
+    public void WindSpeedThatIsNotANumberOrADecimalWindDirectionIsRefused()
     {
         Ui.FreshDatabase();
         string[] files = UserFiles("abc");
@@ -160,6 +160,30 @@ public class LongTermWeatherTests
         var msgs = Ui.Run(() => read = ltm.ReadLongMeteorologyUserCSV(files[1], ref lds, new ToolStripProgressBar()), Ui.Answer(DialogResult.OK));
         Assert.False(read);
         Assert.Equal("3行目：値が未入力か、指定された型で入力されていません。\n（有効な年月日が入力されていない可能性もあります）", msgs[0]);
+        // A wind direction typed in the data grid is a code from 0 to 16.
+        msgs = Ui.Run(() => read = new LongMeteorologyUserComponent().WindDirectionCheck("2.5", "風向"), Ui.Answer(DialogResult.OK));
+        Assert.False(read);
+        Assert.Equal("風向には0以上16以下の値を入力してください。", msgs[0]);
+    }
+
+    [Fact]
+    public void NiesStationIndexIsReadAgainWholeOrStopsOnAnUnreadableSunshineFile()
+    {
+        Ui.FreshDatabase();
+        using (IDatabase db = Common.GetDbInstance())
+            db.ExecuteQuery("INSERT INTO STATION_INDEX (YEAR, MONTH, STATION_ID, STATION_TYPE, GCS_F) VALUES (2023, 1, 13101010, 1, 0)");
+        // Stored stations: read again (yes), not only the missing ones (no), so the stored rows go.
+        DataSet stored = MeteorologyComponent.StationIndexDataSet(1, 2023, 2023);
+        bool readIndex = false;
+        Ui.Run(() => new LongTermMeteorology().StationIndexExistance(ref stored, 1, ref readIndex), Ui.Answer(DialogResult.Yes), Ui.Answer(DialogResult.No));
+        Assert.True(readIndex);
+        Assert.Equal(DataRowState.Deleted, stored.Tables["station_index"].Rows[0].RowState);
+
+        string missing = Path.Combine(Path.GetDirectoryName(UserFiles()[0]), "none.csv");
+        DataSet ids = null;
+        bool made = true;
+        Ui.Run(() => made = new LongTermMeteorology().MakeStationIndexNIES(new[] { missing }, ref ids, new ToolStripProgressBar()), Ui.Answer(DialogResult.OK));
+        Assert.False(made);
     }
 
     [Fact]

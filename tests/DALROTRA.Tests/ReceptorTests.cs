@@ -93,12 +93,21 @@ public class ReceptorTests
                     {
                         Assert.Equal(new[] { "10", "20", "210", "170", "4", "3", "1.5" },
                             new[] { "OriginXTextBox", "OriginYTextBox", "AreaXTextBox", "AreaYTextBox", "GridNumberXTextBox", "GridNumberYTextBox", "GridHeightTextBox" }.Select(n => Box(f, n).Text));
+                        // The stored origin bounds the area; a refused entry brings back the stored area.
+                        Assert.Equal("計算原点の座標は計算範囲の座標より左下になければなりません［10.00以上］。", Leave(f, "AreaXTextBox", "5"));
+                        Assert.Equal("210.00", Box(f, "AreaXTextBox").Text);
                     }
                     else
                     {
                         var points = Ui.Get<Receptor>(f, "receptor").dtOptional.Rows.Cast<DataRow>();
                         Assert.Equal(new[] { "100,100", "140,100" }, points.Select(p => p["X"] + "," + p["Y"]));
                         Assert.Equal("1.2", Box(f, "OptionHeightTextBox").Text);
+                        // Sorted by X, largest first: the delete button of the top row removes that point.
+                        var r = Ui.Get<Receptor>(f, "receptor");
+                        DataGridView grid = Ui.Get<DataGridView>(r, "ReceptorDataGridView");
+                        grid.Sort(grid.Columns["X"], ListSortDirection.Descending);
+                        typeof(Receptor).GetMethod("ReceptorDataGridView_CellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(r, new object[] { grid, new DataGridViewCellEventArgs(4, 0) });
+                        Assert.Equal(new[] { "100,100" }, r.dtOptional.Rows.Cast<DataRow>().Select(p => p["X"] + "," + p["Y"]));
                     }
                     return DialogResult.Cancel;
                 });

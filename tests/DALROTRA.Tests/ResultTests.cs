@@ -132,6 +132,9 @@ public class ResultTests
                     Ui.Get<TextBox>(detail, "level2TextBox").Text = "x";
                     messages = Ui.Run(ok.PerformClick, Ui.Answer(DialogResult.OK));
                     Assert.Equal(DialogResult.None, detail.DialogResult);
+                    // Switching between relative and absolute with the refused text still in a box.
+                    Ui.Get<RadioButton>(detail, "RelRadioButton").Checked = true;
+                    Ui.Get<RadioButton>(detail, "AbsRadioButton").Checked = true;
                     string[] levels = { "0.01", "0.02", "0.05", "0.1", "0.2", "0.3" };
                     for (int i = 0; i < 6; i++) Ui.Get<TextBox>(detail, $"level{i + 1}TextBox").Text = levels[i];
                     Ui.Run(Ui.Get<Button>(detail, "color6Button").PerformClick, colour =>

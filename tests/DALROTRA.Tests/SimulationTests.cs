@@ -98,5 +98,18 @@ public class SimulationTests
             Assert.Equal("5", again.RandomComboBox.Text);
             Assert.False(again.ShortOptionRadioButton1.Enabled);
         }
+
+        // A new case saved together with its option rows, both still under the temporary ID -1.
+        var ds = new System.Data.DataSet();
+        SimulationDetailComponent.GetSimulation(ref ds, -1);
+        System.Data.DataRow row = ds.Tables["SIMULATION"].NewRow();
+        row["PROJECT_ID"] = 1; row["CASE_ID"] = -1; row["CASE_NAME"] = "D"; row["TERM_F"] = false; row["ASPECT_F"] = false;
+        ds.Tables["SIMULATION"].Rows.Add(row);
+        CalculationComponent.InputS_Parameter(ds.Tables["S_PARAMETER"], -1, "RANDOM", "3");
+        using (var db = Common.GetDbInstance())
+        {
+            db.ExecuteQueries(CalculationComponent.SubmitChangeSimulation(ds, 1).ToArray());
+        }
+        Assert.Equal("3", Scalar("SELECT VALUE FROM S_PARAMETER WHERE ITEM = 'RANDOM' AND CASE_ID = (SELECT CASE_ID FROM SIMULATION WHERE CASE_NAME = 'D')"));
     }
 }
