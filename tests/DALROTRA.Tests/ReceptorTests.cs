@@ -99,11 +99,11 @@ public class ReceptorTests
                     }
                     else
                     {
-                        var points = Ui.Get<Receptor>(f, "receptor").dtOptional.Rows.Cast<DataRow>();
+                        var r = Ui.Get<Receptor>(f, "receptor");
+                        var points = r.dtOptional.Rows.Cast<DataRow>();
                         Assert.Equal(new[] { "100,100", "140,100" }, points.Select(p => p["X"] + "," + p["Y"]));
                         Assert.Equal("1.2", Box(f, "OptionHeightTextBox").Text);
                         // Sorted by X, largest first: the delete button of the top row removes that point.
-                        var r = Ui.Get<Receptor>(f, "receptor");
                         DataGridView grid = Ui.Get<DataGridView>(r, "ReceptorDataGridView");
                         grid.Sort(grid.Columns["X"], ListSortDirection.Descending);
                         typeof(Receptor).GetMethod("ReceptorDataGridView_CellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(r, new object[] { grid, new DataGridViewCellEventArgs(4, 0) });
